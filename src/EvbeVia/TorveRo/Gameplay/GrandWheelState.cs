@@ -1,0 +1,6 @@
+namespace EvbeVia.TorveRo.Gameplay
+{
+    public class GrandWheelState : State
+    {
+    }
+}

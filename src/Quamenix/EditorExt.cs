@@ -1,0 +1,9 @@
+namespace Quamenix
+{
+	/// <summary>
+	/// This class has no members.
+	/// </summary>
+	public class EditorExt
+	{
+	}
+}
