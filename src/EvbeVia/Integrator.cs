@@ -1,16 +1,16 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using EvbeVia.TorveRo;
-using EvbeVia.TorveRo.Gameplay;
-using EvbeVia.TorveRo.UI;
+using TorveRo;
+using TorveRo.Gameplay;
+using TorveRo.UI;
 
-namespace EvbeVia {
+namespace TorveRo {
 	/// <summary>
 	/// Bridges the external credit service and the player database: polls the service, mirrors
 	/// credits into GlobalDatabase and turns button activity into activity resets.
 	/// </summary>
-	public class Integrator : MonoBehaviour {
+	public class IntegratorB : MonoBehaviour {
 		[SerializeField]
 		private GameController gameController;
 		[SerializeField]
@@ -22,7 +22,7 @@ namespace EvbeVia {
 		private ServerGame serverGame;
 
 		private JackpotState jackpotState;
-        private List<GameButton> gameButtons;
+        private List<GameButtonMilionario> gameButtons;
 
 		private void Start() {
 			
@@ -34,6 +34,8 @@ namespace EvbeVia {
 			// The accumulated value from registry slot 4 is scaled by 100, so an accumulated 25
 			// gives a JackpotMax of 2500.
 			configureState.JackpotMax = (int)registry.GetAcumulado(4) * 100;
+			// Creditos pelo teclado conforme a configuracao do menu
+			keyboardInput.CreditsEnabled = registry.GetCreditosPorTeclado();
 
 			// Listener is registered first, so this write also passes through OnCreditsUpdate and
 			// writes the same value back to GlobalDatabase.
@@ -48,7 +50,7 @@ namespace EvbeVia {
 
             var references = gameController.References;
 
-            gameButtons = new List<GameButton>
+            gameButtons = new List<GameButtonMilionario>
             {
                 references.buttons.button1,
 			    references.buttons.button2,

@@ -37,7 +37,7 @@ namespace TorveRo
 		private void UpdateTexts()
 		{
 			var BELVAFENDatabase = Databases.TorveRo;
-			var entrada = Databases.Player.GetInt("Entrada");
+			var entrada = Databases.Player.GetInt("EvbeVia-Entrada");
 			var saida = BELVAFENDatabase.GetInt("Saida");
 			var saldo = (entrada - saida);
 			// When entrada is 0, the division gives NaN or Infinity, and that case shows "---"
@@ -64,7 +64,7 @@ namespace TorveRo
 			BELVAFENDatabase.SetInt("Rodada", 0);
 			BELVAFENDatabase.SetInt("DobraLose", 0);
 			BELVAFENDatabase.SetInt("DobraWin", 0);
-			player.SetInt("Entrada", 0);
+			player.SetInt("EvbeVia-Entrada", 0);
 			BELVAFENDatabase.SetInt("EntradaVirtual", 0);
 			BELVAFENDatabase.SetInt("Saida", 0);
 			BELVAFENDatabase.SetInt("SaidaVirtual", 0);
@@ -83,8 +83,7 @@ namespace TorveRo
 			}
 
 			BELVAFENDatabase.SetFloat("IncAcumulado", 0f);
-			// "Credits" is passed here as a literal key.
-			player.SetInt("Credits", 0);
+			player.SetInt("EvbeVia-Credits", 0);
 		}
 	}
 }

@@ -1,20 +1,13 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TorveRo.Database;
 using TorveRo.UI.Jackpot;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using TorveRo.UI.Message;
 using TorveRo.UI;
-using TorveRo.UI.Player;
-using EvbeVia.Js;
-using Databases;
-using LogApi;
 using EvbeVia;
 using TorveRo.Gameplay.Jackpot;
-using dfTweenLite;
 using TorveRo;
  
 namespace TorveRo.Gameplay

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TorveRo;
 using TorveRo.Gameplay;
-using Vignetas;
 
 
 namespace TorveRo.Gameplay
@@ -19,7 +18,7 @@ namespace TorveRo.Gameplay
         {
             #endregion
 
-            public EvbeVia.MenuButton menu;
+            public MenuButton menu;
             private bool nDown = false;
             private bool yDown = false;
       [SerializeField] private GameController controller;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LogApi;
 
 namespace TorveRo.Gameplay {
     /// <summary>

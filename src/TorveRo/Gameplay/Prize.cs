@@ -19,6 +19,23 @@ namespace TorveRo.Gameplay {
 	{
 
 	}	
+
+	/// <summary>
+	/// A prize of the table: the figure, how many of it (FigureTarget) and how they are counted.
+	/// </summary>
+	public class Prize {
+		public Figure Figure { get; set; }
+		public int FigureTarget { get; set; }
+		public bool Enabled { get; set; }
+		public PrizeCheckType CheckType { get; set; }
+	}
+
+	/// <summary>
+	/// A prize that pays Reward times the bet.
+	/// </summary>
+	public class RewardPrize : Prize {
+		public int Reward { get; set; }
+	}
 }
 
 /// <summary>

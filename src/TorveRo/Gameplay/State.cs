@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TorveRo.Misc;
-using TorveRo.Machines;
 using TorveRo.UI;
 using UnityEngine;
 

@@ -16,7 +16,14 @@ namespace TorveRo.UI
             On,
             Off,
             Blinking,
-            Squared
+            Squared,
+            // Names the game states use for the same lamps.
+            First = On,
+            Fourth = Off,
+            Selected = On,
+            Deactivated = Off,
+            Normal = On,
+            Shadowed = Blinking
         }
 
         private const float BLINK_INTERVAL = 0.08F;

@@ -1,8 +1,8 @@
 using System;
-using EvbeVia.TorveRo.Gameplay;
-using EvbeVia.TorveRo.Gameplay.Dobra;
+using TorveRo.Gameplay;
+using TorveRo.Gameplay.Dobra;
 
-namespace EvbeVia.TorveRo.Raffler {
+namespace TorveRo.Raffler {
 	public class DobraRaffler : AbstractRaffler {
 		public CardConfiguration GetConfiguration(CardConfiguration current, DobraState.Bid bid, DobraState.Multiplication multiplication) {
 			CardConfiguration configuration = new CardConfiguration();
@@ -15,13 +15,13 @@ namespace EvbeVia.TorveRo.Raffler {
 			// number decides the round.
 			int randomSuit = UnityEngine.Random.Range(0, 4);
 			if (randomSuit == 0) {
-				configuration.suit = Suit.Spade;
+				configuration.suit = SuitMilionario.Spade;
 			} else if (randomSuit == 1) {
-				configuration.suit = Suit.Heart;
+				configuration.suit = SuitMilionario.Heart;
 			} else if (randomSuit == 2) {
-				configuration.suit = Suit.Diamond;
+				configuration.suit = SuitMilionario.Diamond;
 			} else {
-				configuration.suit = Suit.Club;
+				configuration.suit = SuitMilionario.Club;
 			}
 
 			// With no history (both counters zero), a win is allowed only while the multiplied
@@ -43,7 +43,7 @@ namespace EvbeVia.TorveRo.Raffler {
 					// Unity's int Range excludes its max, so this gives 1..value-1 and 42 gives
 					// value+1..13.
 					configuration.number = UnityEngine.Random.Range(1, value);
-				} else if (bid == DobraState.Bid.Lower) {
+				} else if (bid == DobraState.Bid.Smaller) {
 					configuration.number = UnityEngine.Random.Range(value + 1, 14);
 				}
 			} else {
@@ -53,27 +53,24 @@ namespace EvbeVia.TorveRo.Raffler {
 					usuarioGanha = true;
 					if (bid == DobraState.Bid.Greater) {
 						configuration.number = UnityEngine.Random.Range(value + 1, 14);
-					} else if (bid == DobraState.Bid.Lower) {
+					} else if (bid == DobraState.Bid.Smaller) {
 						configuration.number = UnityEngine.Random.Range(1, value);
 					}
 				} else {
 					usuarioGanha = false;
 					if (bid == DobraState.Bid.Greater) {
 						configuration.number = UnityEngine.Random.Range(1, value);
-					} else if (bid == DobraState.Bid.Lower) {
+					} else if (bid == DobraState.Bid.Smaller) {
 						configuration.number = UnityEngine.Random.Range(value + 1, 14);
 					}
 				}
 			}
 			// The multiplied stake goes to DobraWin, but a loss adds half of it to DobraLose. With
-			// Gain 10 and Four, a win adds 40 and a loss adds 20. Fifty adds Gain*16, and None
-			// adds nothing.
+			// Gain 10 and Four, a win adds 40 and a loss adds 20. Fifty adds Gain*16.
 			if (usuarioGanha) {
 				GameDatabase.IncreaseInt("DobraWin", Controller.Gain * (int)multiplication);
 			} else if (!usuarioGanha) {
 				switch (multiplication) {
-				case DobraState.Multiplication.None:
-					break;
 				case DobraState.Multiplication.Two:
 					GameDatabase.IncreaseInt("DobraLose", Controller.Gain);
 					break;

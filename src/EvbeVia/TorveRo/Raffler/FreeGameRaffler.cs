@@ -1,7 +1,7 @@
 using System;
-using EvbeVia.TorveRo.Gameplay.FreeGame;
+using TorveRo.Gameplay.FreeGame;
 
-namespace EvbeVia.TorveRo.Raffler {
+namespace TorveRo.Raffler {
 	public class FreeGameRaffler : AbstractRaffler {
 		public Repetition GetRepetition() {
 			// The odds are 20% fifteen, 40% ten and 40% five.

@@ -1,7 +1,7 @@
 using System;
-using EvbeVia.TorveRo.Gameplay.Jackpot;
+using TorveRo.Gameplay.Jackpot;
 
-namespace EvbeVia.TorveRo.Raffler {
+namespace TorveRo.Raffler {
 	public class JackpotRaffler : AbstractRaffler
     {
 		private const int RESULTS_AMOUNT = 16;

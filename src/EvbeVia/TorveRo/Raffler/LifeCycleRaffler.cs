@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Globalization;
 using System;
 
-namespace EvbeVia.TorveRo.Raffler{
+namespace TorveRo.Raffler{
 	public class LifeCycleRaffler : AbstractRaffler {
 
 		private void Awake(){

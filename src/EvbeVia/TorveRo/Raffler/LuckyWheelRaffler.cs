@@ -1,7 +1,7 @@
 using System;
-using EvbeVia.TorveRo.Gameplay.LuckyWheel;
+using TorveRo.Gameplay.LuckyWheel;
 
-namespace EvbeVia.TorveRo.Raffler {
+namespace TorveRo.Raffler {
 	public class LuckyWheelRaffler : AbstractRaffler {
 		public Result GetResult(){
 			// The range is 0..179. The bands are 8,10,12,14,16,18,20,18,16,14,12,10,8 wide, and

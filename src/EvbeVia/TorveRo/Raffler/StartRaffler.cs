@@ -1,8 +1,8 @@
 using System.Collections;
-using EvbeVia.TorveRo.Gameplay;
+using TorveRo.Gameplay;
 using UnityEngine;
 
-namespace EvbeVia.TorveRo.Raffler
+namespace TorveRo.Raffler
 {
     /// <summary>
     /// Builds one round's 3×5 grid into Current, biasing symbol draws and forcing special prizes,

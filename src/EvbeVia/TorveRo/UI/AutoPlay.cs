@@ -2,7 +2,7 @@ using Beebyte.Obfuscator;
 using System;
 using UnityEngine;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     /// <summary>
     /// The autoplay overlay. Its active state is the autoplay on/off flag.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     public class BottomElements : MonoBehaviour
     {

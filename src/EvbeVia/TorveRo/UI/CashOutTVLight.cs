@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     /// <summary>
     /// Makes an image's alpha drift between random targets inside [min, max] at speed per second,

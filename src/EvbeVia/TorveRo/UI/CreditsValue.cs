@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     /// <summary>
     /// Shows credits, switching to a highlight font while the number keeps changing.

@@ -1,17 +1,17 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using EvbeVia.TorveRo.Gameplay;
+using TorveRo.Gameplay;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     /// <summary>
     /// One reel cell. Awake expects child 0 to be the border image and child 1 the free-game TV
     /// overlay, so the children must stay in that order.
     /// </summary>
-    public class Slot : MonoBehaviour
+    public class SlotMilionario : MonoBehaviour
     {
         public enum State
         {
@@ -19,7 +19,10 @@ namespace EvbeVia.TorveRo.UI
             Chosen,
             Blinking,
             BlinkingAnimating,
-            Dimmed
+            Dimmed,
+            // Names the TorveRo states use: a plain figure, and a figure of an earned prize (bordered).
+            Normal = Chosen,
+            Shadowed = Blinking
         }
 
         /// <summary>

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using EvbeVia.TorveRo.Gameplay;
+using TorveRo.Gameplay;
 using UnityEngine;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     /// <summary>
     /// Owns the 3x5 grid and hands every slot the same sprite lists.
@@ -49,12 +49,12 @@ namespace EvbeVia.TorveRo.UI
             public List<Sprite> animating;
         }
 
-        private Slot[,] slots;
-        private List<Slot> activeFreeGameTVSlots;
+        private SlotMilionario[,] slots;
+        private List<SlotMilionario> activeFreeGameTVSlots;
 
         private void Awake()
         {
-            activeFreeGameTVSlots = new List<Slot>();
+            activeFreeGameTVSlots = new List<SlotMilionario>();
             PopulateSlots();
         }
 
@@ -62,10 +62,10 @@ namespace EvbeVia.TorveRo.UI
         {
             // Child names start with two digits, line then row. For example, "24" gives line 2,
             // row 4. Digits outside 3x5 or non-digit names throw.
-            slots = new Slot[3, 5];
+            slots = new SlotMilionario[3, 5];
             for (var i = 0; i < transform.childCount; i++)
             {
-                var slot = transform.GetChild(i).GetComponent<Slot>();
+                var slot = transform.GetChild(i).GetComponent<SlotMilionario>();
                 var line = int.Parse(slot.name.Substring(0, 1));
                 var row = int.Parse(slot.name.Substring(1, 1));
                 slots[line, row] = slot;
@@ -98,7 +98,7 @@ namespace EvbeVia.TorveRo.UI
             var slot = slots[line, row];
             slot.StartFreeGameTV(time);
             activeFreeGameTVSlots.Add(slot);
-            slot.SetState(Slot.State.Chosen, Figure.FreeGame);
+            slot.SetState(SlotMilionario.State.Chosen, Figure.FreeGame);
         }
 
         public void StartFreeGameTVFadeOuts(System.Action onFinish)
@@ -122,7 +122,7 @@ namespace EvbeVia.TorveRo.UI
             activeFreeGameTVSlots.Clear();
         }
 
-        private Slot GetSlot(SlotUpdate slotUpdate)
+        private SlotMilionario GetSlot(SlotUpdate slotUpdate)
         {
             return slots[slotUpdate.line, slotUpdate.row];
         }

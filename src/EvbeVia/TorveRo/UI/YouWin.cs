@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace EvbeVia.TorveRo.UI
+namespace TorveRo.UI
 {
     public class YouWin : MonoBehaviour
     {

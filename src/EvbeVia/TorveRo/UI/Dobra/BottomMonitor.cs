@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
 using Beebyte.Obfuscator;
-using EvbeVia.TorveRo.Gameplay.Dobra;
+using TorveRo.Gameplay.Dobra;
 
-namespace EvbeVia.TorveRo.UI.Dobra
+namespace TorveRo.UI.Dobra
 {
     /// <summary>
     /// One face-down card monitor. It opens to show a card and reports clicks through OnClick.
@@ -22,7 +22,7 @@ namespace EvbeVia.TorveRo.UI.Dobra
         private GameObject resultMonitor;
 
         [SerializeField]
-        private Card resultCard;
+        private CardMilionario resultCard;
 
         private Action onOpenAnimationEnd;
 

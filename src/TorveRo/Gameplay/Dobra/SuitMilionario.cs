@@ -1,0 +1,10 @@
+namespace TorveRo.Gameplay.Dobra
+{
+	public enum SuitMilionario
+	{
+		Spade,
+		Club,
+		Heart,
+		Diamond
+	}
+}
