@@ -548,6 +548,17 @@ namespace EvbeVia
             PlayerPrefs.SetFloat("hallo-score", ff);
         }
 
+        /// <summary>
+        /// Reloads the cached entrada, saida and credito (and the bingo jackpot maximum) from storage.
+        /// </summary>
+        public void GetAdmin()
+        {
+            entrada = GetEntrada();
+            saida = GetSaida();
+            credito = GlobalDatabase.Instance.Credits;
+            acum6max = GetDouble("hallo-Acum6Max", 0);
+        }
+
         public int GetCredito()
         {
             credito = GlobalDatabase.Instance.Credits;
@@ -595,9 +606,9 @@ namespace EvbeVia
         /// Money-in is recorded both in GlobalDatabase and in the local hallo-entrada key that the
         /// percentage checks read.
         /// </summary>
-        public void InsertCreditsFromExternal(int a)
+        public void InsertCreditsFromExternal(int a, int origem = 1)
         {
-            GlobalDatabase.Instance.IncreaseEntrada(a, 1);
+            GlobalDatabase.Instance.IncreaseEntrada(a, origem);
             // Adds to the cached credito, not to a fresh read of GlobalDatabase.Instance.Credits,
             // so the cache should be current before this call.
             SetCredito(credito + a);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>A tela de configuracao que o SystemBlockerManager aponta.</summary>
+public class ConfigUI : MonoBehaviour
+{
+}
