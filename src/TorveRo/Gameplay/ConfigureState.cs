@@ -139,7 +139,7 @@ namespace TorveRo.Gameplay
         private void StartValues()
 		{
             // Creditos
-            Credits = GlobalDatabase.Instance.Credits / variaveis.CurrentGameCoin;
+            Credits = GlobalDatabase.Instance.Credits;
             // Aposta inicial
             int initialApostValue = Databases.TorveRo.GetInt(TorveRo.Database.IntKey.LastBet);
             // Zero means nothing stored yet, so the defaults are the maximum bet and 5 lines.
@@ -478,6 +478,7 @@ namespace TorveRo.Gameplay
 			// Atualiza os dados do jogo em geral (Stats)
 			Databases.TorveRo.IncreaseInt(TorveRo.Database.IntKey.Apostado, Aumento);
 			Databases.TorveRo.IncreaseInt(TorveRo.Database.IntKey.ApostadoVirtual, Aumento);
+			Rtp.Apostou(Aumento);
 			// Kept so MessageProcess can detect an unpaid spin when this state comes back.
 			lastCredits = Credits;
 

@@ -70,6 +70,7 @@ namespace TorveRo.Gameplay
 
 			Databases.TorveRo.IncreaseInt(TorveRo.Database.IntKey.Premiado, gain);
 			Databases.TorveRo.IncreaseInt(TorveRo.Database.IntKey.PremiadoVirtual, gain);
+			Rtp.Premiou(gain);
 
 			references.soundPlayer.PlayLoop("reward");
 
