@@ -34,6 +34,18 @@ namespace Player
         [Scene("BELVAFEN")]
         public static void Game()
         {
+            if (GlobalDatabase.Instance == null)
+            {
+                // Started straight on this scene: the core objects that the boot scene ("Start") keeps.
+                var core = Obj("Core");
+                core.AddComponent<GlobalDatabase>();
+                core.AddComponent<Configs>();
+                core.AddComponent<SystemConfig>();
+                core.AddComponent<LockCheck>();
+                UnityEngine.Object.DontDestroyOnLoad(core);
+            }
+            Obj("LogJogada").AddComponent<LogJogada>();
+
             // The databases wake first: the rafflers and the states read them on Awake.
             var dbs = Obj("Databases");
             var player = Add<PlayerDatabase>("Player", dbs);
@@ -167,7 +179,9 @@ namespace Player
             var remote = Add<RemoteControl>("RemoteControl", canvas);
             Set(remote, "slotsController", r.slotsController);
             Set(remote, "soundPlayer", sound);
-            Set(remote, "root", Obj("Root", remote.gameObject, false));
+            var remoteRoot = Obj("Root", remote.gameObject, false);
+            remoteRoot.AddComponent<AnimationEndNotifier>();
+            Set(remote, "root", remoteRoot);
             Set(remote, "image", Add<Image>("Image", remote.gameObject));
 
             // Screens: cash-out (closed) and help (pages).
