@@ -246,8 +246,8 @@ namespace Games.Tests
             Click("Kiosk");
             Assert.True(Until(() => Host.ActiveSceneName == "Kiosky"));
             Assert.Equal("ID: CAB0001", Txt("ID"));
-            Assert.Equal("R$1.50", Txt("Preco").Replace(",", "."));
             Assert.True(Until(() => PlayerPrefs.GetInt("SendZeros") == 0));
+            Assert.Equal("R$1.50", Txt("Preco").Replace(",", "."));
             Assert.Equal(0, GlobalDatabase.Instance.Entrada);
             lock (base.Server.State) Assert.Equal("0", base.Server.State.Leituras[0]["entrada"]);
         }
