@@ -46,6 +46,12 @@ public class AdmScreen : MonoBehaviour
         cultureInfo = new CultureInfo("pt-BR");
     }
 
+    void OnDestroy()
+    {
+        if (GlobalDatabase.Instance != null)
+            GlobalDatabase.Instance.OnCreditsUpdate -= Instance_OnCreditsUpdate;
+    }
+
     void UpdateInfo()
     {
         if (Configs.Instance.isRoulette == false)

@@ -25,8 +25,7 @@ public class GlobalDatabase : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        // Configuracao: CABINET_DEVICE_ID.
-        DeviceID = Environment.GetEnvironmentVariable("CABINET_DEVICE_ID") ?? "CAB0001";
+        DeviceID = SystemInfo.deviceUniqueIdentifier;
     }
 
     public int Credits

@@ -42,7 +42,7 @@ namespace Games.Tests
         {
             Boot(1234);
             Assert.Contains("12,34", Txt("creditos"));
-            Assert.Equal("ID: CAB0001", Txt("dispositivo"));
+            Assert.Equal("ID: " + SystemInfo.deviceUniqueIdentifier, Txt("dispositivo"));
             Assert.StartsWith("v ", Txt("versao"));
             Assert.Equal(150, Menu.acumMin);          // acum1med from the server's parameters
         }
@@ -80,7 +80,7 @@ namespace Games.Tests
             Assert.Equal("Créditos: 1000", Txt("pgt_Credito"));
             Assert.Contains("10,00", Txt("pgt_Dinheiro"));
             Assert.StartsWith("Validação: ", Txt("pgt_Valida"));
-            Assert.Equal("Dispositivo: CAB0001", Txt("pgt_Disp"));
+            Assert.Equal("Dispositivo: " + SystemInfo.deviceUniqueIdentifier, Txt("pgt_Disp"));
             Press(KeyCode.R);
             Assert.Equal(0, GlobalDatabase.Instance.Credits);
             Assert.Equal(1000, GlobalDatabase.Instance.Saida);
@@ -183,7 +183,7 @@ namespace Games.Tests
             Press(KeyCode.L);
             Assert.True(GameObject.Find("PainelAdm") != null);
             Assert.Contains("10,00", Txt("Entrada0"));
-            Assert.Equal("ID: CAB0001", Txt("ID"));
+            Assert.Equal("ID: " + SystemInfo.deviceUniqueIdentifier, Txt("ID"));
             Press(KeyCode.Alpha1);
             Assert.Contains("11,00", Txt("Entrada1"));
             Press(KeyCode.L);
@@ -245,7 +245,7 @@ namespace Games.Tests
             Press(KeyCode.Alpha1);
             Click("Kiosk");
             Assert.True(Until(() => Host.ActiveSceneName == "Kiosky"));
-            Assert.Equal("ID: CAB0001", Txt("ID"));
+            Assert.Equal("ID: " + SystemInfo.deviceUniqueIdentifier, Txt("ID"));
             Assert.True(Until(() => PlayerPrefs.GetInt("SendZeros") == 0));
             Assert.Equal("R$1.50", Txt("Preco").Replace(",", "."));
             Assert.Equal(0, GlobalDatabase.Instance.Entrada);
