@@ -32,7 +32,9 @@ namespace Games.Tests
             PlayerPrefs.SetInt("Credits", credits);
             PlayerPrefs.SetString("Country", "Brazil");
             Host.LoadFirstScene("Start");
-            Assert.True(Until(() => Host.ActiveSceneName == "GameMenu" && SystemConfig.Instance.pixChecked && Heartbeats() > 0));
+            // menu open, parameters synced, first heartbeat and the enabled-games filter applied
+            Assert.True(Until(() => Host.ActiveSceneName == "GameMenu" && SystemConfig.Instance.pixChecked && Heartbeats() > 0
+                && Player.SceneKit.Get(UnityEngine.Object.FindObjectOfType<MenuFiltroCategoria>(), "ultimoFiltro") != null && !LevelMenu2D.I.isMoving));
         }
 
         int Heartbeats() { lock (base.Server.State) return base.Server.State.Heartbeats; }
