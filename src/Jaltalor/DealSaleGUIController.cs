@@ -74,9 +74,9 @@ namespace Jaltalor
 
 		private void OnDealTick(int days, int hours, int minutes, float seconds)
 		{
-			// Days are dropped and seconds round, so 1 day 2 h shows "02:..", and 59.6 s shows
-			// "60".
-			TimeUpdateEvent.Invoke($"{hours:00}:{minutes:00}:{seconds:00}");
+			// Days are dropped and seconds are cut to whole ones, so 1 day 2 h shows "02:..", and
+			// 59.6 s shows "59".
+			TimeUpdateEvent.Invoke($"{hours:00}:{minutes:00}:{(int)seconds:00}");
 		}
 
 		private void OnDealTimePassed(double value1, double value2)

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 using System;
 using System.Collections.Generic;
+using Quamenix;
 
 namespace Jaltalor
 {

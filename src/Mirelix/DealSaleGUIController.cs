@@ -53,7 +53,7 @@ namespace Mirelix
 
         private void Tick(int d, int h, int m, float s)
         {
-            TimeUpdateEvent.Invoke(string.Format("{0:00}:{1:00}:{2:00}", h, m, s));
+            TimeUpdateEvent.Invoke(string.Format("{0:00}:{1:00}:{2:00}", h, m, (int)s));
         }
 
         private void OnTimePassed(double msec, double totalmsec)

@@ -85,9 +85,9 @@ namespace Quamenix
 
         private void UpdateTimeEvent(int days, int hours, int minutes, float seconds)
         {
-            // Days are dropped, so 1 day 2 h shows as 02; float seconds are rounded, so 5.6 shows
-            // as 06.
-            TimeUpdateEvent.Invoke($"{hours:00}:{minutes:00}:{seconds:00}");
+            // Days are dropped, so 1 day 2 h shows as 02; float seconds are cut to whole ones, so 5.6
+            // shows as 05 (rounding would show 59.6 as 60).
+            TimeUpdateEvent.Invoke($"{hours:00}:{minutes:00}:{(int)seconds:00}");
         }
 
         private void UpdateTimeEvent1(double a, double b)

@@ -80,9 +80,9 @@ namespace Quamenix
 
         public void ResetTotal(bool clearCredits)
         {
-            // Credits are zeroed only when clearCredits is false; otherwise the current value is
+            // Credits are zeroed only when clearCredits is true; otherwise the current value is
             // kept and written back.
-            if (!clearCredits)
+            if (clearCredits)
             {
                 Creditos = 0;
             }
@@ -101,7 +101,7 @@ namespace Quamenix
             PlayerPrefs.SetInt(keyPrefix + "saida", 0);
             PlayerPrefs.SetInt(keyPrefix + "saida_parcial", 0);
             PlayerPrefs.SetInt(keyPrefix + "apostado", 0);
-            PlayerPrefs.SetInt(keyPrefix + "premio_pago", 0);
+            PlayerPrefs.SetInt(keyPrefix + "premiado", 0);
             PlayerPrefs.Save();
         }
 

@@ -87,9 +87,9 @@ namespace SelnoTro
     /// <param name="s"> seconds left </param>
     private void RestDaysHourMinSecTick(int d, int h, int m, float s)
     {
-      // Days are not shown, and the float seconds round. For example, d=1, h=2, m=5, s=7.6 shows
-      // "02:05:08".
-      TimeUpdateEvent.Invoke($"{h:00}:{m:00}:{s:00}");
+      // Days are not shown, and the float seconds are cut to whole ones. For example, d=1, h=2,
+      // m=5, s=7.6 shows "02:05:07".
+      TimeUpdateEvent.Invoke($"{h:00}:{m:00}:{(int)s:00}");
     }
 
     /// <summary>
