@@ -101,17 +101,31 @@ namespace UnityEngine
         public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
     }
 
-    // Plain components: there is no physics in the stand-in.
+    // Plain components: there is no physics in the stand-in, only point tests against the (unrotated) boxes.
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
+        public virtual bool OverlapPoint(Vector2 point) => false;
     }
-    public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = new Vector2(1f, 1f); }
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = new Vector2(1f, 1f);
+        public override bool OverlapPoint(Vector2 point)
+        {
+            Vector3 s = transform.lossyScale, c = transform.position;
+            return Mathf.Abs(point.x - c.x - offset.x * s.x) <= Mathf.Abs(size.x * s.x) / 2f && Mathf.Abs(point.y - c.y - offset.y * s.y) <= Mathf.Abs(size.y * s.y) / 2f;
+        }
+    }
 
     public static class Physics2D
     {
-        public static Collider2D OverlapPoint(Vector2 point) => null;
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask) => null;
+        public static Collider2D OverlapPoint(Vector2 point) => OverlapPoint(point, ~0);
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask)
+        {
+            foreach (var c in Object.FindObjectsOfType<Collider2D>())
+                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(point)) return c;
+            return null;
+        }
     }
 }
