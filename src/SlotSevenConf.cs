@@ -5,7 +5,7 @@
 public static class SlotSevenConf
 {
     /// <summary>Peso do sorteio de cada ícone nas rolagens.</summary>
-    public static int[] IconFrequence = { 2, 4, 6, 8, 10, 12, 14, 16, 18, 5 };
+    public static int[] IconFrequence = { 1, 2, 3, 4, 5, 6, 8, 10, 12, 4 };
 
     public static int IconFrequenceSum()
     {
@@ -24,11 +24,11 @@ public static class SlotSevenConf
         { 0, 1, 1, 1, 0 }, { 2, 1, 1, 1, 2 }, { 0, 2, 0, 2, 0 }, { 2, 0, 2, 0, 2 }, { 0, 2, 2, 2, 0 },
     };
 
-    /// <summary>Fator por aposta de linha: [ícone, quantidade 3..5 - 3]. O Bonus (9) não paga em linha.</summary>
+    /// <summary>Retorno das linhas perto de 82% (mais uns 8% do bingo). Fator por aposta de linha: [ícone, quantidade 3..5 - 3]. O Bonus (9) não paga em linha.</summary>
     static readonly int[,] Premio =
     {
-        { 100, 500, 2000 }, { 50, 200, 750 }, { 30, 100, 400 }, { 20, 60, 200 }, { 15, 40, 120 },
-        { 10, 25, 80 }, { 5, 15, 50 }, { 4, 10, 30 }, { 2, 6, 20 }, { 0, 0, 0 },
+        { 500, 2000, 10000 }, { 250, 1000, 4000 }, { 150, 500, 2000 }, { 100, 300, 1000 }, { 80, 200, 600 },
+        { 50, 150, 400 }, { 30, 100, 300 }, { 20, 60, 200 }, { 15, 40, 120 }, { 0, 0, 0 },
     };
 
     public static int PremioDe(int icone, int qtd)
@@ -43,6 +43,6 @@ public static class SlotSevenConf
     /// </summary>
     public static readonly int[,] BingoPrize =
     {
-        { 0x001F, 2 }, { 0x03E0, 2 }, { 0x7C00, 2 }, { 0x4411, 3 }, { 0x7FFF, 50 },
+        { 0x001F, 1 }, { 0x03E0, 1 }, { 0x7C00, 1 }, { 0x4411, 2 }, { 0x7FFF, 20 },
     };
 }
