@@ -115,13 +115,13 @@ public class TradRoullet : MonoBehaviour {
 	string[] gdo = new string[]{"1 à 18","1 to 18","1 a 18"};
 	string[] gdp = new string[]{"19 à 36","19 to 36","19 a 36"};
 	string[] gdq = new string[]{"1ª C","1st C","1ª C"};
-	string[] gdr = new string[]{"2ª C","2st C","2ª C"};
-	string[] gds = new string[]{"3ª C","3st C","3ª C"};
+	string[] gdr = new string[]{"2ª C","2nd C","2ª C"};
+	string[] gds = new string[]{"3ª C","3rd C","3ª C"};
 	string[] gdt = new string[]{"Números Quentes","Hot Numbers","Numeros Calientes"};
 	string[] gdu = new string[]{"Números Frios","Cold Numbers","Números Frios"};
 	string[] gdv = new string[]{"1ª Dúzia","1st Dozen","1ª Docena"};
-	string[] gdw = new string[]{"2ª Dúzia","2st Dozen","2ª Docena"};
-	string[] gdx = new string[]{"3ª Dúzia","3st Dozen","3ª Docena"};
+	string[] gdw = new string[]{"2ª Dúzia","2nd Dozen","2ª Docena"};
+	string[] gdx = new string[]{"3ª Dúzia","3rd Dozen","3ª Docena"};
 	string[] Maior = new string[]{"Maior","Bigger","Mayor"};
 	string[] Menor = new string[]{"Menor","Minor","Menor"};
 	string[] Cobrar = new string[]{"Cobrar","Charge","Cobrar"};
@@ -132,9 +132,9 @@ public class TradRoullet : MonoBehaviour {
 	string[] Repete = new string[]{"Repete","Repeat","Repetir"};
 	string[] Coroar = new string[]{"Coroar","Crown","Corona"};
 	string[] Valor = new string[]{"Valor","Value","Valor"};
-	string[] gea = new string[]{"Setor do Zero","Zero Sector","Zetor del Zero"};
+	string[] gea = new string[]{"Setor do Zero","Zero Sector","Sector del Zero"};
 	string[] geb = new string[]{"Jogo Zero","Zero Game","Juego Zero"};
-	string[] gec = new string[]{"Setor Oito","Eight Sector","Setor del Ocho"};
+	string[] gec = new string[]{"Setor Oito","Eight Sector","Sector del Ocho"};
 	string[] ged = new string[]{"Orfãos","Orphans","Huérfanos"};
 	string[] gee = new string[]{"Histórico","Historic","Histórico"};
 	string[] gef = new string[]{"Música","Music","Música"};
@@ -148,17 +148,17 @@ public class TradRoullet : MonoBehaviour {
 	public string[] makeBet = new string[]{ "Faça sua Aposta...", "Make your Bet...", "Haz tu Apuesta..." };
 	public string[] noCredit = new string[]{ "Créditos Insuficientes...", "Insufficient Credit", "Créditos Insuficientes..." };
 	public string[] goodLuck = new string[]{ "Boa Sorte!", "Good Luck!", "Buena Suerte!" };
-	public string[] drawing = new string[]{ "Sorteando!", "Sorting!", "Sortenindo!" };
+	public string[] drawing = new string[]{ "Sorteando!", "Sorting!", "Sorteando!" };
 	public string[] noBets = new string[]{ "Apostas Encerradas!", "No more Bets!", "Apuestas Cerradas!" };
 	/// <summary>
 	/// The %c token is part of the text. Keep it in every language when editing these entries.
 	/// </summary>
-	public string[] coinLimit = new string[]{ "Limite de Moedas: %c", "Coin Limite: %c", "Límite de Monedas: %c" };
+	public string[] coinLimit = new string[]{ "Limite de Moedas: %c", "Coin Limit: %c", "Límite de Monedas: %c" };
 	public string[] paying = new string[]{ "Pagando!", "Paying!", "Pagar!" };
 	public string[] numeroSorteado = new string[]{ "Número Sorteado", "Drawn Number", "Número Dibujado" };
 	public string[] Fechar = new string[]{ "Fechar", "Close", "Cerrar" };
 	public string[] DataHora = new string[]{ "Data/Hora", "Date & Time", "Fecha y Hora" };
-	public string[] chipLimit = new string[]{ "Limite de Ficha: %c por Rodada", "Chip Limite: %c per Round", "Límite de Ficha: %c por Ronda" };
+	public string[] chipLimit = new string[]{ "Limite de Ficha: %c por Rodada", "Chip Limit: %c per Round", "Límite de Ficha: %c por Ronda" };
 	public string[] capCode = new string[]{ "INSERIR CÓDIGO", "INSERT CODE", "INSERTA CÓDIGO" };
 
 	/// <summary>
