@@ -2,6 +2,7 @@
 // plus the one shared HttpClient the stand-in HTTPRequest uses.
 using System;
 using System.Net.Http;
+using System.Net.Security;
 
 namespace BestHTTP
 {
@@ -33,11 +34,21 @@ namespace BestHTTP
                             ConnectTimeout = TimeSpan.FromSeconds(20),
                             UseProxy = false,
                         };
+                        // The server stand-in serves HTTPS on loopback with a self-signed certificate:
+                        // accepted for loopback hosts only, every other host gets the normal validation.
+                        handler.SslOptions.RemoteCertificateValidationCallback = (sender, cert, chain, errors) =>
+                            errors == SslPolicyErrors.None || IsLoopback(((SslStream)sender).TargetHostName);
                         client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(60) };
                     }
                     return client;
                 }
             }
+        }
+
+        private static bool IsLoopback(string host)
+        {
+            host = (host ?? "").Trim('[', ']');
+            return host == "127.0.0.1" || host == "localhost" || host == "::1";
         }
     }
 }

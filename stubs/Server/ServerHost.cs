@@ -1,17 +1,24 @@
-// Stand-in for the cabinet's PHP server (not the real server): a small HttpListener web server on
-// 127.0.0.1 answering GET /<script>.php?query from in-memory state (ServerState). Endpoints are
-// static methods marked [Php("name.php")], found by reflection; each area adds its own
-// Endpoints.<Area>.cs and State.<Area>.cs.
+// Stand-in for the cabinet's PHP server (not the real server): a small Kestrel web server serving
+// HTTPS on 127.0.0.1 (as the real server does: LogJogada keeps only "https" queries) with a
+// self-signed certificate made at start, answering GET /<script>.php?query from in-memory state
+// (ServerState). Endpoints are static methods marked [Php("name.php")], found by reflection; each
+// area adds its own Endpoints.<Area>.cs and State.<Area>.cs.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.IO;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
 
 namespace CabinetServer
 {
@@ -57,8 +64,7 @@ namespace CabinetServer
     public class ServerHost : IDisposable
     {
         private readonly Dictionary<string, MethodInfo> handlers;
-        private HttpListener listener;
-        private Thread acceptThread;
+        private WebApplication app;
 
         public ServerHost() : this(new ServerState())
         {
@@ -73,7 +79,7 @@ namespace CabinetServer
         /// <summary>The in-memory state the handlers read and write. Lock it to change it while the server runs.</summary>
         public ServerState State { get; private set; }
 
-        /// <summary>The base URL, e.g. "http://127.0.0.1:8085/" (null when stopped).</summary>
+        /// <summary>The base URL, e.g. "https://127.0.0.1:8085/" (null when stopped).</summary>
         public string BaseUrl { get; private set; }
 
         public int Port { get; private set; }
@@ -84,42 +90,57 @@ namespace CabinetServer
         /// <summary>Starts listening on 127.0.0.1:port (0 = a free port) and returns the base URL, ending in "/".</summary>
         public string Start(int port)
         {
-            if (listener != null) throw new InvalidOperationException("Server already started");
+            if (app != null) throw new InvalidOperationException("Server already started");
+            X509Certificate2 cert = SelfSigned();
             for (int attempt = 0; ; attempt++)
             {
                 int p = port != 0 ? port : FreePort();
-                HttpListener l = new HttpListener();
-                l.Prefixes.Add("http://127.0.0.1:" + p + "/");
+                WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
+                builder.Logging.ClearProviders();
+                builder.WebHost.UseKestrel(k => k.Listen(IPAddress.Loopback, p, l => l.UseHttps(cert)));
+                WebApplication a = builder.Build();
+                a.Run(Serve);
                 try
                 {
-                    l.Start();
+                    a.StartAsync().GetAwaiter().GetResult();
                 }
-                catch (HttpListenerException)
+                catch (IOException)
                 {
-                    l.Close();
+                    ((IDisposable)a).Dispose();
                     if (port != 0 || attempt >= 5) throw;
                     continue;
                 }
-                listener = l;
+                app = a;
                 Port = p;
-                BaseUrl = "http://127.0.0.1:" + p + "/";
-                break;
+                BaseUrl = "https://127.0.0.1:" + p + "/";
+                return BaseUrl;
             }
-            HttpListener running = listener;
-            acceptThread = new Thread(() => AcceptLoop(running)) { IsBackground = true, Name = "CabinetServer" };
-            acceptThread.Start();
-            return BaseUrl;
         }
 
         public void Stop()
         {
-            HttpListener l = listener;
-            if (l == null) return;
-            listener = null;
-            try { l.Stop(); l.Close(); } catch (ObjectDisposedException) { }
-            if (acceptThread != null && acceptThread != Thread.CurrentThread) acceptThread.Join(2000);
-            acceptThread = null;
+            WebApplication a = app;
+            if (a == null) return;
+            app = null;
+            a.StopAsync().GetAwaiter().GetResult();
+            ((IDisposable)a).Dispose();
             BaseUrl = null;
+        }
+
+        /// <summary>A certificate for 127.0.0.1/localhost/::1, made at each start; nothing is stored.</summary>
+        private static X509Certificate2 SelfSigned()
+        {
+            using (RSA rsa = RSA.Create(2048))
+            {
+                CertificateRequest req = new CertificateRequest("CN=127.0.0.1", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                SubjectAlternativeNameBuilder san = new SubjectAlternativeNameBuilder();
+                san.AddIpAddress(IPAddress.Loopback);
+                san.AddIpAddress(IPAddress.IPv6Loopback);
+                san.AddDnsName("localhost");
+                req.CertificateExtensions.Add(san.Build());
+                using (X509Certificate2 c = req.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(30)))
+                    return X509CertificateLoader.LoadPkcs12(c.Export(X509ContentType.Pkcs12), null);
+            }
         }
 
         public void Dispose()
@@ -158,32 +179,15 @@ namespace CabinetServer
             return found;
         }
 
-        private void AcceptLoop(HttpListener l)
-        {
-            while (true)
-            {
-                HttpListenerContext ctx;
-                try
-                {
-                    ctx = l.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // stopped
-                }
-                Task.Run(() => Serve(ctx));
-            }
-        }
-
-        private void Serve(HttpListenerContext ctx)
+        private async Task Serve(HttpContext ctx)
         {
             Reply reply;
             try
             {
-                string path = ctx.Request.Url.AbsolutePath;
+                string path = ctx.Request.Path.Value ?? "";
                 string script = path.Substring(path.LastIndexOf('/') + 1);
-                string query = ctx.Request.Url.Query;
-                Console.WriteLine(ctx.Request.HttpMethod + " " + script + query);
+                string query = ctx.Request.QueryString.Value ?? "";
+                Console.WriteLine(ctx.Request.Method + " " + script + query);
                 MethodInfo handler;
                 if (!handlers.TryGetValue(script, out handler))
                 {
@@ -210,9 +214,8 @@ namespace CabinetServer
             {
                 ctx.Response.StatusCode = reply.Status;
                 ctx.Response.ContentType = reply.ContentType;
-                ctx.Response.ContentLength64 = reply.Body.Length;
-                ctx.Response.OutputStream.Write(reply.Body, 0, reply.Body.Length);
-                ctx.Response.Close();
+                ctx.Response.ContentLength = reply.Body.Length;
+                await ctx.Response.Body.WriteAsync(reply.Body, 0, reply.Body.Length);
             }
             catch (Exception e)
             {
