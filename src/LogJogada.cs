@@ -512,13 +512,13 @@ public class LogJogada : MonoBehaviour
 
 
     /// <summary>
-    /// altGameName, when set, replaces the game name; Halloween skins get the line count appended,
+    /// altGameName, when set (not empty), replaces the game name; Halloween skins get the line count appended,
     /// e.g. "name-20".
     /// </summary>
     public void setLastParms(int ganho, int pos, string nomeJogo, bool joga_auto, int[] bonus)
     {
         url = url + "&ganho=" + ganho.ToString();
-        if(instance.altGameName != null)
+        if(!string.IsNullOrEmpty(instance.altGameName))
             url = url + slots + "&nome_do_jogo=" + instance.altGameName;
         else if (Skin.Manager.EhHalloween(Skin.Manager.Instance.CurrentGame))
             url = url + slots + "&nome_do_jogo=" + nomeJogo + "-" + Skin.Manager.Instance.GameLines;
@@ -720,6 +720,11 @@ public class LogJogada : MonoBehaviour
     {
         // Last instance to wake replaces the static reference.
         instance = this;
+    }
+
+    void Start()
+    {
+        CheckPendences();
     }
 
     void Update()

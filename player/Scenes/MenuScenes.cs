@@ -15,6 +15,7 @@ namespace Player
             var core = Obj("Core");
             core.AddComponent<GlobalDatabase>();
             core.AddComponent<Configs>();
+            core.AddComponent<LogJogada>();
             var sys = core.AddComponent<SystemConfig>();
             sys.InterfaceMode = 1;
             sys.TimePrice = 1.5f;

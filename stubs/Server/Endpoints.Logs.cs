@@ -1,0 +1,48 @@
+// Stand-in for the cabinet's PHP server (not the real server): the play-log inserts (LogJogada) and
+// the slot play list (ScrJogadasTigre), over the tables in State.Logs.cs.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Text.Json;
+
+namespace CabinetServer
+{
+    public static class LogEndpoints
+    {
+        [Php("insere_matematica.php")]
+        static object InsereMatematica(ServerState state, NameValueCollection query) { return Insere(state, state.Jogadas, query); }
+
+        [Php("insere_matematica_bingo.php")]
+        static object InsereBingo(ServerState state, NameValueCollection query) { return Insere(state, state.JogadasBingo, query); }
+
+        [Php("insere_matematica_giraluz.php")]
+        static object InsereGiraluz(ServerState state, NameValueCollection query) { return Insere(state, state.JogadasLuz, query); }
+
+        static object Insere(ServerState state, List<NameValueCollection> tabela, NameValueCollection query)
+        {
+            if (state.FalhaJogadas)
+                return new Reply(500, "Erro: banco de dados indisponivel");
+            NameValueCollection row = new NameValueCollection(query);
+            row["id"] = (tabela.Count + 1).ToString();
+            row["data_hora_jogada"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            tabela.Add(row);
+            return "{\"msg\":\"Jogada cadastrada\"}";
+        }
+
+        /// <summary>The device's slot plays of one game, newest first, every column as text.</summary>
+        [Php("ler_matematica.php")]
+        static string LerMatematica(ServerState state, NameValueCollection query)
+        {
+            List<Dictionary<string, string>> msg = new List<Dictionary<string, string>>();
+            for (int i = state.Jogadas.Count - 1; i >= 0; i--)
+            {
+                NameValueCollection row = state.Jogadas[i];
+                if (row["login"] != query["login"] || row["nome_do_jogo"] != query["jogo"]) continue;
+                Dictionary<string, string> r = new Dictionary<string, string>();
+                foreach (string k in row.AllKeys) r[k] = row[k];
+                msg.Add(r);
+            }
+            return JsonSerializer.Serialize(new Dictionary<string, object> { { "success", 1 }, { "msg", msg } });
+        }
+    }
+}
