@@ -80,7 +80,7 @@ public class LogJogada : MonoBehaviour
     /// </summary>
     public void initLuz(int c, int[] a, int[] b, bool aut, string g, int s1)
     {
-        urlLuz = Configs.Instance.Server.address + "insere_matematica_giraluz.php?login=" + PlayerPrefs.GetString("dispositivo", string.Empty);
+        urlLuz = Configs.Instance.Server.address + "insere_matematica_giraluz.php?login=" + GlobalDatabase.Instance.DeviceID;
 
         urlLuz += "&credito=" + c.ToString();
         urlLuz += "&credito_antes_premio=" + c.ToString();
@@ -139,7 +139,7 @@ public class LogJogada : MonoBehaviour
         // reported.
         bolasExtra.Clear();
 
-        urlBingo = Configs.Instance.Server.address + "insere_matematica_bingo.php?login=" + PlayerPrefs.GetString("dispositivo", string.Empty);
+        urlBingo = Configs.Instance.Server.address + "insere_matematica_bingo.php?login=" + GlobalDatabase.Instance.DeviceID;
         urlBingo += "&credito=" + _credits;
         urlBingo += "&credito_antes_premio=" + _credits;
         urlBingo += "&aposta=" + _bet;

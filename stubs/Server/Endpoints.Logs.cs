@@ -29,6 +29,11 @@ namespace CabinetServer
             return "{\"msg\":\"Jogada cadastrada\"}";
         }
 
+        /// <summary>The slot table's columns; one that an insert did not send holds "0".</summary>
+        static readonly string[] Colunas = ("credito aposta linha ganho joga_auto credito_antes_premio credito_pos_premio credito_colocado credito_cobrado " +
+            "slot1 slot2 slot3 slot4 slot5 slot6 slot7 slot8 slot9 slot10 slot11 slot12 slot13 slot14 slot15 " +
+            "acumulado1 acumulado2 acumulado3 acumulado4 acumulado5 acumulado6 acumulado7 bonus1 bonus2 bonus3 bonus4 bonus5 bonus6").Split(' ');
+
         /// <summary>The device's slot plays of one game, newest first, every column as text.</summary>
         [Php("ler_matematica.php")]
         static string LerMatematica(ServerState state, NameValueCollection query)
@@ -39,6 +44,7 @@ namespace CabinetServer
                 NameValueCollection row = state.Jogadas[i];
                 if (row["login"] != query["login"] || row["nome_do_jogo"] != query["jogo"]) continue;
                 Dictionary<string, string> r = new Dictionary<string, string>();
+                foreach (string c in Colunas) r[c] = "0";
                 foreach (string k in row.AllKeys) r[k] = row[k];
                 msg.Add(r);
             }
