@@ -250,6 +250,7 @@ namespace Player
             Btn("InsertCredits", statsRoot).onClick.AddListener(stats.InsertCredits);
             Btn("Reset", statsRoot).onClick.AddListener(stats.OnResetButtonClick);
 
+            TorveRoBonusScenes.Build(root, canvas, r);
             root.SetActive(true);
         }
 

@@ -855,7 +855,7 @@ namespace TorveRo.Gameplay
 
         private ScreenEarnedPrize GetScreenEarnedPrize(Figure figure, List<SlotIndex> slotIndexes)
         {
-            Prize prize = prizes.Find(c => c.Figure == figure && c.Enabled);
+            Prize prize = prizes.Find(c => c.Figure == figure && c.Enabled && c.CheckType == PrizeCheckType.OnScreen);
 
             if (prize == null)
                 return null;

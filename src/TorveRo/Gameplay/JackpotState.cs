@@ -550,10 +550,11 @@ namespace TorveRo.Gameplay
 
         private void ApplyWinResult()
         {
-            Gain += focusedCard.WinReward;
+            // WinReward is in credits (the card shows it); Gain is in raw units.
+            Gain += focusedCard.WinReward * variaveis.CurrentGameCoin;
             // The reward goes both to the round's local Gain and to the controller's running total
             // shown on the machine.
-            references.controller.Gain += focusedCard.WinReward;
+            references.controller.Gain += focusedCard.WinReward * variaveis.CurrentGameCoin;
             references.gainValue.Value = references.controller.Gain / variaveis.CurrentGameCoin;
             focusProcess = StartCoroutine(FocusProcess());
         }

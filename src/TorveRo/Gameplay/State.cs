@@ -174,7 +174,7 @@ namespace TorveRo.Gameplay {
             // Replaces this game's plain gain with its multiplied value; for example gain 300,
             // game gain 100 and multiplier 3 give 500.
             references.controller.Gain = controllerGain - gameGain + freeGameGain;
-            references.gainValue.Value = references.controller.Gain;
+            references.gainValue.Value = references.controller.Gain / variaveis.CurrentGameCoin;
         }
 
         protected void FinalizeFreeGame(Action a) {

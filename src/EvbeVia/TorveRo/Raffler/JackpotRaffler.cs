@@ -80,9 +80,9 @@ namespace TorveRo.Raffler {
 		/// </summary>
 		private void Check(Result resultado){
 			if (this.contador > 0) {
-				// After the first pick, GrandWheel always becomes Exit, and so does any pick made
-				// while the pool is below Controller.Gain.
-				if (Controller.Gain > GetIncJackpot () || resultado.type == Result.Type.GrandWheel) {
+				// After the first pick, any pick made while the pool is below Controller.Gain
+				// becomes Exit (the Grand Wheel card stands: JackpotState runs the wheel).
+				if (Controller.Gain > GetIncJackpot ()) {
 					resultado.type = Result.Type.Exit;
 				}
 			}
