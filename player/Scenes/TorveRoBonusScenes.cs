@@ -182,15 +182,15 @@ namespace Player
                 Set(card, "winText", Label("WinText", win));
             }
 
-            // The grand wheel, its presentation and the host's poses.
-            var wheel = Obj("GrandWheel", game, false);
+            // The grand wheel, its presentation and the host's poses (beside the cards' view, which the wheel hides).
+            var wheel = Obj("GrandWheel", root, false);
             jackpot.GrandWheel = wheel;
             jackpot.GW = wheel.AddComponent<GrandWheelAnim>();
             jackpot.GW.position = Add<Image>("Position", wheel);
             jackpot.GW.positions = Blanks("gw-", 60);
-            jackpot.PresentationGW = Obj("PresentationGW", game, false);
+            jackpot.PresentationGW = Obj("PresentationGW", root, false);
             foreach (var man in new[] { "ManStart", "ManIdle", "ManHappy", "ManEnd", "ManVictory" })
-                Set(jackpot, man, Obj(man, game, false));
+                Set(jackpot, man, Obj(man, root, false));
         }
 
         static void FreeGame(GameObject root, References r)

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TorveRo;
+using TorveRo.Gameplay;
+using TorveRo.UI.Jackpot;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Player.SceneKit;
+
+namespace Games.Tests
+{
+    /// <summary>The TorveRo slot game's bonus rounds, each reached from spins of the game scene with the raffler
+    /// steered only by the settings it reads (its pools, round gaps and the payout percentage).</summary>
+    public class SlotBonusTests : EngineTest
+    {
+        GameController Game;
+        int Coin => variaveis.CurrentGameCoin;
+
+        void Open(string scene = "BELVAFEN")
+        {
+            Host.LoadFirstScene("Start");
+            Run(1);
+            GlobalDatabase.Instance.Credits = 10000000;
+            PlayerPrefs.SetInt("hallo-dificul", 100000);        // payout control: any prize may be paid
+            PlayerPrefs.SetInt("EvbeVia-Rodada", 100);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+            Run(1);
+            Game = UnityEngine.Object.FindObjectOfType<GameController>();
+        }
+
+        /// <summary>A raffler pool ("JP", "FG", "LW") of the current lines and bet.</summary>
+        void Pool(string pool, float value)
+        {
+            int slot = new Dictionary<int, int> { [3] = 0, [5] = 8, [10] = 16, [15] = 24, [25] = 32 }[Game.PrizeLinesBet] + Game.Bet / 5;
+            PlayerPrefs.SetFloat("EvbeVia-Inc" + pool + slot, value);
+        }
+
+        T State<T>() where T : Behaviour => Game.GetComponent<T>();
+        void Press(KeyCode key, float seconds = 0.5f) { Host.PressKey(key); Run(seconds); }
+
+        /// <summary>Spins until the state is reached (the round gaps reopened before each spin).</summary>
+        void SpinUntil(Func<bool> reached, params string[] lastRounds)
+        {
+            for (int spins = 0; spins < 60; spins++)
+            {
+                foreach (var key in lastRounds) PlayerPrefs.SetInt("EvbeVia-" + key, 0);
+                Press(KeyCode.B, 0.3f);
+                for (int t = 0; t < 100 && !reached() && !State<ConfigureState>().enabled; t++)
+                {
+                    Run(0.3f);
+                    if (State<ShowPrizesState>().enabled && State<ShowPrizesState>().PreviousState is ShowPrizeLinesState && !reached())
+                        Press(KeyCode.B, 0.3f);             // take an ordinary win
+                }
+                if (reached()) return;
+                Run(1);
+            }
+            throw new Exception("bonus not reached");
+        }
+
+        void TakeAndPay(int gain)
+        {
+            int credits = Game.Credits;
+            Press(KeyCode.B, 0.3f);
+            for (int t = 0; t < 100 && !State<ConfigureState>().enabled; t++) Run(0.5f);
+            Assert.Equal(credits + gain, Game.Credits);
+        }
+
+        [Fact]
+        public void DoubleUpMultipliesTheStartGain()
+        {
+            Open();
+            SpinUntil(() => State<ShowPrizesState>().enabled && Game.References.buttons.button3.Interactable);
+            int start = Game.Gain;
+            Press(KeyCode.T);                                   // button 3: double
+            Assert.True(State<DobraState>().enabled);
+            int[] multipliers = { 2, 4, 8, 16, 50 };
+            for (int step = 0; step < 2; step++)
+            {
+                Press(step == 0 ? KeyCode.N : KeyCode.Y, 0.8f);   // button 2 higher / button 4 lower
+                Assert.Contains(Game.Gain, new[] { 0, start * multipliers[step] });
+                if (Game.Gain == 0) { Run(3); Assert.True(State<ConfigureState>().enabled); return; }
+            }
+            TakeAndPay(start * 4);
+        }
+
+        [Fact]
+        public void JackpotCardsPayAndTheGrandWheelSpins()
+        {
+            Open();
+            var jackpot = State<JackpotState>();
+            var woman = (Woman)Get(jackpot, "woman");
+            bool wheel = false;
+            for (int round = 0; round < 8 && !wheel; round++)
+            {
+                Pool("JP", 10000000);
+                Pool("FG", 0);
+                SpinUntil(() => jackpot.enabled, "LastJackpot");
+                Assert.Equal("Running", Get(Game.References.leds, "currentState").ToString());
+                int before = Game.Gain;
+                Run(2.5f);                                      // presentation, then the cards blink in turn
+                CardMilionario first = null;
+                while (jackpot.enabled)
+                {
+                    Press(KeyCode.B, 0.2f);
+                    var focused = (CardMilionario)Get(jackpot, "focusedCard");
+                    Run(2.8f);
+                    if (first == null)
+                    {
+                        first = focused;
+                        Assert.Equal(CardMilionario.State.Win, first.CurrentState);
+                        Assert.Equal(Woman.State.Win, woman.CurrentState);
+                        Assert.Equal(before + first.WinReward * Coin, Game.Gain);
+                        Assert.Equal(first.WinReward.ToString(), ((Text)Get(first, "winText")).text);
+                        var spot = UnityEngine.Object.FindObjectOfType<SpotLights>().GetComponent<Image>();
+                        float alpha = spot.color.a;
+                        Run(2);
+                        Assert.NotEqual(alpha, spot.color.a);
+                    }
+                    if (jackpot.GrandWheel.activeSelf)
+                    {
+                        wheel = true;
+                        int cards = Game.Gain;
+                        Press(KeyCode.B, 40);
+                        Assert.True(Game.Gain > cards);
+                    }
+                    Run(5);
+                }
+                TakeAndPay(Game.Gain);
+            }
+            Assert.True(wheel, "no grand wheel card in 8 jackpots");
+        }
+
+        [Fact]
+        public void FreeGamesRunAndPayTheMultipliedGain()
+        {
+            Open();
+            Pool("FG", 10000000);
+            SpinUntil(() => State<FreeGameState>().enabled, "LastFreeGame");
+            Pool("FG", 0);
+            Run(3);
+            Press(KeyCode.B, 2);                                // repetitions
+            Press(KeyCode.B, 2);                                // multiplier
+            var free = Game.References.freeGameController;
+            Assert.True(free.Enabled);
+            var value = (FreeGameState.RepetitionsValue)Get(State<FreeGameState>(), "repetitionsValue");
+            var multiplication = (FreeGameState.MultiplicationsValue)Get(State<FreeGameState>(), "multiplicationsValue");
+            Assert.Equal(free.MaxRepetitions.ToString(), value.text.text);
+            Assert.Contains(free.MaxRepetitions, new[] { 5, 10, 15 });
+            Assert.Same(multiplication.sprites[free.Multiplication - 1], multiplication.image.sprite);
+            int credits = Game.Credits, paid = Databases.TorveRo.GetInt("Premiado");
+            for (int t = 0; t < 400 && !State<ConfigureState>().enabled; t++) Run(0.5f);
+            Assert.False(free.Enabled);
+            Assert.True(free.CurrentRepetition >= free.MaxRepetitions);
+            Assert.Equal(free.CurrentRepetition.ToString(), Game.References.freeGameCurrentRepetitions.text);
+            Assert.Equal(Databases.TorveRo.GetInt("Premiado") - paid, Game.Credits - credits);
+        }
+
+        [Fact]
+        public void LuckyWheelPaysTheStakeTimesItsResult()
+        {
+            Open();
+            Press(KeyCode.Y);                                   // 3 lines: fewer line wins
+            Pool("LW", 10000000);
+            SpinUntil(() => State<PreLuckyWheelState>().enabled, "LastLuckyWheel");
+            Run(3);
+            Assert.True(State<LuckyWheelState>().enabled);
+            int before = Game.Gain;
+            Press(KeyCode.B, 8);
+            var circles = (List<Image>)Get(UnityEngine.Object.FindObjectsOfType<TorveRo.UI.LuckyWheel.Circles>(true).Single(), "normalCircles");
+            var result = (TorveRo.Gameplay.LuckyWheel.Result)Enum.Parse(typeof(TorveRo.Gameplay.LuckyWheel.Result), circles[0].sprite.name.Replace("-on", ""));
+            if (result == TorveRo.Gameplay.LuckyWheel.Result.Bonus)
+            {
+                Run(3);
+                Assert.True(State<JackpotState>().enabled);
+                return;
+            }
+            int gain = Game.Aumento * ((int)result + 2) * Coin;
+            Assert.Equal(before + gain, Game.Gain);
+            Run(3);
+            Assert.True(State<ShowPrizesState>().enabled);
+            Press(KeyCode.B, 0.3f);
+            Assert.Equal(Game.Gain / Coin >= 5000, Game.References.youWin.Opened);   // the big-win popup
+            for (int t = 0; t < 100 && !State<ConfigureState>().enabled; t++) Run(0.5f);
+            Assert.False(Game.References.youWin.Opened);
+        }
+    }
+}
