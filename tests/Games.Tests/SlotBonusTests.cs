@@ -114,9 +114,9 @@ namespace Games.Tests
                         Assert.Equal(before + first.WinReward * Coin, Game.Gain);
                         Assert.Equal(first.WinReward.ToString(), ((Text)Get(first, "winText")).text);
                         var spot = UnityEngine.Object.FindObjectOfType<SpotLights>().GetComponent<Image>();
-                        float alpha = spot.color.a;
-                        Run(2);
-                        Assert.NotEqual(alpha, spot.color.a);
+                        var alphas = new HashSet<float>();
+                        for (int t = 0; t < 9; t++) { alphas.Add(spot.color.a); Run(0.5f); }
+                        Assert.Equal(2, alphas.Count);
                     }
                     if (jackpot.GrandWheel.activeSelf)
                     {

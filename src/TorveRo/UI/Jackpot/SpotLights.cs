@@ -16,7 +16,13 @@ namespace TorveRo.UI.Jackpot
             image = GetComponent<Image>();
         }
 
-        private IEnumerator Start()
+        // Restarted on every enable: the jackpot screen hides its views between rounds, which stops the blinking.
+        private void OnEnable()
+        {
+            StartCoroutine(Blink());
+        }
+
+        private IEnumerator Blink()
         {
             while(true)
             {
