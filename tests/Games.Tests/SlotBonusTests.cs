@@ -41,11 +41,11 @@ namespace Games.Tests
         void Press(KeyCode key, float seconds = 0.5f) { Host.PressKey(key); Run(seconds); }
 
         /// <summary>Spins until the state is reached (the round gaps reopened before each spin).</summary>
-        void SpinUntil(Func<bool> reached, params string[] lastRounds)
+        void SpinUntil(Func<bool> reached, Action beforeSpin = null)
         {
             for (int spins = 0; spins < 60; spins++)
             {
-                foreach (var key in lastRounds) PlayerPrefs.SetInt("EvbeVia-" + key, 0);
+                beforeSpin?.Invoke();
                 Press(KeyCode.B, 0.3f);
                 for (int t = 0; t < 100 && !reached() && !State<ConfigureState>().enabled; t++)
                 {
@@ -96,7 +96,7 @@ namespace Games.Tests
             {
                 Pool("JP", 10000000);
                 Pool("FG", 0);
-                SpinUntil(() => jackpot.enabled, "LastJackpot");
+                SpinUntil(() => jackpot.enabled, () => PlayerPrefs.SetInt("EvbeVia-LastJackpot", 0));
                 Assert.Equal("Running", Get(Game.References.leds, "currentState").ToString());
                 int before = Game.Gain;
                 Run(2.5f);                                      // presentation, then the cards blink in turn
@@ -137,7 +137,7 @@ namespace Games.Tests
         {
             Open();
             Pool("FG", 10000000);
-            SpinUntil(() => State<FreeGameState>().enabled, "LastFreeGame");
+            SpinUntil(() => State<FreeGameState>().enabled, () => PlayerPrefs.SetInt("EvbeVia-LastFreeGame", 0));
             Pool("FG", 0);
             Run(3);
             Press(KeyCode.B, 2);                                // repetitions
@@ -163,7 +163,7 @@ namespace Games.Tests
             Open();
             Press(KeyCode.Y);                                   // 3 lines: fewer line wins
             Pool("LW", 10000000);
-            SpinUntil(() => State<PreLuckyWheelState>().enabled, "LastLuckyWheel");
+            SpinUntil(() => State<PreLuckyWheelState>().enabled, () => PlayerPrefs.SetInt("EvbeVia-LastLuckyWheel", 0));
             Run(3);
             Assert.True(State<LuckyWheelState>().enabled);
             int before = Game.Gain;
@@ -184,6 +184,61 @@ namespace Games.Tests
             Assert.Equal(Game.Gain / Coin >= 5000, Game.References.youWin.Opened);   // the big-win popup
             for (int t = 0; t < 100 && !State<ConfigureState>().enabled; t++) Run(0.5f);
             Assert.False(Game.References.youWin.Opened);
+        }
+
+        [Fact]
+        public void HalloweenJackpotsGrowPumpkinsFillTheCauldronAndTheFakeJackpotPays()
+        {
+            PlayerPrefs.SetInt("MinorHM", 30000);
+            PlayerPrefs.SetInt("abs", 9);                        // nine pumpkins thrown so far
+            Open("Halloween");
+            Pool("JP", 35000);                                  // covers the Minor jackpot, short of the jackpot cards
+            Assert.Equal("3000", Game.txtPrizes[1].text);
+            var fake = State<FakeJackpotHM>();
+            SpinUntil(() => fake.enabled);
+            Assert.True(PlayerPrefs.GetInt("MiniHM") > 10000);   // spins feed the jackpots
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.name == "Pumpkin(Clone)");
+            Assert.Equal("cauldron-0", Game.GetComponent<ShowPrizesState>().caldLevel.img.sprite.name);
+            int before = Game.Gain;
+            Press(KeyCode.G);
+            Press(KeyCode.B, 1);
+            Assert.Equal(before + 30000, Game.Gain);            // nextJack 0 -> 1: the Minor jackpot
+            Assert.Equal(20000, Game.JackPrizes[1]);            // back to its minimum
+            Assert.Equal("2000", Game.txtPrizes[1].text);
+            Run(3);
+            TakeAndPay(Game.Gain);
+        }
+
+        [Fact]
+        public void HalloweenCauldronPaysThePick()
+        {
+            Open("Halloween");
+            Databases.TorveRo.SetInt("Apostado", 100000000);    // return far below the setting: special prizes
+            var cauldron = State<CaldeiraoHM>();
+            SpinUntil(() => cauldron.enabled, () => PlayerPrefs.SetInt("EvbeVia-Rodada", 99));   // every 100th round
+            Run(0.1f);
+            int before = Game.Gain;
+            Press(KeyCode.B, 1);
+            Assert.Contains(Game.Gain - before, new[] { 10, 20, 30, 50, 100 }.Select(m => m * Game.Bet * Coin));
+            Run(3);
+            TakeAndPay(Game.Gain);
+        }
+
+        [Fact]
+        public void TigerBonusPaysFromTheJackpotPool()
+        {
+            Open("HalloweenTiger");
+            Pool("JP", 20000);
+            var tiger = State<BonusTigreST>();
+            SpinUntil(() => tiger.enabled, () => PlayerPrefs.SetInt("vez_do_tigre", 1));         // armed by a fake jackpot
+            Run(1.1f);
+            int before = Game.Gain;
+            Press(KeyCode.B, 1);
+            int prize = Game.Gain - before;
+            Assert.Contains(prize / Coin / Game.Aumento, new[] { 2, 5, 10, 25, 50 });
+            Assert.True(prize / Coin <= 20000);
+            Run(3);
+            TakeAndPay(Game.Gain);
         }
     }
 }
