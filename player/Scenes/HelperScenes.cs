@@ -15,8 +15,11 @@ namespace Player
         [Scene("Quamenix")]
         static void Quamenix()
         {
+            // The cabinet's credits and meters, as the boot scene leaves them.
+            Obj("Core").AddComponent<GlobalDatabase>();
             var game = Obj("Game");
             game.AddComponent<global::Quamenix.DontDestroyObj>();
+            game.AddComponent<global::Quamenix.FT_Database>();
             game.AddComponent<SlotPlayer>();
             game.AddComponent<global::Quamenix.ScreenSet>();
             game.AddComponent<FBholder>();
@@ -25,6 +28,15 @@ namespace Player
             Curve(Add<global::Quamenix.EasyTextDeformer>("Title"));
             Reels<SlotSymbol, global::Quamenix.RayCaster>();
             LineButtons<global::Quamenix.LineButtonBehavior>();
+            // The bonus wheel stopped on its win sector, whose light flashes.
+            var wheel = Obj("Wheel");
+            var sector = Add<GarmeVio.Sector>("Sector0", wheel);
+            var controller = wheel.AddComponent<GarmeVio.WheelController>();
+            Set(controller, "sectors", new[] { sector });
+            Set(controller, "winSector", sector);
+            var light = Obj("WinLight", wheel);
+            light.AddComponent<SpriteRenderer>();
+            light.AddComponent<global::Quamenix.WinLightSector>();
 
             var ui = Obj("UI");
             var bet = Btn("BetButton", ui);
