@@ -130,9 +130,9 @@ namespace CabinetServer
         /// <summary>A certificate for 127.0.0.1/localhost/::1, made at each start; nothing is stored.</summary>
         private static X509Certificate2 SelfSigned()
         {
-            using (RSA rsa = RSA.Create(2048))
+            using (ECDsa key = ECDsa.Create(ECCurve.NamedCurves.nistP256))
             {
-                CertificateRequest req = new CertificateRequest("CN=127.0.0.1", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                CertificateRequest req = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256);
                 SubjectAlternativeNameBuilder san = new SubjectAlternativeNameBuilder();
                 san.AddIpAddress(IPAddress.Loopback);
                 san.AddIpAddress(IPAddress.IPv6Loopback);

@@ -60,7 +60,7 @@ namespace Games.Tests
             Boot();
             Assert.True(Until(() => Db(s => s.Jogadas.Count) == 1 && PlayerPrefs.GetInt("slastLog") == -1));
             var row = Db(s => s.Jogadas[0]);
-            Assert.Equal(new[] { "CAB0001", "200", "7", "14", "10,50", "200", "-1", "1000", "1190", "500" },
+            Assert.Equal(new[] { GlobalDatabase.Instance.DeviceID, "200", "7", "14", "10,50", "200", "-1", "1000", "1190", "500" },
                 new[] { row["login"], row["ganho"], row["slot8"], row["slot15"], row["acumulado1"], row["bonus1"], row["bonus2"], row["credito_antes_premio"], row["credito_pos_premio"], row["credito_colocado"] });
         }
 
@@ -75,14 +75,14 @@ namespace Games.Tests
             Log.sendBingoLog(50, 0, 0, 0, 50, 1234.5, 1030);
             Assert.True(Until(() => Db(s => s.JogadasBingo.Count) == 1 && Log.logsBingo.Count == 0));
             var b = Db(s => s.JogadasBingo[0]);
-            Assert.Equal(new[] { "CAB0001", "5,12,40", "1,2", "2", "18", "7,9", "1234,50", "300", "Bahiti" },
+            Assert.Equal(new[] { GlobalDatabase.Instance.DeviceID, "5,12,40", "1,2", "2", "18", "7,9", "1234,50", "300", "Bahiti" },
                 new[] { b["login"], b["numero_sorteado"], b["numero_cart1"], b["bola_extra"], b["valor_extra2"], b["numero_extras"], b["acumulado1"], b["credito_cobrado"], b["nome_do_jogo"] });
 
             Log.initLuz(900, new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, new[] { 100, 200 }, true, "Copa2002", 3);
             Log.sendLuzLog(40, new[] { -1, 5 }, 940, 7, 8);
             Assert.True(Until(() => Db(s => s.JogadasLuz.Count) == 1 && Log.logsLuz.Count == 0));
             var l = Db(s => s.JogadasLuz[0]);
-            Assert.Equal(new[] { "CAB0001", "8", "0", "200", "3", "8", "5", "1", "940", "0" },
+            Assert.Equal(new[] { GlobalDatabase.Instance.DeviceID, "8", "0", "200", "3", "8", "5", "1", "940", "0" },
                 new[] { l["login"], l["aposta_slot8"], l["aposta_slot9"], l["acumulado2"], l["slot1"], l["slot3"], l["bonus2"], l["joga_auto"], l["credito_pos_premio"], l["credito_cobrado"] });
         }
 
