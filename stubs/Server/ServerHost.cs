@@ -13,11 +13,14 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 namespace CabinetServer
@@ -60,6 +63,12 @@ namespace CabinetServer
         public string ContentType { get; private set; }
     }
 
+    sealed class NoLifetime : IHostLifetime
+    {
+        public Task WaitForStartAsync(CancellationToken cancellationToken) { return Task.CompletedTask; }
+        public Task StopAsync(CancellationToken cancellationToken) { return Task.CompletedTask; }
+    }
+
     /// <summary>The server: Start(port) serves until Stop(). Handler calls run one at a time, under a lock on State.</summary>
     public class ServerHost : IDisposable
     {
@@ -97,6 +106,8 @@ namespace CabinetServer
                 int p = port != 0 ? port : FreePort();
                 WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
                 builder.Logging.ClearProviders();
+                // No console lifetime: Ctrl+C and SIGTERM stay with the program that hosts the server.
+                builder.Services.AddSingleton<IHostLifetime, NoLifetime>();
                 builder.WebHost.UseKestrel(k => k.Listen(IPAddress.Loopback, p, l => l.UseHttps(cert)));
                 WebApplication a = builder.Build();
                 a.Run(Serve);

@@ -30,6 +30,7 @@ namespace Games.Tests
         void Boot()
         {
             PlayerPrefs.SetString("Country", "Brazil");
+            Skin.Manager.Instance.CurrentGame = Skin.GameName.BELVAFEN;   // static: a menu test may have left Halloween
             Host.LoadFirstScene("Start");
             Assert.True(Until(() => Host.ActiveSceneName == SceneUtils.MenuSceneName && Log != null));
         }
