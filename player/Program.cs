@@ -26,7 +26,8 @@ namespace Player
                     case "--seconds": seconds = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
                     case "--fast": fast = true; break;
                     case "--server": server = true; break;
-                    default: Console.Error.WriteLine("usage: player [--scene NAME] [--keys \"KEY KEY wait:2 KEY\"] [--seconds N] [--fast] [--server]"); return 2;
+                    case "--android": Application.platform = RuntimePlatform.Android; break;
+                    default: Console.Error.WriteLine("usage: player [--scene NAME] [--keys \"KEY click:Button type:Field=text wait:2 KEY\"] [--seconds N] [--fast] [--server] [--android]"); return 2;
                 }
             }
 
@@ -76,6 +77,17 @@ namespace Player
 
         static void Press(string key)
         {
+            // click:NAME clicks a button or toggle, type:NAME=TEXT fills an input field (the user's touch)
+            if (key.StartsWith("click:") || key.StartsWith("type:"))
+            {
+                var arg = key.Substring(key.IndexOf(':') + 1).Split(new[] { '=' }, 2);
+                var go = GameObject.Find(arg[0]);
+                if (go == null) Console.WriteLine("[player] no object " + arg[0]);
+                else if (arg.Length > 1) go.GetComponent<UnityEngine.UI.InputField>().text = arg[1];
+                else if (go.GetComponent<UnityEngine.UI.Toggle>() != null) go.GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+                else go.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                return;
+            }
             if (Enum.TryParse(key, true, out KeyCode code)) Host.PressKey(code);
             else Console.WriteLine("[player] unknown key " + key);
         }

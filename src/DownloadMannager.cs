@@ -232,7 +232,8 @@ public class DownloadMannager : MonoBehaviour
         bool BtInstallInteractable = false;
 
 
-        pathToSaveAPK = Path.Combine(GetAndroidExternalFilesDir(), "NewVer.apk");
+        if (Application.platform == RuntimePlatform.Android)
+            pathToSaveAPK = Path.Combine(GetAndroidExternalFilesDir(), "NewVer.apk");
 
         Dictionary<string, string> headers = new Dictionary<string, string>();
         string userAgent = "Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/55.0.2883.87 Safari/537.36";

@@ -173,6 +173,7 @@ public class PixManager : MonoBehaviour
 				this.txtStatus.text = Idioma.Get("PixScanQR");
 				this.lastText = this.txtStatus.text;
 				this.transactionId = jsonnode.GetString("transaction_id");
+				this.startPixTimer();
 				this.btCopy.interactable = true;
 				this.btSend.enabled = true;
 				this.txtValor.enabled = true;

@@ -60,7 +60,7 @@ namespace CabinetServer
             p["zerarleituravirtual"] = "0";
             p["zerarleituraparcial"] = "0";
             p["creditoteclado"] = "1";
-            p["pix_habilitado"] = "0";
+            p["pix_habilitado"] = System.Environment.GetEnvironmentVariable("CABINET_PIX") == "1" ? "1" : "0"; // PIX on: CABINET_PIX=1
             return p;
         }
     }
