@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 namespace CabinetServer
@@ -13,7 +14,6 @@ namespace CabinetServer
     static class PixEndpoints
     {
         static readonly CultureInfo Br = CultureInfo.GetCultureInfo("pt-BR");
-        static readonly string[] TiposChave = { "chave_aleatoria", "cpf", "cnpj", "email", "telephone" };
 
         static string Json(int success, string key, object value)
         {
@@ -61,11 +61,26 @@ namespace CabinetServer
         static string Cobrar(ServerState s, NameValueCollection q)
         {
             decimal valor;
-            if (!Valor(q["valor"], out valor) || Array.IndexOf(TiposChave, q["tipo_chave"]) < 0
-                || string.IsNullOrEmpty(q["chave"]) || string.IsNullOrEmpty(q["documento"]))
+            if (!Valor(q["valor"], out valor) || !ChaveValida(q["tipo_chave"], q["chave"] ?? "") || string.IsNullOrEmpty(q["documento"]))
                 return Json(0, "msg", "Dados do PIX invalidos");
             s.PagamentosPix.Add(q);
             return Json(1, "msg", "Pagamento enviado");
+        }
+
+        /// <summary>A PIX key of its type: CPF 11 digits, CNPJ 14, phone 10 or more, e-mail with "@", random key a UUID.</summary>
+        static bool ChaveValida(string tipo, string chave)
+        {
+            int digitos = chave.Count(char.IsDigit);
+            Guid g;
+            switch (tipo)
+            {
+                case "cpf": return digitos == 11;
+                case "cnpj": return digitos == 14;
+                case "telephone": return digitos >= 10;
+                case "email": return chave.IndexOf('@') > 0;
+                case "chave_aleatoria": return Guid.TryParse(chave, out g);
+            }
+            return false;
         }
 
         /// <summary>The update download: the file named by ArquivoAtualizacao, 404 without one.</summary>
