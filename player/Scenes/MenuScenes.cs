@@ -86,7 +86,7 @@ namespace Player
             menu.kioskButton.GetComponent<Button>().onClick.AddListener(control.LoadKiosk);
             menu.pixButton = Btn("Pix", canvas).gameObject;
             menu.pixButton.GetComponent<Button>().onClick.AddListener(menu.showPix);
-            PixScenes.Add(canvas, menu);
+            PixScenes.Add(canvas);
             menu.creditPriceUI = Obj("ValorCredito", canvas);
             var pgt = Obj("TelaPagamento", canvas, false);
             menu.pgtScreen = pgt;

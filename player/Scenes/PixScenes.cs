@@ -9,7 +9,7 @@ namespace Player
     {
         static readonly string[] Chaves = { "chave_aleatoria", "cpf", "cnpj", "email", "telephone" };
 
-        public static void Add(GameObject canvas, MenuScript menu)
+        public static void Add(GameObject canvas)
         {
             // PIX: the manager stays active, its panel (ClearPix) opens from the menu's Pix button.
             var pix = Add<PixManager>("PixManager", canvas);
