@@ -902,8 +902,7 @@ public class CartelaBahiti : MonoBehaviour
 						pedra = v2Patern[j],
 						id = 1
 					};
-					// Uses the full card's line colour, not slot 1's as marcouV does.
-					Color color = CorLinhas[11];
+					Color color = CorLinhas[1];
 					color.a = 0.5f;
 					v2.SetActive(true);
 					v2.GetComponent<SpriteRenderer>().color = color;

@@ -1311,7 +1311,7 @@ public class CartelaBigBingo : MonoBehaviour
     }
     bool canBeatLinha()
     {
-        if (!bingo && !bingoLinha2 && !bingoLinha3 && !Perimetroo && !DuploTrianguloOk && !Piramideok)
+        if (!bingo && !bingoLinha2 && !bingoLinha3 && !Perimetroo && !DuploTrianguloOk && !Trianguloz2ok)
             return true;
         return false;
     }

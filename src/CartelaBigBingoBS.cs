@@ -1278,6 +1278,7 @@ public class CartelaBigBingoBS : MonoBehaviour
 			if (!this.fezW && this.marcouW())
 			{
 				this.fezW = true;
+				this.w.SetActive(true);
 				this.sndW.Play();
 				base.StartCoroutine(this.ligaBloco(this.wPatern, 6));
 				this.linhaWM.SetActive(false);

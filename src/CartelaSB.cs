@@ -1421,6 +1421,7 @@ public class CartelaSB : MonoBehaviour
                 if (!fezW && marcouW())
                 {
                     fezW = true;
+                    w.SetActive(true);
                     sndW.Play();
                     StartCoroutine(ligaBloco(wPatern, 6));
                 }
