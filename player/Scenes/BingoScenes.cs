@@ -29,7 +29,7 @@ namespace Player
         }
 
         public string jogo;
-        public int casas = 15, maxNumero = 90, creditos = 1000, aposta = 1, acumulado = 5000;
+        public int casas = 15, maxNumero = 90, aposta = 1, acumulado = 5000;
         public RaffleManager raffle;
         public List<Cartela> cartelas = new List<Cartela>();
         public Text txtCreditos, txtBola, txtGanho, txtExtra;
@@ -40,6 +40,13 @@ namespace Player
 
         bool jogando, ofertaExtra, comprar, encerrar, fimBrinde;
         int autoJogadas;
+
+        /// <summary>The cabinet's credits.</summary>
+        int creditos
+        {
+            get { return GlobalDatabase.Instance.Credits; }
+            set { GlobalDatabase.Instance.Credits = value; }
+        }
 
         void Start()
         {
@@ -185,6 +192,9 @@ namespace Player
             sl.flashingText = Label("Texto", sl.gameObject, "SUPER LINHA");
             sl.gameObject.SetActive(true);
         }
+
+        [Scene("Turbo90")]
+        static void Turbo90() => Mesa("Turbo90", new Turbo90RaffleManager(), 15, 90, CartelaBS, false);
 
         [Scene("BigBingo")]
         static void BigBingo() => Mesa("BigBingo", new Turbo90RaffleManager(), 15, 90, CartelaBig, false);

@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Games.Tests
+{
+    public class BingoTests : EngineTest
+    {
+        public BingoTests() : base(withServer: true) { }
+
+        BingoMesa Mesa(string cena)
+        {
+            Host.LoadFirstScene(cena);
+            Run(0.2f);
+            GlobalDatabase.Instance.Credits = 1000;
+            return UnityEngine.Object.FindObjectOfType<BingoMesa>();
+        }
+
+        static void Ate(Func<bool> pronto, float max = 60f)
+        {
+            for (float t = 0; t < max && !pronto(); t += 0.5f) Host.Run(0.5f, 0.1f);
+        }
+
+        /// <summary>Plays one round; declines the extra ball when offered.</summary>
+        static int Jogar(BingoMesa mesa)
+        {
+            Host.PressKey(KeyCode.Space);
+            Run(0.2f);
+            Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != "");
+            if (mesa.txtExtra.text != "") Host.PressKey(KeyCode.Return);
+            Ate(() => mesa.txtGanho.text != "");
+            return int.Parse(mesa.txtGanho.text);
+        }
+
+        static T[] Todos<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().OrderBy(c => c.name).ToArray();
+
+        [Fact]
+        public void RoundDrawsUnderPayoutControlMarksAndPays()
+        {
+            var mesa = Mesa("Bahiti");
+            Host.PressKey(KeyCode.UpArrow);
+            Run(0.2f);
+            int ganho = Jogar(mesa);
+            var cartelas = Todos<CartelaBahiti>();
+            Assert.Equal(4, cartelas.Length);
+            Assert.All(cartelas, c => Assert.Contains(c.num, t => t.color == Color.white));
+            Assert.Equal(cartelas.Sum(c => c.Ganho()), ganho);
+            Assert.Equal(1000 - 8 + ganho, GlobalDatabase.Instance.Credits);
+            Assert.Equal(0, PlayerPrefs.GetInt("Bingo-GameCount", -1));
+            Assert.Equal(8, PlayerPrefs.GetInt("Bingo-TotalSpent-1v8"));
+            Assert.Equal(ganho, PlayerPrefs.GetInt("Bingo-TotalGain-1v8"));
+            Assert.Equal("Bad", PlayerPrefs.GetString("Bingo-LuckMode"));
+            // One accumulated slot in the last 40 % of the prize queue; the others allow bingo.
+            var fila = PlayerPrefs.GetString("Bingo-MaxPrizeController-PrizeStack").Split('-');
+            Assert.Equal(new[] { "False", "True" }, fila.Distinct().OrderBy(x => x));
+            Assert.Equal("False", fila[0]);
+        }
+
+        [Fact]
+        public void ExtraBallIsOfferedDrawnAndPaidFor()
+        {
+            var mesa = Mesa("Bahiti");
+            for (int i = 0; i < 5 && mesa.txtExtra.text == ""; i++)
+            {
+                Host.PressKey(KeyCode.Space);
+                Run(0.2f);
+                Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != "");
+            }
+            int preco = int.Parse(mesa.txtExtra.text.Split(' ')[1]);
+            int antes = GlobalDatabase.Instance.Credits, gasto = PlayerPrefs.GetInt("Bingo-GlobalTotalSpentv8");
+            string bola = mesa.txtBola.text;
+            Host.PressKey(KeyCode.E);
+            Run(1f);
+            Assert.Equal(antes - preco, GlobalDatabase.Instance.Credits);
+            Assert.Equal(gasto + preco, PlayerPrefs.GetInt("Bingo-GlobalTotalSpentv8"));
+            Assert.NotEqual(bola, mesa.txtBola.text);
+        }
+
+        [Fact]
+        public void ForcedFullCardWithinTheBallLimitPaysTheAccumulated()
+        {
+            var mesa = Mesa("Bahiti");
+            RaffleManager.Instance.ForcarBingo();
+            int ganho = Jogar(mesa);
+            var c = Todos<CartelaBahiti>().Single(x => x.pagouAcumulado);
+            Assert.Equal(5000, c.Ganho());
+            Assert.True(ganho >= 5000);
+        }
+
+        [Theory]
+        [InlineData(15, 5000, true)]
+        [InlineData(16, 3000, false)]
+        public void FullCardPaysTheAccumulatedOnlyUpToBallThirty(int bolasFora, int premio, bool acumulado)
+        {
+            Mesa("Bahiti");
+            var c = Todos<CartelaBahiti>()[0];
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(2);
+            c.setAcumulado(5000);
+            c.desativaAcumulado(true);
+            for (int n = 0; n < bolasFora; n++) c.check(50 + n);
+            for (int n = 1; n <= 15; n++) c.check(n);
+            Run(0.5f);
+            Assert.Equal(premio, c.Ganho());
+            Assert.Equal(acumulado, c.pagouAcumulado);
+        }
+
+        [Fact]
+        public void HotBingoThirdLevelMultipliesALinePrize()
+        {
+            var rm = new HotBingoRaffleManager();
+            var cartelas = Enumerable.Range(0, 4).Select(k => Enumerable.Range(k * 15 + 1, 15).ToList()).ToList();
+            var linhas = rm.Prizes.Where(p => p.Name.StartsWith("Linha")).ToList();
+            var vistos = new HashSet<int>();
+            for (int g = 0; g < 100; g++)
+            {
+                rm.SetCards(cartelas);
+                var bolas = rm.StartRaffle(40, 4).Take(rm.StartNumbersAmount).ToList();
+                int mult = rm.RewardMultiplier / 10;
+                if (mult > 1)
+                {
+                    vistos.Add(mult);
+                    Assert.Equal(new Dictionary<int, HotBingoRaffleManager.HotPiaoPrize> { [2] = HotBingoRaffleManager.HotPiaoPrize.X2,
+                        [5] = HotBingoRaffleManager.HotPiaoPrize.X5, [10] = HotBingoRaffleManager.HotPiaoPrize.X10 }[mult], rm.CurrentHotPiaoPrize);
+                    Assert.Contains(linhas, p => cartelas.Any(c => p.CheckVictory(c, bolas)));
+                }
+                rm.FinishGame(0);
+            }
+            Assert.NotEmpty(vistos);
+        }
+
+        [Fact]
+        public void Champion2ClosedCardIsNotPlayedNorCharged()
+        {
+            var mesa = Mesa("Champion2");
+            Host.PressKey(KeyCode.Alpha2);
+            Run(0.2f);
+            var fechada = Todos<CartelaChampion2>()[1];
+            Assert.False(fechada.isOpen);
+            Assert.Equal(fechada.bgs[1], fechada.bgImage.sprite);
+            int ganho = Jogar(mesa);
+            Assert.Equal(1000 - 3 + ganho, GlobalDatabase.Instance.Credits);
+            Assert.DoesNotContain(fechada.pedras, p => p.isMarked);
+            Assert.Contains(Todos<CartelaChampion2>()[0].pedras, p => p.isMarked);
+        }
+
+        [Theory]
+        [InlineData(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, 20)]
+        [InlineData(new[] { 1, 5, 21, 25 }, 6)]
+        [InlineData(new[] { 1, 2, 3, 4, 5, 7, 9, 6, 10, 11, 13, 15, 16, 20, 17, 19, 21, 22, 23, 24, 25 }, 2000)]
+        public void Champion2PaysItsPatterns(int[] bolas, int premio)
+        {
+            Mesa("Champion2");
+            var c = Todos<CartelaChampion2>()[0];
+            c.ResetCartela();
+            for (int i = 0; i < 25; i++) c.pedras[i].numero = i + 1;
+            c.setBet(2, 0);
+            foreach (int n in bolas) c.Check(n);
+            Assert.Equal(premio, c.getFinalPrize());
+        }
+
+        [Fact]
+        public void Plus3MathPaysTheLargestPatternOfEachChainAndTheBonus()
+        {
+            var numeros = Enumerable.Range(1, 15).ToArray();
+            var sorteados = new bool[91];
+            foreach (int casa in Plus3Math.Juntar(Plus3Math.L1Pattern, Plus3Math.L2Pattern)) sorteados[casa + 1] = true;
+            Assert.Equal(200, Plus3Math.PagamentoDaCartela(numeros, sorteados, 30, 2));
+            for (int n = 1; n <= 15; n++) sorteados[n] = true;
+            Assert.Equal(5000, Plus3Math.Pagamento(numeros, sorteados, 30, 2, true, 5000, out bool bonus));
+            Assert.True(bonus);
+            Assert.Equal(3000, Plus3Math.Pagamento(numeros, sorteados, 31, 2, true, 5000, out bonus));
+        }
+
+        [Fact]
+        public void BigBingoLineOneIsNotPaidInsideTheTriangle()
+        {
+            Mesa("BigBingo");
+            var c = Todos<CartelaBigBingo>()[0];
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(1);
+            foreach (int casa in c.TrianguloPattern) c.check(casa + 1);
+            Run(8f);
+            Assert.Equal(10, c.Ganho());
+        }
+
+        [Fact]
+        public void StatisticsAreSentAfterARoundAndLoadedBack()
+        {
+            var mesa = Mesa("Bahiti");
+            int ganho = Jogar(mesa);
+            Run(1f);
+            var salvo = Server.State.EstatisticasEltenor[GlobalDatabase.Instance.DeviceID + "/Bahiti"];
+            Assert.Equal("1", salvo["qt_jogada"]);
+            Assert.Equal(ganho.ToString(), salvo["total_pago"]);
+            Host.LoadFirstScene("Bahiti");
+            Run(1f);
+            var est = UnityEngine.Object.FindObjectOfType<Statistics>();
+            Assert.Equal(1, est.qt_jogada);
+            Assert.Equal(4, est.total_apostado);
+        }
+
+        [Fact]
+        public void DrawTuningParametersAreKept()
+        {
+            try
+            {
+                StatsParameters.MaxRate = 0.5f;
+                StatsParameters.Save();
+                Assert.Equal(0.5f, PlayerPrefs.GetFloat("Stats_MaxRate"));
+                Assert.Equal(0.5f, new Turbo90RaffleManager().StaticMaxRate.Value);
+            }
+            finally
+            {
+                StatsParameters.ld();
+                StatsParameters.Save();
+            }
+        }
+
+        [Fact]
+        public void PrizeTablePagesAndClosesOnItsKeys()
+        {
+            var mesa = Mesa("Bahiti");
+            bool fechou = false;
+            mesa.tabela.closeTabela += () => fechou = true;
+            Host.PressKey(KeyCode.H);
+            Run(0.2f);
+            Host.PressKey(KeyCode.T);
+            Run(0.2f);
+            Assert.Equal(mesa.tabela.tabelas[1], mesa.tabela.tabela.sprite);
+            Host.PressKey(KeyCode.Y);
+            Run(0.2f);
+            Host.PressKey(KeyCode.B);
+            Run(0.2f);
+            Assert.True(fechou);
+            Assert.False(mesa.tabela.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AutoPlayPickerPlaysTheChosenCount()
+        {
+            var mesa = Mesa("Bahiti");
+            Host.PressKey(KeyCode.A);
+            Run(0.2f);
+            Host.PressKey(KeyCode.A);
+            Run(0.2f);
+            Host.PressKey(KeyCode.A);
+            Run(0.2f);
+            Assert.True(mesa.autoSet.tQnt[2].isOn);
+            Host.PressKey(KeyCode.Return);
+            Ate(() => PlayerPrefs.GetInt("Bingo-GameCount", -1) == 1, 90f);
+            Assert.Equal(1, PlayerPrefs.GetInt("Bingo-GameCount", -1));
+            Assert.False(mesa.autoSet.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void SuperLinhaBlinksWhileItsFlagIsOn()
+        {
+            Mesa("HotBingo");
+            var texto = UnityEngine.Object.FindObjectOfType<SuperLinha>().flashingText.gameObject;
+            try
+            {
+                varcolorHot.piscasuperlinha = true;
+                var estados = new HashSet<bool>();
+                for (int i = 0; i < 20; i++) { Host.Run(0.1f, 0.05f); estados.Add(texto.activeSelf); }
+                Assert.Equal(2, estados.Count);
+                varcolorHot.piscasuperlinha = false;
+                Run(0.5f);
+                Assert.False(texto.activeSelf);
+            }
+            finally { varcolorHot.piscasuperlinha = false; }
+        }
+    }
+}
