@@ -213,6 +213,14 @@ namespace Player
         /// <summary>The table: labels, statistics, prize table, prize animation, score, and four cards.</summary>
         static BingoMesa Mesa(string jogo, RaffleManager raffle, int casas, int maxNumero, Func<GameObject, int, BingoMesa.Cartela> cartela, bool auto)
         {
+            if (GlobalDatabase.Instance == null)
+            {
+                // Started straight on this scene: the core objects that the boot scene ("Start") keeps.
+                var core = Obj("Core");
+                core.AddComponent<GlobalDatabase>();
+                core.AddComponent<Configs>();
+                UnityEngine.Object.DontDestroyOnLoad(core);
+            }
             var root = Obj(jogo);
             var mesa = Inativo<BingoMesa>("Mesa", root);
             mesa.jogo = jogo;
