@@ -112,7 +112,7 @@ public class Statistics : MonoBehaviour {
             Leguar.TotalJSON.JSON json = Leguar.TotalJSON.JSON.ParseString(response.DataAsText.Trim());
 
             //pega objeto utilizando a string chave
-            if (json.ContainsKey("success"))
+            if (json.ContainsKey("success") && json.GetBool("success"))
             {
                 Leguar.TotalJSON.JSON msg = json.GetJSON("msg");
                 print("atecubanos");

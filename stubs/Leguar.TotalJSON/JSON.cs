@@ -54,6 +54,15 @@ namespace Leguar.TotalJSON
             return n.AsInt();
         }
 
+        public bool GetBool(string key)
+        {
+            JValue v = GetValue(key);
+            if (v is JNull) throw new JValueNullException(key, "bool", "");
+            JBoolean b = v as JBoolean;
+            if (b == null) throw new JValueTypeException(key, v, "bool", "");
+            return b.Value;
+        }
+
         public JSON GetJSON(string key)
         {
             JValue v = GetValue(key);

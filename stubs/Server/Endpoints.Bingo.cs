@@ -14,7 +14,7 @@ namespace CabinetServer
             var valores = new Dictionary<string, string>();
             foreach (string k in query.AllKeys)
                 if (k != "login" && k != "nome_do_jogo") valores[k] = query[k];
-            lock (state.EstatisticasEltenor) state.EstatisticasEltenor[query["login"] + "/" + query["nome_do_jogo"]] = valores;
+            state.EstatisticasEltenor[query["login"] + "/" + query["nome_do_jogo"]] = valores;
             return JsonSerializer.Serialize(new { success = true, msg = "Jogada cadastrada" });
         }
 
@@ -22,9 +22,8 @@ namespace CabinetServer
         public static string LerEstatistica(ServerState state, NameValueCollection query)
         {
             Dictionary<string, string> valores;
-            lock (state.EstatisticasEltenor)
-                if (!state.EstatisticasEltenor.TryGetValue(query["login"] + "/" + query["jogo"], out valores))
-                    return JsonSerializer.Serialize(new { success = false, msg = "Nenhuma estatistica" });
+            if (!state.EstatisticasEltenor.TryGetValue(query["login"] + "/" + query["jogo"], out valores))
+                return JsonSerializer.Serialize(new { success = false, msg = "Nenhuma estatistica" });
             return JsonSerializer.Serialize(new { success = true, msg = valores });
         }
     }

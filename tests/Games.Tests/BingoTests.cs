@@ -35,6 +35,13 @@ namespace Games.Tests
             return int.Parse(mesa.txtGanho.text);
         }
 
+        /// <summary>Steps frames for up to 5 s of real time, so that HTTP replies arrive.</summary>
+        static void Real(Func<bool> pronto)
+        {
+            var sw = System.Diagnostics.Stopwatch.StartNew();
+            while (!pronto() && sw.ElapsedMilliseconds < 5000) { Host.Step(1f / 30f); System.Threading.Thread.Sleep(1); }
+        }
+
         static T[] Todos<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().OrderBy(c => c.name).ToArray();
 
         [Fact]
@@ -102,9 +109,8 @@ namespace Games.Tests
             c.setAposta(2);
             c.setAcumulado(5000);
             c.desativaAcumulado(true);
-            for (int n = 0; n < bolasFora; n++) c.check(50 + n);
-            for (int n = 1; n <= 15; n++) c.check(n);
-            Run(0.5f);
+            // One ball every 0.4 s, as the round draws them (each ball re-checks the prizes 0.3 s later).
+            foreach (int n in Enumerable.Range(50, bolasFora).Concat(Enumerable.Range(1, 15))) { c.check(n); Host.Run(0.4f, 0.1f); }
             Assert.Equal(premio, c.Ganho());
             Assert.Equal(acumulado, c.pagouAcumulado);
         }
@@ -194,13 +200,14 @@ namespace Games.Tests
         {
             var mesa = Mesa("Bahiti");
             int ganho = Jogar(mesa);
-            Run(1f);
-            var salvo = Server.State.EstatisticasEltenor[GlobalDatabase.Instance.DeviceID + "/Bahiti"];
+            Real(() => { lock (Server.State) return Server.State.EstatisticasEltenor.Count > 0; });
+            Dictionary<string, string> salvo;
+            lock (Server.State) salvo = Server.State.EstatisticasEltenor[GlobalDatabase.Instance.DeviceID + "/Bahiti"];
             Assert.Equal("1", salvo["qt_jogada"]);
             Assert.Equal(ganho.ToString(), salvo["total_pago"]);
             Host.LoadFirstScene("Bahiti");
-            Run(1f);
             var est = UnityEngine.Object.FindObjectOfType<Statistics>();
+            Real(() => est.qt_jogada > 0);
             Assert.Equal(1, est.qt_jogada);
             Assert.Equal(4, est.total_apostado);
         }
@@ -266,6 +273,7 @@ namespace Games.Tests
             try
             {
                 varcolorHot.piscasuperlinha = true;
+                Run(2f);
                 var estados = new HashSet<bool>();
                 for (int i = 0; i < 20; i++) { Host.Run(0.1f, 0.05f); estados.Add(texto.activeSelf); }
                 Assert.Equal(2, estados.Count);
