@@ -96,9 +96,11 @@ namespace Player
             txtGanho.text = string.Empty;
 
             var numeros = new List<List<int>>();
+            var cartelaNums = cartelas.Select(c => new[] { 0 }).ToArray();
             foreach (var c in abertas)
             {
                 var n = Enumerable.Range(1, maxNumero).OrderBy(x => UnityEngine.Random.value).Take(casas).ToList();
+                cartelaNums[cartelas.IndexOf(c)] = n.ToArray();
                 c.Reset();
                 for (int i = 0; i < casas; i++) c.SetNum(i, n[i]);
                 c.SetAposta(aposta);
@@ -115,6 +117,9 @@ namespace Player
                 yield return Bola(abertas, bolas[i]);
             // The accumulated prize is for a full card within the first balls only.
             foreach (var c in abertas) c.Jackpot(false);
+            var log = LogJogada.instance;
+            log.initBingo(creditos, aposta, cartelas.Select(c => c.Aberta() ? 1 : 0).ToArray(), bolas.Take(raffle.StartNumbersAmount).Where(b => b != 0).ToArray(),
+                cartelaNums[0], cartelaNums[1], cartelaNums[2], cartelaNums[3], autoJogadas > 0, jogo);
 
             for (int extras = 0; autoJogadas == 0 && extras < raffle.ExtraNumbersAmount; extras++)
             {
@@ -130,7 +135,9 @@ namespace Player
                 creditos -= preco;
                 gasto += preco;
                 txtCreditos.text = creditos.ToString();
-                yield return Bola(abertas, raffle.RaffleExtra(preco));
+                int extra = raffle.RaffleExtra(preco);
+                log.addExtra(extras, extra, preco);
+                yield return Bola(abertas, extra);
             }
 
             bool pagou = abertas.Any(c => c.PagouAcumulado());
@@ -144,6 +151,8 @@ namespace Player
             }
             creditos += ganho;
             txtCreditos.text = creditos.ToString();
+            var p = cartelas.Select(c => c.Aberta() ? c.Ganho() : 0).ToArray();
+            log.sendBingoLog(p[0], p[1], p[2], p[3], ganho, acumulado, creditos);
             txtGanho.text = ganho.ToString();
             raffle.FinishGame(ganho);
 
@@ -219,6 +228,7 @@ namespace Player
                 var core = Obj("Core");
                 core.AddComponent<GlobalDatabase>();
                 core.AddComponent<Configs>();
+                core.AddComponent<LogJogada>();
                 UnityEngine.Object.DontDestroyOnLoad(core);
             }
             var root = Obj(jogo);

@@ -205,6 +205,8 @@ namespace Games.Tests
             lock (Server.State) salvo = Server.State.EstatisticasEltenor[GlobalDatabase.Instance.DeviceID + "/Bahiti"];
             Assert.Equal("1", salvo["qt_jogada"]);
             Assert.Equal(ganho.ToString(), salvo["total_pago"]);
+            Real(() => { lock (Server.State) return Server.State.JogadasBingo.Count > 0; });
+            lock (Server.State) Assert.Equal(ganho.ToString(), Server.State.JogadasBingo[0]["ganho"]);
             Host.LoadFirstScene("Bahiti");
             var est = UnityEngine.Object.FindObjectOfType<Statistics>();
             Real(() => est.qt_jogada > 0);
