@@ -157,6 +157,9 @@ namespace Player
 
             r.autoPlay = Add<AutoPlay>("AutoPlay", canvas);
             r.autoPlay.gameObject.AddComponent<Canvas>();
+            var autoPlayAnimator = r.autoPlay.gameObject.AddComponent<Animator>();
+            autoPlayAnimator.AddClip("Open", 0.5f, "AnimationEnd");
+            autoPlayAnimator.DefaultState = "Open";
             Set(r.autoPlay, "soundPlayer", sound);
             r.autoPlay.gameObject.SetActive(false);
 

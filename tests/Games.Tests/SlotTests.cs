@@ -56,7 +56,9 @@ namespace Games.Tests
                 Press(KeyCode.B, 0.2f);
                 spins++;
                 Assert.Equal(before - Game.Aumento * coin, Game.Credits);
-                Run(8);
+                Run(4);
+                if (GetComponentEnabled<ShowPrizesState>()) Press(KeyCode.B);    // take
+                Run(6);
                 paid = Game.Credits - (before - Game.Aumento * coin);
                 Assert.Equal(Game.CalculateGain(Game.References.startRaffler.Current), paid);
                 Assert.True(GetComponentEnabled<ConfigureState>());
@@ -89,7 +91,7 @@ namespace Games.Tests
         public void CabinetKeysCreditHelpAndMenu()
         {
             Open(0);
-            Press(KeyCode.P);
+            Press(KeyCode.Alpha1);                  // interface mode 1: key 1 puts 100
             Assert.Equal(100, Game.Credits);
             Assert.Equal(100, Stored("EvbeVia-Entrada"));
             Press(KeyCode.T);

@@ -26,6 +26,11 @@ namespace UnityEngine
         // host-only: the clip behind a state (or behind the state a trigger leads to): its length and the animation events at its end.
         public void AddClip(string stateOrTrigger, float length, params string[] events) => m_Clips[stateOrTrigger] = new Clip { length = length, events = events ?? new string[0] };
 
+        // host-only: the controller's entry state, played whenever the animator becomes active and enabled (its clip's events fire).
+        public string DefaultState;
+        void OnEnable() { if (DefaultState != null) { CurrentState = DefaultState; StartClip(DefaultState, 0f, true); } }
+        void OnDisable() => m_Generation++;
+
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public bool applyRootMotion { get; set; }
         public bool keepAnimatorControllerStateOnDisable { get; set; }
