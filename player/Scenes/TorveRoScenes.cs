@@ -195,8 +195,11 @@ namespace Player
             Set(cashScreen, "valueText", Label("Value", cash));
             Set(cashScreen, "codeText", Label("Code", cash));
             Set(cashScreen, "soundPlayer", sound);
-            cash.AddComponent<CashOutTVLight>();
             cash.AddComponent<Image>();
+            var light = cash.AddComponent<CashOutTVLight>();
+            Set(light, "min", 0.3f);
+            Set(light, "max", 1f);
+            Set(light, "speed", 2f);
             var help = Obj("Help", canvas, false);
             for (int i = 1; i <= 3; i++) Label("Page" + i, help, "help page " + i);
             help.AddComponent<HelpScreen>();

@@ -162,10 +162,10 @@ namespace Games.Tests
             Assert.Equal(1, line.PrizeLine.Index);
             Assert.Equal(20 * 40 * variaveis.CurrentGameCoin, Game.CalculateGain(cars));
 
-            var top = Screen(C, C, C, R, M,        // line 2 (top row)
+            var top = Screen(C, C, C, R, M,        // lines 2 (top row) and 15 (0,0,0,1,2)
                              G, R, M, S, G,
                              M, S, G, R, S);
-            Assert.Single(Game.CalculateEarnedPrizes(top));
+            Assert.Equal(2, Game.CalculateEarnedPrizes(top).Count);
             Game.PrizeLinesBetIndex = 1;            // 3 lines: 1, 2, 3
             Assert.Single(Game.CalculateEarnedPrizes(top));
             var diagonal = Screen(C, G, M, S, G,   // line 4: rows 0,1,2,1,0
