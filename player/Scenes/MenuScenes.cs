@@ -15,6 +15,7 @@ namespace Player
             var core = Obj("Core");
             core.AddComponent<GlobalDatabase>();
             core.AddComponent<Configs>();
+            core.AddComponent<LogJogada>();
             var sys = core.AddComponent<SystemConfig>();
             sys.InterfaceMode = 1;
             sys.TimePrice = 1.5f;
@@ -85,6 +86,7 @@ namespace Player
             menu.kioskButton.GetComponent<Button>().onClick.AddListener(control.LoadKiosk);
             menu.pixButton = Btn("Pix", canvas).gameObject;
             menu.pixButton.GetComponent<Button>().onClick.AddListener(menu.showPix);
+            PixScenes.Add(canvas);
             menu.creditPriceUI = Obj("ValorCredito", canvas);
             var pgt = Obj("TelaPagamento", canvas, false);
             menu.pgtScreen = pgt;
