@@ -140,6 +140,22 @@ namespace Games.Tests
             Assert.Equal(0, Game.Credits);
         }
 
+        [Fact]
+        public void RoundsAreLoggedToTheServer()
+        {
+            Open(100000);
+            int stake = Game.Aumento * variaveis.CurrentGameCoin, before = Game.Credits;
+            Press(KeyCode.B, 4);
+            if (GetComponentEnabled<ShowPrizesState>()) Press(KeyCode.B);
+            Run(8);
+            var row = Assert.Single(Server.State.Jogadas);
+            Assert.Equal("TV-Milionario", row["nome_do_jogo"]);
+            Assert.Equal(GlobalDatabase.Instance.DeviceID, row["login"]);
+            Assert.Equal(stake.ToString(), row["aposta"]);
+            Assert.Equal(before.ToString(), row["credito_antes_premio"]);
+            Assert.Equal(Game.Credits.ToString(), row["credito_pos_premio"]);
+        }
+
         static Figure[,] Screen(params Figure[] cells)
         {
             var m = new Figure[3, 5];
