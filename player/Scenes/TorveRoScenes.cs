@@ -42,9 +42,9 @@ namespace Player
                 core.AddComponent<Configs>();
                 core.AddComponent<SystemConfig>();
                 core.AddComponent<LockCheck>();
+                core.AddComponent<LogJogada>();
                 UnityEngine.Object.DontDestroyOnLoad(core);
             }
-            Obj("LogJogada").AddComponent<LogJogada>();
 
             // The databases wake first: the rafflers and the states read them on Awake.
             var dbs = Obj("Databases");
