@@ -42,9 +42,9 @@ namespace Player
                 core.AddComponent<Configs>();
                 core.AddComponent<SystemConfig>();
                 core.AddComponent<LockCheck>();
+                core.AddComponent<LogJogada>();
                 UnityEngine.Object.DontDestroyOnLoad(core);
             }
-            Obj("LogJogada").AddComponent<LogJogada>();
 
             // The databases wake first: the rafflers and the states read them on Awake.
             var dbs = Obj("Databases");
@@ -195,8 +195,11 @@ namespace Player
             Set(cashScreen, "valueText", Label("Value", cash));
             Set(cashScreen, "codeText", Label("Code", cash));
             Set(cashScreen, "soundPlayer", sound);
-            cash.AddComponent<CashOutTVLight>();
             cash.AddComponent<Image>();
+            var light = cash.AddComponent<CashOutTVLight>();
+            Set(light, "min", 0.3f);
+            Set(light, "max", 1f);
+            Set(light, "speed", 2f);
             var help = Obj("Help", canvas, false);
             for (int i = 1; i <= 3; i++) Label("Page" + i, help, "help page " + i);
             help.AddComponent<HelpScreen>();

@@ -140,6 +140,22 @@ namespace Games.Tests
             Assert.Equal(0, Game.Credits);
         }
 
+        [Fact]
+        public void RoundsAreLoggedToTheServer()
+        {
+            Open(100000);
+            int stake = Game.Aumento * variaveis.CurrentGameCoin, before = Game.Credits;
+            Press(KeyCode.B, 4);
+            if (GetComponentEnabled<ShowPrizesState>()) Press(KeyCode.B);
+            Run(8);
+            var row = Assert.Single(Server.State.Jogadas);
+            Assert.Equal("TV-Milionario", row["nome_do_jogo"]);
+            Assert.Equal(GlobalDatabase.Instance.DeviceID, row["login"]);
+            Assert.Equal(stake.ToString(), row["aposta"]);
+            Assert.Equal(before.ToString(), row["credito_antes_premio"]);
+            Assert.Equal(Game.Credits.ToString(), row["credito_pos_premio"]);
+        }
+
         static Figure[,] Screen(params Figure[] cells)
         {
             var m = new Figure[3, 5];
@@ -162,10 +178,10 @@ namespace Games.Tests
             Assert.Equal(1, line.PrizeLine.Index);
             Assert.Equal(20 * 40 * variaveis.CurrentGameCoin, Game.CalculateGain(cars));
 
-            var top = Screen(C, C, C, R, M,        // line 2 (top row)
+            var top = Screen(C, C, C, R, M,        // lines 2 (top row) and 15 (0,0,0,1,2)
                              G, R, M, S, G,
                              M, S, G, R, S);
-            Assert.Single(Game.CalculateEarnedPrizes(top));
+            Assert.Equal(2, Game.CalculateEarnedPrizes(top).Count);
             Game.PrizeLinesBetIndex = 1;            // 3 lines: 1, 2, 3
             Assert.Single(Game.CalculateEarnedPrizes(top));
             var diagonal = Screen(C, G, M, S, G,   // line 4: rows 0,1,2,1,0
