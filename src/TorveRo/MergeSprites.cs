@@ -20,9 +20,8 @@ namespace TorveRo
 
             // Cria uma nova sprite com a textura combinada
             Rect rect = new Rect(0, 0, combinedTexture.width, combinedTexture.height);
-            // Sprite.Create reads the pivot as a normalized value from 0 to 1, so a value given in
-            // pixels puts it outside the sprite.
-            Vector2 pivot = new Vector2(combinedTexture.width / 2f, combinedTexture.height / 2f);
+            // Sprite.Create reads the pivot as a normalized value from 0 to 1: the centre is 0.5, 0.5.
+            Vector2 pivot = new Vector2(0.5f, 0.5f);
             Sprite combinedSprite = Sprite.Create(combinedTexture, rect, pivot);
 
             image.sprite = combinedSprite;

@@ -17,6 +17,27 @@ namespace TorveRo
         [Header("References")]
         [SerializeField] protected Transform playersContainer;	
 
+        private void Awake()
+        {
+            // Each player fills the row with the same index in playersContainer.
+            for (int i = 0; i < playersList.Count; i++)
+            {
+                PlayerMilionario player = playersList[i];
+                RankPlayerPrefabHelper row = playersContainer.GetChild(i).GetComponent<RankPlayerPrefabHelper>();
+
+                row.defaultBackground.SetActive(i != myselfIndex);
+                row.myselfBackground.SetActive(i == myselfIndex);
+                row.positionText.text = player.position.ToString();
+                row.medalFirst.SetActive(player.position == 1);
+                row.medalSecond.SetActive(player.position == 2);
+                row.medalThird.SetActive(player.position == 3);
+                row.photoImage.sprite = player.photo;
+                row.nameText.text = player.name;
+                row.levelText.text = player.level.ToString();
+                row.coinsText.text = formatCoins(player.coins);
+            }
+        }
+
 		protected string formatCoins(int coins)
 		{
 			var stringCoins = coins.ToString();

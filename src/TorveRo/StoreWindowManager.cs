@@ -34,6 +34,16 @@ namespace TorveRo
 
         private void Awake()
         {
+            // Each offer fills the item with the same index in offerContainer.
+            for (int i = 0; i < offerList.Count; i++)
+            {
+                OfferPrefabHelper offer = offerContainer.GetChild(i).GetComponent<OfferPrefabHelper>();
+
+                offer.coinsText.text = formatCoins(offerList[i].coins);
+                offer.priceText.text = formatPrice(offerList[i].price);
+                offer.bestSellerIcon.SetActive(i == bestSellerIndex);
+                offer.bestPriceIcon.SetActive(i == bestPriceIndex);
+            }
         }
 
         private void ShowPopUp(string popUpTitle, string popUpSubitle, int coinReward)
