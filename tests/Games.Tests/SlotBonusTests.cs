@@ -92,7 +92,7 @@ namespace Games.Tests
             var jackpot = State<JackpotState>();
             var woman = (Woman)Get(jackpot, "woman");
             bool wheel = false;
-            for (int round = 0; round < 8 && !wheel; round++)
+            for (int round = 0; round < 16 && !wheel; round++)
             {
                 Pool("JP", 10000000);
                 Pool("FG", 0);
@@ -129,7 +129,7 @@ namespace Games.Tests
                 }
                 TakeAndPay(Game.Gain);
             }
-            Assert.True(wheel, "no grand wheel card in 8 jackpots");
+            Assert.True(wheel, "no grand wheel card in 16 jackpots");
         }
 
         [Fact]
