@@ -56,9 +56,11 @@ namespace Games.Tests
                 Press(KeyCode.B, 0.2f);
                 spins++;
                 Assert.Equal(before - Game.Aumento * coin, Game.Credits);
-                Run(4);
-                if (GetComponentEnabled<ShowPrizesState>()) Press(KeyCode.B);    // take
-                Run(6);
+                for (int s = 0; s < 90 && !GetComponentEnabled<ConfigureState>(); s++)   // until the round ends
+                {
+                    if (GetComponentEnabled<ShowPrizesState>()) Host.PressKey(KeyCode.B);    // take
+                    Run(1);
+                }
                 paid = Game.Credits - (before - Game.Aumento * coin);
                 Assert.Equal(Game.CalculateGain(Game.References.startRaffler.Current), paid);
                 Assert.True(GetComponentEnabled<ConfigureState>());
@@ -146,8 +148,11 @@ namespace Games.Tests
             Open(100000);
             int stake = Game.Aumento * variaveis.CurrentGameCoin, before = Game.Credits;
             Press(KeyCode.B, 4);
-            if (GetComponentEnabled<ShowPrizesState>()) Press(KeyCode.B);
-            Run(8);
+            for (int s = 0; s < 90 && Server.State.Jogadas.Count == 0; s++)   // a bonus round makes the round longer
+            {
+                if (GetComponentEnabled<ShowPrizesState>()) Host.PressKey(KeyCode.B);
+                Run(1);
+            }
             var row = Assert.Single(Server.State.Jogadas);
             Assert.Equal("TV-Milionario", row["nome_do_jogo"]);
             Assert.Equal(GlobalDatabase.Instance.DeviceID, row["login"]);

@@ -18,6 +18,7 @@ namespace Games.Tests
         {
             Host.Reset();
             PlayerPrefs.Load(PrefsFile);
+            UnityEngine.Random.Seed(1);   // the same draws on every run
             if (withServer)
             {
                 Server = new CabinetServer.ServerHost();
