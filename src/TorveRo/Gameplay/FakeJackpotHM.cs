@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using TorveRo.UI;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace TorveRo.Gameplay
 {
@@ -12,70 +9,12 @@ namespace TorveRo.Gameplay
 	/// lowered while it is above the jackpot pool; it pays that jackpot, which goes back to its
 	/// minimum.
 	/// </summary>
-	public class FakeJackpotHM : State
+	public class FakeJackpotHM : PickItemState
 	{
-		[SerializeField] private GameObject root;
-		[SerializeField] private List<Text> items;
-		[SerializeField] private RectTransform marker;
 		[SerializeField] private string[] jackpotNames = { "MINI", "MINOR", "MAJOR", "GRAND" };
-		[SerializeField] private float timeToShowPrizes = 3;
 
-		private State showPrizesState;
-		private int current;
-		private bool picked;
-
-		protected override void Awake()
+		protected override int Draw(out string text)
 		{
-			base.Awake();
-			showPrizesState = GetComponent<ShowPrizesState>();
-		}
-
-		protected override void OnEnable()
-		{
-			base.OnEnable();
-			root.SetActive(true);
-			picked = false;
-			current = 0;
-			items.ForEach(a => a.text = "?");
-			marker.position = items[current].transform.position;
-			DisableAllButtonsExcept(references.buttons.button5, references.buttons.button7);
-			references.message.StartCountDown(Message.Text.SelectOne, 10, clickItem);
-		}
-
-		protected override void OnDisable()
-		{
-			base.OnDisable();
-			references.message.StopCountDown();
-			root.SetActive(false);
-		}
-
-		protected override void Button5Click()
-		{
-			base.Button5Click();
-			selectItem();
-		}
-
-		protected override void Button7Click()
-		{
-			base.Button7Click();
-			clickItem();
-		}
-
-		public void selectItem()
-		{
-			if (!enabled || picked) return;
-			current = (current + 1) % items.Count;
-			marker.position = items[current].transform.position;
-			references.soundPlayer.PlayOneShot("jackpot-select-card");
-		}
-
-		public void clickItem()
-		{
-			if (!enabled || picked) return;
-			picked = true;
-			references.message.StopCountDown();
-			DisableAllButtons();
-
 			GameController controller = references.controller;
 			int jack = PlayerPrefs.GetInt("nextJack", 0);
 			// ShowPrizesState only starts this when the pool covers the Mini jackpot.
@@ -87,13 +26,8 @@ namespace TorveRo.Gameplay
 			references.jackpotRaffler.decJpt(controller.JackPrizes[jack]);
 			controller.ResetJackPrize(jack);
 
-			items[current].text = jackpotNames[jack] + " " + prize / variaveis.CurrentGameCoin;
-			controller.Gain += prize;
-			references.gainValue.Value = controller.Gain / variaveis.CurrentGameCoin;
-			references.message.CurrentText = Message.Text.Win;
-			references.leds.SetBlinking();
-			references.soundPlayer.PlayOneShot("jackpot-open-card");
-			ChangeState(showPrizesState, timeToShowPrizes);
+			text = jackpotNames[jack] + " " + prize / variaveis.CurrentGameCoin;
+			return prize;
 		}
 	}
 }
