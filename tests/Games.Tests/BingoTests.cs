@@ -35,12 +35,6 @@ namespace Games.Tests
             return int.Parse(mesa.txtGanho.text);
         }
 
-        /// <summary>Steps frames for up to 5 s of real time, so that HTTP replies arrive.</summary>
-        static void Real(Func<bool> pronto)
-        {
-            var sw = System.Diagnostics.Stopwatch.StartNew();
-            while (!pronto() && sw.ElapsedMilliseconds < 5000) { Host.Step(1f / 30f); System.Threading.Thread.Sleep(1); }
-        }
 
         static T[] Todos<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().OrderBy(c => c.name).ToArray();
 
@@ -200,16 +194,16 @@ namespace Games.Tests
         {
             var mesa = Mesa("Bahiti");
             int ganho = Jogar(mesa);
-            Real(() => { lock (Server.State) return Server.State.EstatisticasEltenor.Count > 0; });
+            Until(() => { lock (Server.State) return Server.State.EstatisticasEltenor.Count > 0; });
             Dictionary<string, string> salvo;
             lock (Server.State) salvo = Server.State.EstatisticasEltenor[GlobalDatabase.Instance.DeviceID + "/Bahiti"];
             Assert.Equal("1", salvo["qt_jogada"]);
             Assert.Equal(ganho.ToString(), salvo["total_pago"]);
-            Real(() => { lock (Server.State) return Server.State.JogadasBingo.Count > 0; });
+            Until(() => { lock (Server.State) return Server.State.JogadasBingo.Count > 0; });
             lock (Server.State) Assert.Equal(ganho.ToString(), Server.State.JogadasBingo[0]["ganho"]);
             Host.LoadFirstScene("Bahiti");
             var est = UnityEngine.Object.FindObjectOfType<Statistics>();
-            Real(() => est.qt_jogada > 0);
+            Until(() => est.qt_jogada > 0);
             Assert.Equal(1, est.qt_jogada);
             Assert.Equal(4, est.total_apostado);
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,12 +16,8 @@ namespace Games.Tests
         readonly List<string> logLines = new List<string>();
         static LogJogada Log => LogJogada.instance;
 
-        static bool Until(Func<bool> cond)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!cond() && sw.ElapsedMilliseconds < 6000) { Host.Step(1f / 30f); Thread.Sleep(1); }
-            return cond();
-        }
+        static bool Until6(Func<bool> cond) => Until(cond, 6000);
+
 
         T Db<T>(Func<CabinetServer.ServerState, T> f) { lock (Server.State) return f(Server.State); }
 
@@ -32,7 +26,7 @@ namespace Games.Tests
             PlayerPrefs.SetString("Country", "Brazil");
             Skin.Manager.Instance.CurrentGame = Skin.GameName.BELVAFEN;   // static: a menu test may have left Halloween
             Host.LoadFirstScene("Start");
-            Assert.True(Until(() => Host.ActiveSceneName == SceneUtils.MenuSceneName && Log != null));
+            Assert.True(Until6(() => Host.ActiveSceneName == SceneUtils.MenuSceneName && Log != null));
         }
 
         static string Txt(string name) => GameObject.Find(name).GetComponent<Text>().text;
@@ -49,7 +43,7 @@ namespace Games.Tests
             Log.slotBELVAFEN(board);
             Log.bonusMilionario[0] = 200;
             Log.setLastParmsBELVAFEN(200, 1190, "TV-Milionario", false);
-            Assert.True(Until(() => logLines.Exists(l => l.Contains("diferente de JSON"))));
+            Assert.True(Until6(() => logLines.Exists(l => l.Contains("diferente de JSON"))));
             Assert.Equal(1, PlayerPrefs.GetInt("slastLog"));
             Assert.Equal(0, PlayerPrefs.GetInt("lastReceived"));
 
@@ -59,7 +53,7 @@ namespace Games.Tests
             RegisterAll();
             Db(s => s.FalhaJogadas = false);
             Boot();
-            Assert.True(Until(() => Db(s => s.Jogadas.Count) == 1 && PlayerPrefs.GetInt("slastLog") == -1));
+            Assert.True(Until6(() => Db(s => s.Jogadas.Count) == 1 && PlayerPrefs.GetInt("slastLog") == -1));
             var row = Db(s => s.Jogadas[0]);
             Assert.Equal(new[] { GlobalDatabase.Instance.DeviceID, "200", "7", "14", "10,50", "200", "-1", "1000", "1190", "500" },
                 new[] { row["login"], row["ganho"], row["slot8"], row["slot15"], row["acumulado1"], row["bonus1"], row["bonus2"], row["credito_antes_premio"], row["credito_pos_premio"], row["credito_colocado"] });
@@ -74,14 +68,14 @@ namespace Games.Tests
             Log.addExtra(31, 7, 15);
             Log.addExtra(32, 9, 18);
             Log.sendBingoLog(50, 0, 0, 0, 50, 1234.5, 1030);
-            Assert.True(Until(() => Db(s => s.JogadasBingo.Count) == 1 && Log.logsBingo.Count == 0));
+            Assert.True(Until6(() => Db(s => s.JogadasBingo.Count) == 1 && Log.logsBingo.Count == 0));
             var b = Db(s => s.JogadasBingo[0]);
             Assert.Equal(new[] { GlobalDatabase.Instance.DeviceID, "5,12,40", "1,2", "2", "18", "7,9", "1234,50", "300", "Bahiti" },
                 new[] { b["login"], b["numero_sorteado"], b["numero_cart1"], b["bola_extra"], b["valor_extra2"], b["numero_extras"], b["acumulado1"], b["credito_cobrado"], b["nome_do_jogo"] });
 
             Log.initLuz(900, new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, new[] { 100, 200 }, true, "Copa2002", 3);
             Log.sendLuzLog(40, new[] { -1, 5 }, 940, 7, 8);
-            Assert.True(Until(() => Db(s => s.JogadasLuz.Count) == 1 && Log.logsLuz.Count == 0));
+            Assert.True(Until6(() => Db(s => s.JogadasLuz.Count) == 1 && Log.logsLuz.Count == 0));
             var l = Db(s => s.JogadasLuz[0]);
             Assert.Equal(new[] { GlobalDatabase.Instance.DeviceID, "8", "0", "200", "3", "8", "5", "1", "940", "0" },
                 new[] { l["login"], l["aposta_slot8"], l["aposta_slot9"], l["acumulado2"], l["slot1"], l["slot3"], l["bonus2"], l["joga_auto"], l["credito_pos_premio"], l["credito_cobrado"] });
@@ -96,13 +90,13 @@ namespace Games.Tests
             for (int c = 0; c < 5; c++) for (int r = 0; r < 3; r++) board[c, r] = c + 2 * r;
             Log.setSlot(zeros, new double[] { 1, 2 }, GlobalDatabase.Instance.DeviceID, 10, 25, 1000);
             Log.setLastParms(0, 990, "TV-Milionario", false, new[] { -1, -1, -1, -1 });
-            Assert.True(Until(() => Db(s => s.Jogadas.Count) == 1));
+            Assert.True(Until6(() => Db(s => s.Jogadas.Count) == 1));
             Log.setSlot(board, new double[] { 1, 2 }, GlobalDatabase.Instance.DeviceID, 10, 25, 990);
             Log.setLastParms(150, 1130, "TV-Milionario", false, new[] { 30, -1, -1, -1 });
-            Assert.True(Until(() => Db(s => s.Jogadas.Count) == 2));
+            Assert.True(Until6(() => Db(s => s.Jogadas.Count) == 2));
 
             UnityEngine.SceneManagement.SceneManager.LoadScene("JogadasTigre");
-            Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<LogRow>().Length == 2));
+            Assert.True(Until6(() => UnityEngine.Object.FindObjectsOfType<LogRow>().Length == 2));
             Assert.Equal(new[] { "990", "150", "30", "10", "25" }, new[] { Txt("Credito"), Txt("Ganho"), Txt("Bonus"), Txt("Aposta"), Txt("Linhas") });
             Assert.Equal("fig3", GameObject.Find("Slot4").GetComponent<Image>().sprite.name);
             Assert.Equal("fig6", GameObject.Find("Slot8").GetComponent<Image>().sprite.name);
@@ -167,7 +161,7 @@ namespace Games.Tests
             for (int i = 0; i < 999; i++) Log.logs.Add(Configs.Instance.Server.address + "insere_matematica.php?login=x&n=" + i);
             Log.setSlotRaspa(new int[9], new double[0], GlobalDatabase.Instance.DeviceID, 1, 1, 100);
             Log.setLastParms(0, 99, "Raspa", false, new int[0]);
-            Assert.True(Until(() => Host.ActiveSceneName == "Exception"));
+            Assert.True(Until6(() => Host.ActiveSceneName == "Exception"));
             Assert.Equal(1000, PlayerPrefs.GetInt("slastLog"));
         }
 
@@ -179,7 +173,7 @@ namespace Games.Tests
             Log.setLastParms(0, 99, "Raspa", false, new int[0]);
             Log.setSlotRaspa(new int[9], new double[0], GlobalDatabase.Instance.DeviceID, 1, 1, 99);
             Log.setLastParms(0, 98, "Raspa", false, new int[0]);
-            Assert.True(Until(() => Log.logs.Count == 0));
+            Assert.True(Until6(() => Log.logs.Count == 0));
             Assert.Contains("log invalido removido", logLines);
             NameValueCollection row = Db(s => s.Jogadas.Count == 1 ? s.Jogadas[0] : null);
             Assert.Equal("99", row["credito"]);

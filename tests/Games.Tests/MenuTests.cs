@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,13 +10,6 @@ namespace Games.Tests
     {
         public MenuTests() : base(withServer: true) { }
 
-        /// <summary>Steps frames (letting HTTP replies arrive) until cond holds or 5 s of real time pass.</summary>
-        static bool Until(Func<bool> cond)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!cond() && sw.ElapsedMilliseconds < 5000) { Host.Step(1f / 30f); Thread.Sleep(1); }
-            return cond();
-        }
 
         static string Txt(string name) => GameObject.Find(name).GetComponent<Text>().text;
         static MenuScript Menu => UnityEngine.Object.FindObjectOfType<MenuScript>();

@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,12 +16,6 @@ namespace Games.Tests
             lock (Server.State) Server.State.Parametros["pix_habilitado"] = "1";
         }
 
-        static bool Until(Func<bool> cond)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!cond() && sw.ElapsedMilliseconds < 5000) { Host.Step(1f / 30f); Thread.Sleep(1); }
-            return cond();
-        }
 
         static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
         static string Txt(string name) => Find<Text>(name).text;

@@ -117,7 +117,7 @@ namespace Games.Tests
             Assert.Equal(5000, GlobalDatabase.Instance.Saida);
 
             Server.State.CreditosAEnviar = 3;       // the server sends 3,00
-            Run(6);
+            Until(() => Game.Credits == 300);
             Assert.Equal(300, Game.Credits);
             Assert.Equal(300, GlobalDatabase.Instance.Credits);
 

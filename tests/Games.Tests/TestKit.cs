@@ -29,6 +29,14 @@ namespace Games.Tests
 
         protected static void Run(float seconds) => Host.Run(seconds);
 
+        /// <summary>Steps frames (letting HTTP replies arrive) until cond holds or the real time runs out.</summary>
+        protected static bool Until(Func<bool> cond, int milliseconds = 5000)
+        {
+            var sw = System.Diagnostics.Stopwatch.StartNew();
+            while (!cond() && sw.ElapsedMilliseconds < milliseconds) { Host.Step(1f / 30f); System.Threading.Thread.Sleep(1); }
+            return cond();
+        }
+
         public virtual void Dispose()
         {
             Host.Reset();
