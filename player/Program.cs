@@ -83,9 +83,10 @@ namespace Player
                 var arg = key.Substring(key.IndexOf(':') + 1).Split(new[] { '=' }, 2);
                 var go = GameObject.Find(arg[0]);
                 if (go == null) Console.WriteLine("[player] no object " + arg[0]);
-                else if (arg.Length > 1) go.GetComponent<UnityEngine.UI.InputField>().text = arg[1];
-                else if (go.GetComponent<UnityEngine.UI.Toggle>() != null) go.GetComponent<UnityEngine.UI.Toggle>().isOn = true;
-                else go.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                else if (arg.Length > 1 && go.GetComponent<UnityEngine.UI.InputField>() != null) go.GetComponent<UnityEngine.UI.InputField>().text = arg[1];
+                else if (arg.Length == 1 && go.GetComponent<UnityEngine.UI.Toggle>() != null) go.GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+                else if (arg.Length == 1 && go.GetComponent<UnityEngine.UI.Button>() != null) go.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                else Console.WriteLine("[player] no " + (arg.Length > 1 ? "input field " : "button or toggle ") + arg[0]);
                 return;
             }
             if (Enum.TryParse(key, true, out KeyCode code)) Host.PressKey(code);
