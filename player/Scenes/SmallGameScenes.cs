@@ -84,7 +84,7 @@ namespace Player
 
         void FecharRoda()
         {
-            roda.SetActive(false);
+            if (roda.GetComponentInChildren<Button>().interactable) roda.SetActive(false);   // not while a new spin turns
         }
     }
 

@@ -208,5 +208,23 @@ namespace Games.Tests
             Run(2);
             Assert.False(roda.gameObject.activeSelf);
         }
+
+        [Fact]
+        public void BonusWheel_SecondSpinWithinTwoSecondsEndsBeforeTheWheelCloses()
+        {
+            Load("SlotSeven", 10);
+            var roda = UnityEngine.Object.FindObjectOfType<GarmeVio.WheelController>(true);
+            roda.gameObject.SetActive(true);
+            Run(0.1f);
+            Press(KeyCode.W);
+            Run(5);                                                // the result, and W again within two seconds
+            int primeiro = roda.WinSector.value;
+            Press(KeyCode.W);
+            Run(4.5f);
+            Assert.Equal(10 + primeiro + roda.WinSector.value, SlotPlayer.Instance.Coins);
+            Run(2);
+            Assert.False(roda.gameObject.activeSelf);
+            Assert.True(roda.GetComponentInChildren<Button>(true).interactable);
+        }
     }
 }
