@@ -11,10 +11,10 @@ namespace Player
 {
     /// <summary>
     /// Stands for the SlotSeven game script (not in the repo). Keys for its buttons: B = spin, Up = bet per line
-    /// (1..10), L = lines (1..20), S = RTP simulation, W = the bonus wheel's spin button. It only puts the first
-    /// commit's classes in sequence: the engine spins under the cabinet's payout rule (Rtp), each spin draws one ball
-    /// of the side bingo card, four Bonus icons open the bonus wheel; the coins are the player's (SlotPlayer), kept
-    /// equal to the cabinet's credits.
+    /// (1..10), L = lines (1..20), S = RTP simulation, W = the bonus wheel's spin button. It decides the stake
+    /// (bet x lines) and puts the first commit's classes in sequence: the engine spins under the cabinet's payout
+    /// rule (Rtp), each spin draws one ball of the side bingo card, four Bonus icons open the bonus wheel; the coins
+    /// are the player's (SlotPlayer), kept equal to the cabinet's credits.
     /// </summary>
     public class SlotSevenMesa : MonoBehaviour
     {
