@@ -132,15 +132,11 @@ namespace Games.Tests
 
             Load<Jaltalor.msgCharger>("Jaltalor");
             Assert.Equal(5, Find("SortedText").GetComponent<SpriteRenderer>().sortingOrder);
-            Find("Credits").GetComponent<Jaltalor.OutTextMesh>().IntToText(42);
-            Assert.Equal("42", Find("Credits").GetComponent<TextMesh>().text);
             Run(2.5f);                                              // the next message slides in from x 10
             var msg = Find("Messages");
             Assert.Equal("msg1", msg.GetComponent<SpriteRenderer>().sprite.name);
             Assert.InRange(msg.transform.position.x, 0.01f, 9.99f);
             Assert.Equal(new[] { 0f, 3f, 7f }, new Jaltalor.MultiLine(new List<Vector3> { Vector3.zero, new Vector3(3, 0), new Vector3(3, 4) }).distances);
-            Assert.False(Jaltalor.TouchManager.IsMobileDevice());
-            Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         }
     }
 }

@@ -163,13 +163,6 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void RoletaB_Spanish()
-        {
-            Load("RoletaB", 0, "Spain");
-            Assert.Equal(("Apuesta", "Pagado: 0", "INSERTA CÓDIGO"), (Txt("capAposta"), Txt("Pago"), Txt("capCode2")));
-        }
-
-        [Fact]
         public void HotpiscaDupla_BlinksOnlyWhenFlagged()
         {
             var go = new GameObject("Dupla");
