@@ -8,12 +8,13 @@ namespace CabinetServer
     public partial class ServerState
     {
         // verificar_realtime_novo.php
-        /// <summary>Credits to hand out on the next heartbeat (whole money units); sent once.</summary>
-        public int CreditosAEnviar;
+        /// <summary>Credits to hand out on the next heartbeat (whole money units); sent once. Setting CABINET_CREDITOS.</summary>
+        public int CreditosAEnviar = int.Parse(System.Environment.GetEnvironmentVariable("CABINET_CREDITOS") ?? "0");
         /// <summary>Ask the cabinet to cash out on the next heartbeat (creditos = -7); sent once.</summary>
         public bool CobrarRemoto;
         public int LimiteNegativo;
-        public int PagamentoAutomatico;
+        /// <summary>The pay-lock limit in cents, as the cabinet compares it with its credits. Setting CABINET_PAGAMENTO_AUTOMATICO.</summary>
+        public int PagamentoAutomatico = int.Parse(System.Environment.GetEnvironmentVariable("CABINET_PAGAMENTO_AUTOMATICO") ?? "0");
         public string CodigoLiberacao = "";
         public bool ServidorLigado = true;
         /// <summary>Clear the virtual meters on the next heartbeat; sent once.</summary>
