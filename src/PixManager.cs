@@ -302,6 +302,7 @@ public class PixManager : MonoBehaviour
 	// Token: 0x06002C95 RID: 11413 RVA: 0x0013B748 File Offset: 0x00139948
 	private void startPixTimer()
 	{
+		this.alreadyPaid = false;
 		this.endTime = DateTime.Now;
 		MonoBehaviour.print(this.endTime);
 		this.endTime = this.endTime.AddMinutes(5.0);

@@ -35,16 +35,28 @@ namespace Games.Tests
         /// move the 5-minute deadline so that the next tick polls.</summary>
         static void NextPoll() => Player.SceneKit.Set(Pix, "endTime", DateTime.Now.AddSeconds(30.9));
 
+        /// <summary>Opens the panel, asks for a deposit and returns its charge once the QR code shows.</summary>
+        CabinetServer.ServerState.CobrancaPix Deposit(string valor)
+        {
+            Click("Pix");
+            Type("Valor", valor);
+            Type("DocumentoDeposito", "12345678900");
+            Click("Enviar");
+            Assert.True(Until(() => Find<RawImage>("QrCode").enabled));
+            return Srv(s => s.CobrancasPix.Values.Single(c => c.Status == "pendente"));
+        }
+
+        void Pay(CabinetServer.ServerState.CobrancaPix c)
+        {
+            Srv(s => { s.MarcarPixPago(c.TransactionId); return 0; });
+            NextPoll();
+        }
+
         [Fact]
         public void Deposit_QrCopyPollAndPaidCredits()
         {
             Boot();
-            Click("Pix");
-            Type("Valor", "25");
-            Type("DocumentoDeposito", "12345678900");
-            Click("Enviar");
-            Assert.True(Until(() => Find<RawImage>("QrCode").enabled));
-            var cobranca = Srv(s => s.CobrancasPix.Values.Single());
+            var cobranca = Deposit("25");
             Assert.Equal(25m, cobranca.Valor);
             Assert.Equal(300, Find<RawImage>("QrCode").texture.width);
             Click("Copiar");
@@ -55,13 +67,15 @@ namespace Games.Tests
             Run(0.5f);
             Assert.Equal(0, GlobalDatabase.Instance.Credits);
 
-            Srv(s => { s.MarcarPixPago(cobranca.TransactionId); return 0; });
-            NextPoll();
+            Pay(cobranca);
             Assert.True(Until(() => GlobalDatabase.Instance.Credits == 2500));
             Assert.Equal("Pagamento recebido", Txt("pix_Status"));
             Assert.Equal(2500, PlayerPrefs.GetInt("lastReceived"));
             Run(5.5f);
             Assert.Null(GameObject.Find("PainelPix"));
+
+            Pay(Deposit("10"));                               // a second deposit in the same menu
+            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 3500));
         }
 
         [Fact]
