@@ -435,6 +435,7 @@ public class MenuScript : MonoBehaviour
 						int val = int.Parse(jsonrealtimeServer.GetString("creditos"));
 						if(val>0){
 							val = val*100;
+							dbase.GetAdmin();
 							dbase.InsertCreditsFromExternal(val, 2);
 							txtGanho.text = GetCreditosFormatado();
 							credito = dbase.GetCredito();

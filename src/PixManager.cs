@@ -263,6 +263,7 @@ public class PixManager : MonoBehaviour
 					this.creditos += num;
 					PlayerPrefs.SetInt("lastReceived", num);
 					PlayerPrefs.Save();
+					this.jlg.GetAdmin();
 					this.jlg.InsertCreditsFromExternal(num, 3);
 					this.txtValorInt = 0;
 					yield return new WaitForSeconds(5f);

@@ -79,6 +79,22 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void Deposit_KeepsCreditsAddedMeanwhile()
+        {
+            Boot(500);
+            Host.PressKey(KeyCode.Alpha1);                    // +1.00 by key after the panel read the credits
+            Run(0.1f);
+            var cobranca = Deposit("25");
+            Srv(s => s.CreditosAEnviar = 10);                 // remote credit while the panel is open
+            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 1600));
+            Pay(cobranca);
+            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 4100));
+            Assert.Equal(3600, GlobalDatabase.Instance.Entrada);
+            Srv(s => s.CreditosAEnviar = 5);                  // and while it still shows the payment
+            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 4600));
+        }
+
+        [Fact]
         public void CashOut_PaysKeyRecordsAndReturnsToMenu()
         {
             Boot(1000);
