@@ -68,6 +68,8 @@ public class MenuScript : MonoBehaviour
         if (PixManager.instance != null && PixManager.instance.pixUI != null && PixManager.instance.enablePix)
         {
             PixManager.instance.pixUI.SetActive(true);
+            PixManager.instance.onPix -= onPix;
+            PixManager.instance.onPix += onPix;
         }
     }
 
@@ -469,6 +471,11 @@ public class MenuScript : MonoBehaviour
     }
     void onPaga() {
 		credito = 0;
+		txtGanho.text = GetCreditosFormatado();
+		LockCheck.instance.checkLock();
+	}
+    void onPix() {
+		credito = dbase.GetCredito();
 		txtGanho.text = GetCreditosFormatado();
 		LockCheck.instance.checkLock();
 	}

@@ -73,6 +73,7 @@ namespace Games.Tests
             Assert.Equal(2500, PlayerPrefs.GetInt("lastReceived"));
             Run(5.5f);
             Assert.Null(GameObject.Find("PainelPix"));
+            Assert.Contains("25", Txt("creditos"));          // the menu shows the deposit
 
             Pay(Deposit("10"));                               // a second deposit in the same menu
             Assert.True(Until(() => GlobalDatabase.Instance.Credits == 3500));
