@@ -17,7 +17,7 @@ public class GlobalDatabase : MonoBehaviour
 
     public event Action<int> OnCreditsUpdate;
 
-    /// <summary>Avisado a cada pagamento (os medidores de saida mudaram).</summary>
+    /// <summary>Avisado a cada pagamento (os medidores de saida mudaram, os creditos ja estao zerados).</summary>
     public event Action OnLeituraUpdate;
 
     public string DeviceID { get; private set; }
@@ -78,7 +78,7 @@ public class GlobalDatabase : MonoBehaviour
     {
         foreach (var conta in new[] { "Saida", "SaidaParcial", "SaidaVirtual" })
             Set(conta, Get(conta) + valor);
-        PlayerPrefs.Save();
+        Credits = 0;
         if (OnLeituraUpdate != null) OnLeituraUpdate();
     }
 

@@ -124,6 +124,7 @@ namespace Games.Tests
             Assert.False(LockCheck.instance.sPgt);
             Assert.Equal(0, GlobalDatabase.Instance.Credits);
             Assert.Equal(800, GlobalDatabase.Instance.Saida);
+            Assert.Contains("0,00", Txt("creditos"));
         }
 
         [Fact]
