@@ -323,6 +323,7 @@ public class MenuScript : MonoBehaviour
 				// Reler credito DEPOIS de InsertCreditsFromExternal
 				credito = dbase.GetCredito();
 				if(txtGanho != null) txtGanho.text = GetCreditosFormatado();
+				LockCheck.instance.checkLock();
 				eFix = 0;
 				waiter = 0;
 				Debug.Log("[Menu.poeCredito] gravado, credito agora=" + credito);
@@ -441,6 +442,7 @@ public class MenuScript : MonoBehaviour
 							dbase.InsertCreditsFromExternal(val, 2);
 							txtGanho.text = GetCreditosFormatado();
 							credito = dbase.GetCredito();
+							LockCheck.instance.checkLock();
 						}
 						// -7: servidor mandou cobrar
 						if(val == -7){ // chamada do servidor

@@ -128,6 +128,21 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void PayLock_EngagesWhenCreditsReachLimit()
+        {
+            Server(s => s.PagamentoAutomatico = 1000);
+            Boot(500);
+            Press(KeyCode.Alpha3);                    // +5.00 by key: at the limit
+            Assert.True(LockCheck.instance.sPgt);
+            Click("BELVAFEN");
+            Assert.Equal("GameMenu", Host.ActiveSceneName);
+            Press(KeyCode.R);
+            Assert.False(LockCheck.instance.sPgt);
+            Server(s => s.CreditosAEnviar = 10);      // remote credit reaches it too
+            Assert.True(Until(() => LockCheck.instance.sPgt));
+        }
+
+        [Fact]
         public void Heartbeat_ServerOffBlocks()
         {
             Boot();
