@@ -318,7 +318,7 @@ public class MenuScript : MonoBehaviour
 		if(a > 0){
 			if(dbase == null) dbase = new Database("hallo");
 			try {
-				dbase.GetCredito();
+				dbase.GetAdmin();
 				dbase.InsertCreditsFromExternal(a, 1);
 				// Reler credito DEPOIS de InsertCreditsFromExternal
 				credito = dbase.GetCredito();

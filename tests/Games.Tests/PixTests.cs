@@ -74,9 +74,12 @@ namespace Games.Tests
             Run(5.5f);
             Assert.Null(GameObject.Find("PainelPix"));
             Assert.Contains("25", Txt("creditos"));          // the menu shows the deposit
+            Host.PressKey(KeyCode.Alpha1);                    // +1.00 by key: the game database's entry meter keeps the deposit
+            Run(0.1f);
+            Assert.Equal(2600, PlayerPrefs.GetInt("hallo-entrada"));
 
             Pay(Deposit("10"));                               // a second deposit in the same menu
-            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 3500));
+            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 3600));
         }
 
         [Fact]
