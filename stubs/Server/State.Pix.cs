@@ -1,7 +1,6 @@
 // Stand-in for the cabinet's PHP server (not the real server): the state of the PIX endpoints and of the update
 // download. PIX is a payment service: every charge it opens stays "pendente" (unpaid); nothing here pays it. Only a
-// test's own call to MarcarPixPago marks a charge paid, or, for a run, the setting CABINET_PIX_PAGO=1 (every charge
-// opens paid).
+// test's own call to MarcarPixPago marks a charge paid.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -15,7 +14,7 @@ namespace CabinetServer
         {
             public string TransactionId, Idprod, Documento, Plataforma, QrCode;
             public decimal Valor;
-            public string Status = Environment.GetEnvironmentVariable("CABINET_PIX_PAGO") == "1" ? "pago" : "pendente";
+            public string Status = "pendente";
         }
 
         // pix.php / consultar_pix.php, by transaction id
