@@ -68,6 +68,8 @@ public class MenuScript : MonoBehaviour
         if (PixManager.instance != null && PixManager.instance.pixUI != null && PixManager.instance.enablePix)
         {
             PixManager.instance.pixUI.SetActive(true);
+            PixManager.instance.onPix -= onPix;
+            PixManager.instance.onPix += onPix;
         }
     }
 
@@ -316,11 +318,12 @@ public class MenuScript : MonoBehaviour
 		if(a > 0){
 			if(dbase == null) dbase = new Database("hallo");
 			try {
-				dbase.GetCredito();
+				dbase.GetAdmin();
 				dbase.InsertCreditsFromExternal(a, 1);
 				// Reler credito DEPOIS de InsertCreditsFromExternal
 				credito = dbase.GetCredito();
 				if(txtGanho != null) txtGanho.text = GetCreditosFormatado();
+				LockCheck.instance.checkLock();
 				eFix = 0;
 				waiter = 0;
 				Debug.Log("[Menu.poeCredito] gravado, credito agora=" + credito);
@@ -435,9 +438,11 @@ public class MenuScript : MonoBehaviour
 						int val = int.Parse(jsonrealtimeServer.GetString("creditos"));
 						if(val>0){
 							val = val*100;
+							dbase.GetAdmin();
 							dbase.InsertCreditsFromExternal(val, 2);
 							txtGanho.text = GetCreditosFormatado();
 							credito = dbase.GetCredito();
+							LockCheck.instance.checkLock();
 						}
 						// -7: servidor mandou cobrar
 						if(val == -7){ // chamada do servidor
@@ -468,6 +473,11 @@ public class MenuScript : MonoBehaviour
     }
     void onPaga() {
 		credito = 0;
+		txtGanho.text = GetCreditosFormatado();
+		LockCheck.instance.checkLock();
+	}
+    void onPix() {
+		credito = dbase.GetCredito();
 		txtGanho.text = GetCreditosFormatado();
 		LockCheck.instance.checkLock();
 	}

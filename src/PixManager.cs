@@ -263,6 +263,7 @@ public class PixManager : MonoBehaviour
 					this.creditos += num;
 					PlayerPrefs.SetInt("lastReceived", num);
 					PlayerPrefs.Save();
+					this.jlg.GetAdmin();
 					this.jlg.InsertCreditsFromExternal(num, 3);
 					this.txtValorInt = 0;
 					yield return new WaitForSeconds(5f);
@@ -302,6 +303,7 @@ public class PixManager : MonoBehaviour
 	// Token: 0x06002C95 RID: 11413 RVA: 0x0013B748 File Offset: 0x00139948
 	private void startPixTimer()
 	{
+		this.alreadyPaid = false;
 		this.endTime = DateTime.Now;
 		MonoBehaviour.print(this.endTime);
 		this.endTime = this.endTime.AddMinutes(5.0);

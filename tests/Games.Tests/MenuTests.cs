@@ -124,6 +124,22 @@ namespace Games.Tests
             Assert.False(LockCheck.instance.sPgt);
             Assert.Equal(0, GlobalDatabase.Instance.Credits);
             Assert.Equal(800, GlobalDatabase.Instance.Saida);
+            Assert.Contains("0,00", Txt("creditos"));
+        }
+
+        [Fact]
+        public void PayLock_EngagesWhenCreditsReachLimit()
+        {
+            Server(s => s.PagamentoAutomatico = 1000);
+            Boot(500);
+            Press(KeyCode.Alpha3);                    // +5.00 by key: at the limit
+            Assert.True(LockCheck.instance.sPgt);
+            Click("BELVAFEN");
+            Assert.Equal("GameMenu", Host.ActiveSceneName);
+            Press(KeyCode.R);
+            Assert.False(LockCheck.instance.sPgt);
+            Server(s => s.CreditosAEnviar = 10);      // remote credit reaches it too
+            Assert.True(Until(() => LockCheck.instance.sPgt));
         }
 
         [Fact]
