@@ -146,6 +146,9 @@ public class CartelaBigBingo : MonoBehaviour
     {
         return pausado;
     }
+    /// <summary>How many checkPremio runs are still going; premio holds the card's prize once it is 0.</summary>
+    [System.NonSerialized]
+    public int checando;
     /// <summary>
     /// Pauses run back to back. Each expiry removes the finished entry and arms a timer for the
     /// next. pausado is cleared only when the list is empty.
@@ -1429,6 +1432,7 @@ public class CartelaBigBingo : MonoBehaviour
     /// </summary>
     IEnumerator checkPremio()
     {
+        checando++;
         premio = 0;
         if (!bingo && MarcouBingo())
         {
@@ -1777,6 +1781,7 @@ public class CartelaBigBingo : MonoBehaviour
         // running sum. A pattern counts only while its canBeat guard still holds, so a later,
         // larger pattern cancels the smaller prizes it covers.
         calculaPremio();
+        checando--;
     }
 
 }

@@ -409,7 +409,7 @@ namespace Player
                 Reset = c.Reset, SetNum = c.setNum, SetAposta = c.setAposta, SetAcumulado = c.setAcumulado,
                 Jackpot = on => { if (on) c.ativaAcumulado(); else c.desativaAcumulado(); },
                 Check = c.check, Ganho = c.Ganho, TemExtra = () => c.temExtra, ExtraPrice = c.ExtraPrice,
-                PagouAcumulado = () => c.pagouAcumulado, Ocupada = c.inPause,
+                PagouAcumulado = () => c.pagouAcumulado, Ocupada = () => c.inPause() || c.checando > 0,
             };
         }
 

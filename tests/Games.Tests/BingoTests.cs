@@ -190,6 +190,25 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void BigBingoRoundPaysWhatItsCardsShow()
+        {
+            var mesa = Mesa("BigBingo");
+            Host.PressKey(KeyCode.Space);
+            Run(0.2f);
+            // Every extra ball is bought at once, so the last ball's check is still running when the round ends.
+            for (Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != ""); mesa.txtExtra.text != "";
+                Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != ""))
+            {
+                Host.PressKey(KeyCode.E);
+                Run(0.2f);
+            }
+            int ganho = int.Parse(mesa.txtGanho.text);
+            Run(10f);
+            Assert.True(ganho > 0);
+            Assert.Equal(Todos<CartelaBigBingo>().Sum(c => c.Ganho()), ganho);
+        }
+
+        [Fact]
         public void StatisticsAreSentAfterARoundAndLoadedBack()
         {
             var mesa = Mesa("Bahiti");
