@@ -1314,20 +1314,20 @@ public class CartelaBigBingo : MonoBehaviour
     }
     bool canBeatLinha()
     {
-        if (!bingo && !bingoLinha2 && !bingoLinha3 && !Perimetroo && !DuploTrianguloOk && !Trianguloz2ok)
+        if (!bingo && !duplaOk && !bingoLinha2 && !bingoLinha3 && !Perimetroo && !DuploTrianguloOk && !Trianguloz2ok)
             return true;
         return false;
     }
 
     bool canBeatL2()
     {
-        if (!bingo && !bingoLinha1 && !bingoLinha3 && !Cruzok && !DuploTrianguloOk && !Perimetroo)
+        if (!bingo && !duplaOk && !bingoLinha1 && !bingoLinha3 && !Cruzok && !DuploTrianguloOk && !Perimetroo)
             return true;
         return false;
     }
     bool canBeatL3()
     {
-        if (!bingo && !bingoLinha1 && !bingoLinha2 && !Piramideok && !DuploTrianguloOk && !Perimetroo)
+        if (!bingo && !duplaOk && !bingoLinha1 && !bingoLinha2 && !Piramideok && !DuploTrianguloOk && !Perimetroo)
             return true;
         return false;
     }

@@ -176,17 +176,20 @@ namespace Games.Tests
             Assert.Equal(3000, Plus3Math.Pagamento(numeros, sorteados, 31, 2, true, 5000, out bonus));
         }
 
-        [Fact]
-        public void BigBingoLineOneIsNotPaidInsideTheTriangle()
+        [Theory]
+        [InlineData(new[] { 0, 3, 6, 9, 12, 4, 8, 10 }, 10)]                // triangle: line 1 inside it is not paid
+        [InlineData(new[] { 0, 3, 6, 9, 12, 1, 4, 7, 10, 13 }, 100)]        // lines 1 then 2: the pair takes over line 1
+        [InlineData(new[] { 0, 1, 2, 4, 8, 10, 12, 13, 14, 7, 5, 11 }, 200)] // M, then lines 2 and 3
+        public void BigBingoPaysTheLargestPatternOfEachChain(int[] casas, int premio)
         {
             Mesa("BigBingo");
             var c = Todos<CartelaBigBingo>()[0];
             c.Reset();
             for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
             c.setAposta(1);
-            foreach (int casa in c.TrianguloPattern) c.check(casa + 1);
-            Run(8f);
-            Assert.Equal(10, c.Ganho());
+            foreach (int casa in casas) c.check(casa + 1);
+            Run(10f);
+            Assert.Equal(premio, c.Ganho());
         }
 
         [Fact]
