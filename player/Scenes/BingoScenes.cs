@@ -29,7 +29,7 @@ namespace Player
         }
 
         public string jogo;
-        public int casas = 15, maxNumero = 90, aposta = 1, acumulado = 5000;
+        public int casas = 15, maxNumero = 90, aposta = 1, acumulado;
         public RaffleManager raffle;
         public List<Cartela> cartelas = new List<Cartela>();
         public Text txtCreditos, txtBola, txtGanho, txtExtra;
@@ -95,6 +95,8 @@ namespace Player
             txtCreditos.text = creditos.ToString();
             txtGanho.text = string.Empty;
 
+            // The bingo jackpot as the cabinet keeps it (the menu stores the server's acum6 there), in credits.
+            acumulado = (int)new Database("hallo").GetAcumulado(5);
             var numeros = new List<List<int>>();
             var cartelaNums = cartelas.Select(c => new[] { 0 }).ToArray();
             foreach (var c in abertas)

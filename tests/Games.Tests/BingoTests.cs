@@ -81,14 +81,22 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void ForcedFullCardWithinTheBallLimitPaysTheAccumulated()
+        public void ForcedFullCardWithinTheBallLimitPaysTheCabinetsBingoJackpot()
         {
-            var mesa = Mesa("Bahiti");
+            // The menu keeps the server's bingo jackpot (acum6med 900 x 100) in the cabinet's database.
+            PlayerPrefs.SetString("Country", "Brazil");
+            Host.LoadFirstScene("Start");
+            Assert.True(Until(() => PlayerPrefs.HasKey("hallo-Acum6")));
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Bahiti");
+            Run(0.2f);
+            GlobalDatabase.Instance.Credits = 1000;
             RaffleManager.Instance.ForcarBingo();
-            int ganho = Jogar(mesa);
+            int ganho = Jogar(UnityEngine.Object.FindObjectOfType<BingoMesa>());
             var c = Todos<CartelaBahiti>().Single(x => x.pagouAcumulado);
-            Assert.Equal(5000, c.Ganho());
-            Assert.True(ganho >= 5000);
+            Assert.Equal(90000, c.Ganho());
+            Assert.True(ganho >= 90000);
+            Until(() => { lock (Server.State) return Server.State.JogadasBingo.Count > 0; });
+            lock (Server.State) Assert.Equal("90000,00", Server.State.JogadasBingo[0]["acumulado1"]);
         }
 
         [Theory]
