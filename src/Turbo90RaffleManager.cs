@@ -19,9 +19,19 @@ public class Turbo90RaffleManager : RaffleManager
         BuildDefaultLuckModes();
 
         List<Level> levels = BuildAndAddLevels(2);
-        Level l1 = levels[0];
-        Level l2 = levels[1];
+        bingoPrize = AddPrizes(levels[0], levels[1]);
+        BingoReward = bingoPrize.Reward;
 
+        // The big prizes are the ones whose near miss sells an extra ball.
+        foreach (var prize in levels[1].Prizes)
+        {
+            AddExtraOpenerPrize(prize);
+        }
+    }
+
+    /// <summary>The card's prizes, the small ones in level 1 and the big ones in level 2; returns the full card.</summary>
+    protected virtual Prize AddPrizes(Level l1, Level l2)
+    {
         l1.AddPrize(NewPrize(LINHA_TOPO, Plus3Math.L1Pattern, Plus3Math.IdLinha));
         l1.AddPrize(NewPrize(LINHA_MEIO, Plus3Math.L2Pattern, Plus3Math.IdLinha));
         l1.AddPrize(NewPrize(LINHA_BAIXO, Plus3Math.L3Pattern, Plus3Math.IdLinha));
@@ -41,19 +51,17 @@ public class Turbo90RaffleManager : RaffleManager
         l2.AddPrize(NewPrize("MW", Plus3Math.MWPattern, Plus3Math.IdMW));
         l2.AddPrize(NewPrize("DuploTriangulo", Plus3Math.DuploTrianguloPattern, Plus3Math.IdDuploTriangulo));
         l2.AddPrize(NewPrize("Perimetro", Plus3Math.PerimetroPattern, Plus3Math.IdPerimetro));
-
-        // The big prizes are the ones whose near miss sells an extra ball.
-        foreach (var prize in l2.Prizes)
-        {
-            AddExtraOpenerPrize(prize);
-        }
-
-        bingoPrize = NewPrize("Bingo", Plus3Math.FullPattern, Plus3Math.IdCheia);
-        BingoReward = bingoPrize.Reward;
+        return NewPrize("Bingo", Plus3Math.FullPattern, Plus3Math.IdCheia);
     }
 
-    static Prize NewPrize(string name, int[] pattern, int premioId)
+    /// <summary>The card's prize table, by prize id.</summary>
+    protected virtual int[] Premios
     {
-        return new Prize { Name = name, Pattern = pattern, Reward = Plus3Math.Premios[premioId] };
+        get { return Plus3Math.Premios; }
+    }
+
+    protected Prize NewPrize(string name, int[] pattern, int premioId)
+    {
+        return new Prize { Name = name, Pattern = pattern, Reward = Premios[premioId] };
     }
 }

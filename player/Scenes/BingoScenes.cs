@@ -218,7 +218,7 @@ namespace Player
             audio.sndAbre = AudioClip.Create("abre", 0.3f);
             audio.sndFecha = AudioClip.Create("fecha", 0.3f);
             audio.gameObject.SetActive(true);
-            Mesa("Champion2", new Turbo90RaffleManager(), 25, 75, CartelaCH2, false);
+            Mesa("Champion2", new Champion2RaffleManager(), 25, 75, CartelaCH2, false);
         }
 
         /// <summary>The table: labels, statistics, prize table, prize animation, score, and four cards.</summary>

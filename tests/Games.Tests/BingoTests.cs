@@ -156,19 +156,39 @@ namespace Games.Tests
             Assert.Contains(Todos<CartelaChampion2>()[0].pedras, p => p.isMarked);
         }
 
-        [Theory]
-        [InlineData(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, 20)]
-        [InlineData(new[] { 1, 5, 21, 25 }, 6)]
-        [InlineData(new[] { 1, 2, 3, 4, 5, 7, 9, 6, 10, 11, 13, 15, 16, 20, 17, 19, 21, 22, 23, 24, 25 }, 2000)]
-        public void Champion2PaysItsPatterns(int[] bolas, int premio)
+        [Fact]
+        public void Champion2PaysXPlusPerimeterAsTheFullCard()
         {
             Mesa("Champion2");
             var c = Todos<CartelaChampion2>()[0];
             c.ResetCartela();
             for (int i = 0; i < 25; i++) c.pedras[i].numero = i + 1;
             c.setBet(2, 0);
-            foreach (int n in bolas) c.Check(n);
-            Assert.Equal(premio, c.getFinalPrize());
+            foreach (int n in new[] { 1, 2, 3, 4, 5, 7, 9, 6, 10, 11, 13, 15, 16, 20, 17, 19, 21, 22, 23, 24, 25 }) c.Check(n);
+            Assert.Equal(2000, c.getFinalPrize());
+        }
+
+        [Fact]
+        public void Champion2DrawsAgainstItsOwnPatterns()
+        {
+            var mesa = Mesa("Champion2");
+            // Near misses of the card's big prizes sell the extra ball.
+            for (int i = 0; i < 5 && mesa.txtExtra.text == ""; i++)
+            {
+                Host.PressKey(KeyCode.Space);
+                Run(0.2f);
+                Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != "");
+            }
+            Assert.StartsWith("Extra ", mesa.txtExtra.text);
+            Host.PressKey(KeyCode.Return);
+            Ate(() => mesa.txtGanho.text != "");
+            // The accumulated prize is the card's full card, all 25 cells.
+            RaffleManager.Instance.ForcarBingo();
+            int ganho = Jogar(mesa);
+            var c = Todos<CartelaChampion2>().Single(x => x.pagouAcumulado);
+            Assert.All(c.pedras, p => Assert.True(p.isMarked));
+            Assert.Equal(30000, c.getFinalPrize());
+            Assert.True(ganho >= 30000);
         }
 
         [Fact]
