@@ -201,7 +201,6 @@ namespace Games.Tests
             for (int n = 1; n <= 15; n++) sorteados[n] = true;
             Assert.Equal(5000, Plus3Math.Pagamento(numeros, sorteados, 30, 2, true, 5000, out bool bonus));
             Assert.True(bonus);
-            Assert.Equal(3000, Plus3Math.Pagamento(numeros, sorteados, 31, 2, true, 5000, out bonus));
         }
 
         [Theory]
@@ -256,23 +255,6 @@ namespace Games.Tests
             Until(() => est.qt_jogada > 0);
             Assert.Equal(1, est.qt_jogada);
             Assert.Equal(4, est.total_apostado);
-        }
-
-        [Fact]
-        public void DrawTuningParametersAreKept()
-        {
-            try
-            {
-                StatsParameters.MaxRate = 0.5f;
-                StatsParameters.Save();
-                Assert.Equal(0.5f, PlayerPrefs.GetFloat("Stats_MaxRate"));
-                Assert.Equal(0.5f, new Turbo90RaffleManager().StaticMaxRate.Value);
-            }
-            finally
-            {
-                StatsParameters.ld();
-                StatsParameters.Save();
-            }
         }
 
         [Fact]

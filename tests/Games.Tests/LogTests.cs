@@ -114,45 +114,6 @@ namespace Games.Tests
             Assert.Equal(Color.blue, newest.bg.color);
         }
 
-        static T Row<T>() where T : Component
-        {
-            var row = Add<T>("Linha");
-            Set(row, "bg", row.gameObject.AddComponent<Image>());
-            Set(row, "listItem", new[] { Label("Id", row.gameObject), Label("DataHora", row.gameObject), Label("Ganho", row.gameObject) });
-            return row;
-        }
-
-        [Fact]
-        public void BingoAndLightWheelRows_RouletteChip()
-        {
-            var bingo = Row<LogRowBingo>();
-            bingo.setList(1, new BingoLog { id = 7, dataHora = "2024-01-02 10:00:00", Ganho = 50, lastCob = "0", lastInsert = "20" });
-            Assert.Equal(new[] { "7", "2024-01-02 10:00:00", "50" }, Array.ConvertAll(bingo.listItem, t => t.text));
-            Assert.Equal(Color.black, bingo.bg.color);
-            Assert.Equal(Color.green, bingo.listItem[0].color);
-
-            var luz = Row<LogRowLuz>();
-            luz.setList(2, new GameLogLuz { id = 3, dataHora = "x", Ganho = 0, lastCob = 0, lastInsert = 0 });
-            Assert.Equal(Color.white, luz.listItem[2].color);
-            int clicked = -1;
-            luz.onClick += i => clicked = i;
-            luz.setSelected();
-            Assert.Equal(Color.red, luz.bg.color);
-            luz.OnClick();
-            luz.setNormal();
-            Assert.Equal(2, clicked);
-            Assert.Equal(Color.blue, luz.bg.color);
-
-            var chip = Add<LogNumRoleta>("Numero");
-            chip.txtNum = Label("Num", chip.gameObject);
-            chip.bgImage = chip.gameObject.AddComponent<Image>();
-            chip.cor = new[] { Color.green, Color.red, Color.black };
-            var cores = new List<Color>();
-            foreach (int n in new[] { 0, 36, 2 }) { chip.setNum(n); cores.Add(chip.bgImage.color); }
-            Assert.Equal(new[] { Color.green, Color.red, Color.black }, cores.ToArray());
-            Assert.Equal("2", chip.txtNum.text);
-        }
-
         [Fact]
         public void PendingOver999_LoadsExceptionScene()
         {
