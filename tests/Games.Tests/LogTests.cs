@@ -60,6 +60,30 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void SlotSpin_LogsItsReels_HistoryShowsThem()
+        {
+            Boot();
+            GlobalDatabase.Instance.Credits = 100000;
+            UnityEngine.SceneManagement.SceneManager.LoadScene("BELVAFEN");
+            Run(1);
+            var game = UnityEngine.Object.FindObjectOfType<TorveRo.Gameplay.GameController>();
+            Host.PressKey(KeyCode.B);
+            Assert.True(Until(() =>
+            {
+                if (game.GetComponent<TorveRo.Gameplay.ShowPrizesState>().enabled) Host.PressKey(KeyCode.B);   // take
+                return Db(s => s.Jogadas.Count) == 1;
+            }, 10000));
+            var reels = game.References.startRaffler.Current;
+            var row = Db(s => s.Jogadas[0]);
+            for (int i = 0; i < 15; i++) Assert.Equal(((int)reels[i / 5, i % 5]).ToString(), row["slot" + (i + 1)]);
+
+            UnityEngine.SceneManagement.SceneManager.LoadScene("JogadasTigre");
+            Assert.True(Until6(() => UnityEngine.Object.FindObjectsOfType<LogRow>().Length == 1));
+            for (int i = 0; i < 9; i++)
+                Assert.Equal("fig" + (int)reels[i / 3, i % 3], GameObject.Find("Slot" + i).GetComponent<Image>().sprite.name);
+        }
+
+        [Fact]
         public void BingoAndLightWheelRounds_Logged()
         {
             Boot();

@@ -179,6 +179,16 @@ namespace TorveRo.Gameplay
 			references.startRaffler.StartNew();
 			figures = references.startRaffler.Current;
 
+			// The paid spin's reels go into its play log, between preBELVAFEN and setLastParmsBELVAFEN.
+			if (!references.freeGameController.Enabled)
+			{
+				int[,] board = new int[3, 5];
+				for (int l = 0; l < 3; ++l)
+					for (int r = 0; r < 5; ++r)
+						board[l, r] = (int)figures[l, r];
+				LogJogada.instance.slotBELVAFEN(board);
+			}
+
             // Verifica se foi ganho um free game na tela
             bool hasScreenFreeGame;
 			// A free game won on screen only counts while a free game is already running;
