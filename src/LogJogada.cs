@@ -578,6 +578,7 @@ public class LogJogada : MonoBehaviour
     {
         if (logs.Count > 0)
         {
+            fat = true;
             HTTPRequest logRequest = new HTTPRequest(new Uri(logs[0]), OnLogRequestFinished);
 
             logRequest.Tag = "SendSlotLog";
@@ -686,12 +687,12 @@ public class LogJogada : MonoBehaviour
     }
     
     /// <summary>
-    /// Retry loop that reschedules itself every second once started; it resends the head when no
-    /// send is in progress.
+    /// Retry loop that reschedules itself every second once started (Start); it resends the head when no
+    /// send is in progress or already scheduled by a reply.
     /// </summary>
     void Monitor()
     {
-        if (!fat)
+        if (!fat && !IsInvoking("sendSlot"))
         {
             if (logs.Count > 0)
             {
@@ -725,6 +726,7 @@ public class LogJogada : MonoBehaviour
     void Start()
     {
         CheckPendences();
+        Invoke("Monitor", 1f);
     }
 
     void Update()

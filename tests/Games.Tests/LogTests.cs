@@ -60,6 +60,20 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void FailedSlotLog_RetriedEverySecond()
+        {
+            Db(s => s.FalhaJogadas = true);
+            Boot();
+            Log.preBELVAFEN(new double[] { 1, 2 }, GlobalDatabase.Instance.DeviceID, 10, 25, 1000);
+            Log.slotBELVAFEN(new int[3, 5]);
+            Log.setLastParmsBELVAFEN(0, 990, "TV-Milionario", false);
+            Assert.True(Until6(() => logLines.Exists(l => l.Contains("diferente de JSON"))));
+            Db(s => s.FalhaJogadas = false);
+            // no new round, no restart: the retry loop sends it
+            Assert.True(Until(() => Db(s => s.Jogadas.Count) == 1 && Log.logs.Count == 0, 3000));
+        }
+
+        [Fact]
         public void SlotSpin_LogsItsReels_HistoryShowsThem()
         {
             Boot();
