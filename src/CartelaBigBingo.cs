@@ -146,6 +146,9 @@ public class CartelaBigBingo : MonoBehaviour
     {
         return pausado;
     }
+    /// <summary>How many checkPremio runs are still going; premio holds the card's prize once it is 0.</summary>
+    [System.NonSerialized]
+    public int checando;
     /// <summary>
     /// Pauses run back to back. Each expiry removes the finished entry and arms a timer for the
     /// next. pausado is cleared only when the list is empty.
@@ -1311,20 +1314,20 @@ public class CartelaBigBingo : MonoBehaviour
     }
     bool canBeatLinha()
     {
-        if (!bingo && !bingoLinha2 && !bingoLinha3 && !Perimetroo && !DuploTrianguloOk && !Trianguloz2ok)
+        if (!bingo && !duplaOk && !bingoLinha2 && !bingoLinha3 && !Perimetroo && !DuploTrianguloOk && !Trianguloz2ok)
             return true;
         return false;
     }
 
     bool canBeatL2()
     {
-        if (!bingo && !bingoLinha1 && !bingoLinha3 && !Cruzok && !DuploTrianguloOk && !Perimetroo)
+        if (!bingo && !duplaOk && !bingoLinha1 && !bingoLinha3 && !Cruzok && !DuploTrianguloOk && !Perimetroo)
             return true;
         return false;
     }
     bool canBeatL3()
     {
-        if (!bingo && !bingoLinha1 && !bingoLinha2 && !Piramideok && !DuploTrianguloOk && !Perimetroo)
+        if (!bingo && !duplaOk && !bingoLinha1 && !bingoLinha2 && !Piramideok && !DuploTrianguloOk && !Perimetroo)
             return true;
         return false;
     }
@@ -1429,6 +1432,7 @@ public class CartelaBigBingo : MonoBehaviour
     /// </summary>
     IEnumerator checkPremio()
     {
+        checando++;
         premio = 0;
         if (!bingo && MarcouBingo())
         {
@@ -1777,6 +1781,7 @@ public class CartelaBigBingo : MonoBehaviour
         // running sum. A pattern counts only while its canBeat guard still holds, so a later,
         // larger pattern cancels the smaller prizes it covers.
         calculaPremio();
+        checando--;
     }
 
 }

@@ -29,7 +29,7 @@ namespace Player
         }
 
         public string jogo;
-        public int casas = 15, maxNumero = 90, aposta = 1, acumulado = 5000;
+        public int casas = 15, maxNumero = 90, aposta = 1, acumulado;
         public RaffleManager raffle;
         public List<Cartela> cartelas = new List<Cartela>();
         public Text txtCreditos, txtBola, txtGanho, txtExtra;
@@ -95,6 +95,8 @@ namespace Player
             txtCreditos.text = creditos.ToString();
             txtGanho.text = string.Empty;
 
+            // The bingo jackpot as the cabinet keeps it (the menu stores the server's acum6 there), in credits.
+            acumulado = (int)new Database("hallo").GetAcumulado(5);
             var numeros = new List<List<int>>();
             var cartelaNums = cartelas.Select(c => new[] { 0 }).ToArray();
             foreach (var c in abertas)
@@ -216,7 +218,7 @@ namespace Player
             audio.sndAbre = AudioClip.Create("abre", 0.3f);
             audio.sndFecha = AudioClip.Create("fecha", 0.3f);
             audio.gameObject.SetActive(true);
-            Mesa("Champion2", new Turbo90RaffleManager(), 25, 75, CartelaCH2, false);
+            Mesa("Champion2", new Champion2RaffleManager(), 25, 75, CartelaCH2, false);
         }
 
         /// <summary>The table: labels, statistics, prize table, prize animation, score, and four cards.</summary>
@@ -409,7 +411,7 @@ namespace Player
                 Reset = c.Reset, SetNum = c.setNum, SetAposta = c.setAposta, SetAcumulado = c.setAcumulado,
                 Jackpot = on => { if (on) c.ativaAcumulado(); else c.desativaAcumulado(); },
                 Check = c.check, Ganho = c.Ganho, TemExtra = () => c.temExtra, ExtraPrice = c.ExtraPrice,
-                PagouAcumulado = () => c.pagouAcumulado, Ocupada = c.inPause,
+                PagouAcumulado = () => c.pagouAcumulado, Ocupada = () => c.inPause() || c.checando > 0,
             };
         }
 

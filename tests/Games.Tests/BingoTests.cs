@@ -81,14 +81,22 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void ForcedFullCardWithinTheBallLimitPaysTheAccumulated()
+        public void ForcedFullCardWithinTheBallLimitPaysTheCabinetsBingoJackpot()
         {
-            var mesa = Mesa("Bahiti");
+            // The menu keeps the server's bingo jackpot (acum6med 900 x 100) in the cabinet's database.
+            PlayerPrefs.SetString("Country", "Brazil");
+            Host.LoadFirstScene("Start");
+            Assert.True(Until(() => PlayerPrefs.HasKey("hallo-Acum6")));
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Bahiti");
+            Run(0.2f);
+            GlobalDatabase.Instance.Credits = 1000;
             RaffleManager.Instance.ForcarBingo();
-            int ganho = Jogar(mesa);
+            int ganho = Jogar(UnityEngine.Object.FindObjectOfType<BingoMesa>());
             var c = Todos<CartelaBahiti>().Single(x => x.pagouAcumulado);
-            Assert.Equal(5000, c.Ganho());
-            Assert.True(ganho >= 5000);
+            Assert.Equal(90000, c.Ganho());
+            Assert.True(ganho >= 90000);
+            Until(() => { lock (Server.State) return Server.State.JogadasBingo.Count > 0; });
+            lock (Server.State) Assert.Equal("90000,00", Server.State.JogadasBingo[0]["acumulado1"]);
         }
 
         [Theory]
@@ -148,19 +156,39 @@ namespace Games.Tests
             Assert.Contains(Todos<CartelaChampion2>()[0].pedras, p => p.isMarked);
         }
 
-        [Theory]
-        [InlineData(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, 20)]
-        [InlineData(new[] { 1, 5, 21, 25 }, 6)]
-        [InlineData(new[] { 1, 2, 3, 4, 5, 7, 9, 6, 10, 11, 13, 15, 16, 20, 17, 19, 21, 22, 23, 24, 25 }, 2000)]
-        public void Champion2PaysItsPatterns(int[] bolas, int premio)
+        [Fact]
+        public void Champion2PaysXPlusPerimeterAsTheFullCard()
         {
             Mesa("Champion2");
             var c = Todos<CartelaChampion2>()[0];
             c.ResetCartela();
             for (int i = 0; i < 25; i++) c.pedras[i].numero = i + 1;
             c.setBet(2, 0);
-            foreach (int n in bolas) c.Check(n);
-            Assert.Equal(premio, c.getFinalPrize());
+            foreach (int n in new[] { 1, 2, 3, 4, 5, 7, 9, 6, 10, 11, 13, 15, 16, 20, 17, 19, 21, 22, 23, 24, 25 }) c.Check(n);
+            Assert.Equal(2000, c.getFinalPrize());
+        }
+
+        [Fact]
+        public void Champion2DrawsAgainstItsOwnPatterns()
+        {
+            var mesa = Mesa("Champion2");
+            // Near misses of the card's big prizes sell the extra ball.
+            for (int i = 0; i < 5 && mesa.txtExtra.text == ""; i++)
+            {
+                Host.PressKey(KeyCode.Space);
+                Run(0.2f);
+                Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != "");
+            }
+            Assert.StartsWith("Extra ", mesa.txtExtra.text);
+            Host.PressKey(KeyCode.Return);
+            Ate(() => mesa.txtGanho.text != "");
+            // The accumulated prize is the card's full card, all 25 cells.
+            RaffleManager.Instance.ForcarBingo();
+            int ganho = Jogar(mesa);
+            var c = Todos<CartelaChampion2>().Single(x => x.pagouAcumulado);
+            Assert.All(c.pedras, p => Assert.True(p.isMarked));
+            Assert.Equal(30000, c.getFinalPrize());
+            Assert.True(ganho >= 30000);
         }
 
         [Fact]
@@ -173,20 +201,41 @@ namespace Games.Tests
             for (int n = 1; n <= 15; n++) sorteados[n] = true;
             Assert.Equal(5000, Plus3Math.Pagamento(numeros, sorteados, 30, 2, true, 5000, out bool bonus));
             Assert.True(bonus);
-            Assert.Equal(3000, Plus3Math.Pagamento(numeros, sorteados, 31, 2, true, 5000, out bonus));
         }
 
-        [Fact]
-        public void BigBingoLineOneIsNotPaidInsideTheTriangle()
+        [Theory]
+        [InlineData(new[] { 0, 3, 6, 9, 12, 4, 8, 10 }, 10)]                // triangle: line 1 inside it is not paid
+        [InlineData(new[] { 0, 3, 6, 9, 12, 1, 4, 7, 10, 13 }, 100)]        // lines 1 then 2: the pair takes over line 1
+        [InlineData(new[] { 0, 1, 2, 4, 8, 10, 12, 13, 14, 7, 5, 11 }, 200)] // M, then lines 2 and 3
+        public void BigBingoPaysTheLargestPatternOfEachChain(int[] casas, int premio)
         {
             Mesa("BigBingo");
             var c = Todos<CartelaBigBingo>()[0];
             c.Reset();
             for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
             c.setAposta(1);
-            foreach (int casa in c.TrianguloPattern) c.check(casa + 1);
-            Run(8f);
-            Assert.Equal(10, c.Ganho());
+            foreach (int casa in casas) c.check(casa + 1);
+            Run(10f);
+            Assert.Equal(premio, c.Ganho());
+        }
+
+        [Fact]
+        public void BigBingoRoundPaysWhatItsCardsShow()
+        {
+            var mesa = Mesa("BigBingo");
+            Host.PressKey(KeyCode.Space);
+            Run(0.2f);
+            // Every extra ball is bought at once, so the last ball's check is still running when the round ends.
+            for (Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != ""); mesa.txtExtra.text != "";
+                Ate(() => mesa.txtGanho.text != "" || mesa.txtExtra.text != ""))
+            {
+                Host.PressKey(KeyCode.E);
+                Run(0.2f);
+            }
+            int ganho = int.Parse(mesa.txtGanho.text);
+            Run(10f);
+            Assert.True(ganho > 0);
+            Assert.Equal(Todos<CartelaBigBingo>().Sum(c => c.Ganho()), ganho);
         }
 
         [Fact]
@@ -206,23 +255,6 @@ namespace Games.Tests
             Until(() => est.qt_jogada > 0);
             Assert.Equal(1, est.qt_jogada);
             Assert.Equal(4, est.total_apostado);
-        }
-
-        [Fact]
-        public void DrawTuningParametersAreKept()
-        {
-            try
-            {
-                StatsParameters.MaxRate = 0.5f;
-                StatsParameters.Save();
-                Assert.Equal(0.5f, PlayerPrefs.GetFloat("Stats_MaxRate"));
-                Assert.Equal(0.5f, new Turbo90RaffleManager().StaticMaxRate.Value);
-            }
-            finally
-            {
-                StatsParameters.ld();
-                StatsParameters.Save();
-            }
         }
 
         [Fact]

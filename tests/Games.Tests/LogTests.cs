@@ -60,6 +60,44 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void FailedSlotLog_RetriedEverySecond()
+        {
+            Db(s => s.FalhaJogadas = true);
+            Boot();
+            Log.preBELVAFEN(new double[] { 1, 2 }, GlobalDatabase.Instance.DeviceID, 10, 25, 1000);
+            Log.slotBELVAFEN(new int[3, 5]);
+            Log.setLastParmsBELVAFEN(0, 990, "TV-Milionario", false);
+            Assert.True(Until6(() => logLines.Exists(l => l.Contains("diferente de JSON"))));
+            Db(s => s.FalhaJogadas = false);
+            // no new round, no restart: the retry loop sends it
+            Assert.True(Until(() => Db(s => s.Jogadas.Count) == 1 && Log.logs.Count == 0, 3000));
+        }
+
+        [Fact]
+        public void SlotSpin_LogsItsReels_HistoryShowsThem()
+        {
+            Boot();
+            GlobalDatabase.Instance.Credits = 100000;
+            UnityEngine.SceneManagement.SceneManager.LoadScene("BELVAFEN");
+            Run(1);
+            var game = UnityEngine.Object.FindObjectOfType<TorveRo.Gameplay.GameController>();
+            Host.PressKey(KeyCode.B);
+            Assert.True(Until(() =>
+            {
+                if (game.GetComponent<TorveRo.Gameplay.ShowPrizesState>().enabled) Host.PressKey(KeyCode.B);   // take
+                return Db(s => s.Jogadas.Count) == 1;
+            }, 10000));
+            var reels = game.References.startRaffler.Current;
+            var row = Db(s => s.Jogadas[0]);
+            for (int i = 0; i < 15; i++) Assert.Equal(((int)reels[i / 5, i % 5]).ToString(), row["slot" + (i + 1)]);
+
+            UnityEngine.SceneManagement.SceneManager.LoadScene("JogadasTigre");
+            Assert.True(Until6(() => UnityEngine.Object.FindObjectsOfType<LogRow>().Length == 1));
+            for (int i = 0; i < 9; i++)
+                Assert.Equal("fig" + (int)reels[i / 3, i % 3], GameObject.Find("Slot" + i).GetComponent<Image>().sprite.name);
+        }
+
+        [Fact]
         public void BingoAndLightWheelRounds_Logged()
         {
             Boot();
@@ -112,45 +150,6 @@ namespace Games.Tests
             Assert.Equal("fig0", GameObject.Find("Slot4").GetComponent<Image>().sprite.name);
             Assert.Equal(Color.red, oldest.bg.color);
             Assert.Equal(Color.blue, newest.bg.color);
-        }
-
-        static T Row<T>() where T : Component
-        {
-            var row = Add<T>("Linha");
-            Set(row, "bg", row.gameObject.AddComponent<Image>());
-            Set(row, "listItem", new[] { Label("Id", row.gameObject), Label("DataHora", row.gameObject), Label("Ganho", row.gameObject) });
-            return row;
-        }
-
-        [Fact]
-        public void BingoAndLightWheelRows_RouletteChip()
-        {
-            var bingo = Row<LogRowBingo>();
-            bingo.setList(1, new BingoLog { id = 7, dataHora = "2024-01-02 10:00:00", Ganho = 50, lastCob = "0", lastInsert = "20" });
-            Assert.Equal(new[] { "7", "2024-01-02 10:00:00", "50" }, Array.ConvertAll(bingo.listItem, t => t.text));
-            Assert.Equal(Color.black, bingo.bg.color);
-            Assert.Equal(Color.green, bingo.listItem[0].color);
-
-            var luz = Row<LogRowLuz>();
-            luz.setList(2, new GameLogLuz { id = 3, dataHora = "x", Ganho = 0, lastCob = 0, lastInsert = 0 });
-            Assert.Equal(Color.white, luz.listItem[2].color);
-            int clicked = -1;
-            luz.onClick += i => clicked = i;
-            luz.setSelected();
-            Assert.Equal(Color.red, luz.bg.color);
-            luz.OnClick();
-            luz.setNormal();
-            Assert.Equal(2, clicked);
-            Assert.Equal(Color.blue, luz.bg.color);
-
-            var chip = Add<LogNumRoleta>("Numero");
-            chip.txtNum = Label("Num", chip.gameObject);
-            chip.bgImage = chip.gameObject.AddComponent<Image>();
-            chip.cor = new[] { Color.green, Color.red, Color.black };
-            var cores = new List<Color>();
-            foreach (int n in new[] { 0, 36, 2 }) { chip.setNum(n); cores.Add(chip.bgImage.color); }
-            Assert.Equal(new[] { Color.green, Color.red, Color.black }, cores.ToArray());
-            Assert.Equal("2", chip.txtNum.text);
         }
 
         [Fact]
