@@ -7,6 +7,7 @@ using TorveRo.UI.Jackpot;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using JackpotResult = TorveRo.Gameplay.Jackpot.Result;
 using static Player.SceneKit;
 
 namespace Games.Tests
@@ -90,29 +91,38 @@ namespace Games.Tests
         {
             Open();
             var jackpot = State<JackpotState>();
+            var raffler = Game.References.jackpotRaffler;
             var woman = (Woman)Get(jackpot, "woman");
             bool wheel = false;
             for (int round = 0; round < 16 && !wheel; round++)
             {
-                Pool("JP", 10000000);
                 Pool("FG", 0);
-                SpinUntil(() => jackpot.enabled, () => PlayerPrefs.SetInt("EvbeVia-LastJackpot", 0));
+                SpinUntil(() => jackpot.enabled, () => { Pool("JP", 40 * Game.Aumento); PlayerPrefs.SetInt("EvbeVia-LastJackpot", 0); });  // the pool full for the stake
                 Assert.Equal("Running", Get(Game.References.leds, "currentState").ToString());
-                int before = Game.Gain;
+                float pool = raffler.GetIncJackpot2();
+                int paid = 0;
                 Run(2.5f);                                      // presentation, then the cards blink in turn
                 CardMilionario first = null;
                 while (jackpot.enabled)
                 {
+                    int before = Game.Gain;
+                    var board = ((JackpotResult[])Get(raffler, "current")).Select(r => r.type).ToArray();
                     Press(KeyCode.B, 0.2f);
                     var focused = (CardMilionario)Get(jackpot, "focusedCard");
                     Run(2.8f);
+                    if (focused.CurrentState == CardMilionario.State.Win)
+                    {
+                        Assert.Equal(before + focused.WinReward * Coin, Game.Gain);
+                        Assert.Equal(focused.WinReward.ToString(), ((Text)Get(focused, "winText")).text);
+                        paid += focused.WinReward;
+                    }
+                    else if (focused.CurrentState == CardMilionario.State.Exit)   // the raffle's own Exit, or the pool spent
+                        Assert.True(board[(int)Get(jackpot, "focusedCardIndex")] == JackpotResult.Type.Exit || before / Coin > pool);
                     if (first == null)
                     {
                         first = focused;
                         Assert.Equal(CardMilionario.State.Win, first.CurrentState);
                         Assert.Equal(Woman.State.Win, woman.CurrentState);
-                        Assert.Equal(before + first.WinReward * Coin, Game.Gain);
-                        Assert.Equal(first.WinReward.ToString(), ((Text)Get(first, "winText")).text);
                         var spot = UnityEngine.Object.FindObjectOfType<SpotLights>().GetComponent<Image>();
                         var alphas = new HashSet<float>();
                         for (int t = 0; t < 9; t++) { alphas.Add(spot.color.a); Run(0.5f); }
@@ -127,6 +137,7 @@ namespace Games.Tests
                     }
                     Run(5);
                 }
+                if (!wheel) Assert.Equal(Math.Max(0, pool - paid), raffler.GetIncJackpot2());   // the pool pays what the cards paid
                 TakeAndPay(Game.Gain);
             }
             Assert.True(wheel, "no grand wheel card in 16 jackpots");

@@ -80,9 +80,9 @@ namespace TorveRo.Raffler {
 		/// </summary>
 		private void Check(Result resultado){
 			if (this.contador > 0) {
-				// After the first pick, any pick made while the pool is below Controller.Gain
-				// becomes Exit (the Grand Wheel card stands: JackpotState runs the wheel).
-				if (Controller.Gain > GetIncJackpot ()) {
+				// After the first pick, any pick made while the pool (credits) is below Controller.Gain
+				// (raw units) becomes Exit (the Grand Wheel card stands: JackpotState runs the wheel).
+				if (Controller.Gain / variaveis.CurrentGameCoin > GetIncJackpot ()) {
 					resultado.type = Result.Type.Exit;
 				}
 			}
