@@ -200,22 +200,25 @@ namespace Games.Tests
         [Fact]
         public void HalloweenJackpotsGrowPumpkinsFillTheCauldronAndTheFakeJackpotPays()
         {
-            PlayerPrefs.SetInt("MinorHM", 30000);
+            PlayerPrefs.SetInt("MajorHM", 45000);
             PlayerPrefs.SetInt("abs", 9);                        // nine pumpkins thrown so far
+            PlayerPrefs.SetInt("nextJack", 1);
             Open("Halloween");
-            Pool("JP", 35000);                                  // covers the Minor jackpot, short of the jackpot cards
-            Assert.Equal("3000", Game.txtPrizes[1].text);
+            Pool("JP", 5000);                                   // credits: covers the Major jackpot, short of the jackpot cards
+            Assert.Equal("4500", Game.txtPrizes[2].text);
             var fake = State<FakeJackpotHM>();
             SpinUntil(() => fake.enabled);
             Assert.True(PlayerPrefs.GetInt("MiniHM") > 10000);   // spins feed the jackpots
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.name == "Pumpkin(Clone)");
             Assert.Equal("cauldron-0", Game.GetComponent<ShowPrizesState>().caldLevel.img.sprite.name);
             int before = Game.Gain;
+            float pool = Game.References.jackpotRaffler.GetIncJackpot2();
             Press(KeyCode.G);
             Press(KeyCode.B, 1);
-            Assert.Equal(before + 30000, Game.Gain);            // nextJack 0 -> 1: the Minor jackpot
-            Assert.Equal(20000, Game.JackPrizes[1]);            // back to its minimum
-            Assert.Equal("2000", Game.txtPrizes[1].text);
+            Assert.Equal(before + 45000, Game.Gain);            // nextJack 1 -> 2: the Major jackpot
+            Assert.Equal(pool - 4500, Game.References.jackpotRaffler.GetIncJackpot2());   // the pool pays it in credits
+            Assert.Equal(40000, Game.JackPrizes[2]);            // back to its minimum
+            Assert.Equal("4000", Game.txtPrizes[2].text);
             Run(3);
             TakeAndPay(Game.Gain);
         }

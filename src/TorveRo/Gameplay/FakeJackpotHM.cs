@@ -17,13 +17,14 @@ namespace TorveRo.Gameplay
 		{
 			GameController controller = references.controller;
 			int jack = PlayerPrefs.GetInt("nextJack", 0);
-			// ShowPrizesState only starts this when the pool covers the Mini jackpot.
-			while (jack > 0 && controller.JackPrizes[jack] > references.jackpotRaffler.GetIncJackpot2())
+			// ShowPrizesState only starts this when the pool covers the Mini jackpot. JackPrizes are
+			// raw units; the pool (GetIncJackpot2, decJpt) counts credits.
+			while (jack > 0 && controller.JackPrizes[jack] / variaveis.CurrentGameCoin > references.jackpotRaffler.GetIncJackpot2())
 				jack--;
 
 			// The jackpot texts show (value / 100) * pctAcum / coin credits: that, in raw units.
 			int prize = (controller.JackPrizes[jack] / 100) * controller.pctAcum[controller.Bet];
-			references.jackpotRaffler.decJpt(controller.JackPrizes[jack]);
+			references.jackpotRaffler.decJpt(prize / variaveis.CurrentGameCoin);
 			controller.ResetJackPrize(jack);
 
 			text = jackpotNames[jack] + " " + prize / variaveis.CurrentGameCoin;

@@ -113,8 +113,8 @@ namespace TorveRo.Gameplay {
 						int nextJack = PlayerPrefs.GetInt("nextJack", 0);
 						int pontAtual = ((int)references.jackpotRaffler.GetIncJackpot2());
 						
-						 // Assumes JackPrizes holds at least one entry.
-						 int tigrepont = pontAtual - references.controller.JackPrizes[0];
+						 // Assumes JackPrizes holds at least one entry (raw units; the pool counts credits).
+						 int tigrepont = pontAtual - references.controller.JackPrizes[0] / variaveis.CurrentGameCoin;
 						Debug.Log(tigrepont+" "+(int)references.jackpotRaffler.GetIncJackpot2() +" jack: "+ nextJack + " in free: "+references.freeGameController.Enabled);
 						if (abs > 9 && !specialOne && PlayerPrefs.GetInt("vez_do_tigre") == 0 && tigrepont > 0 && UnityEngine.Random.Range(0, 100) > 40 && !references.freeGameController.Enabled)
 						{
