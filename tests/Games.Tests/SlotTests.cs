@@ -56,11 +56,7 @@ namespace Games.Tests
                 Press(KeyCode.B, 0.2f);
                 spins++;
                 Assert.Equal(before - Game.Aumento * coin, Game.Credits);
-                for (int s = 0; s < 90 && !GetComponentEnabled<ConfigureState>(); s++)   // until the round ends
-                {
-                    if (GetComponentEnabled<ShowPrizesState>()) Host.PressKey(KeyCode.B);    // take
-                    Run(1);
-                }
+                EndRound();
                 paid = Game.Credits - (before - Game.Aumento * coin);
                 Assert.Equal(Game.CalculateGain(Game.References.startRaffler.Current), paid);
                 Assert.True(GetComponentEnabled<ConfigureState>());
@@ -73,6 +69,15 @@ namespace Games.Tests
         }
 
         bool GetComponentEnabled<T>() where T : Behaviour => Game.GetComponent<T>().enabled;
+
+        void EndRound()
+        {
+            for (int s = 0; s < 90 && !GetComponentEnabled<ConfigureState>(); s++)   // until the round ends
+            {
+                if (GetComponentEnabled<ShowPrizesState>()) Host.PressKey(KeyCode.B);    // take
+                Run(1);
+            }
+        }
 
         [Fact]
         public void AutoplayRunsUntilStopped()
@@ -212,8 +217,21 @@ namespace Games.Tests
             for (int i = 0; i < 30; i++)
             {
                 raffler.StartNew();
-                Assert.True(Game.CalculateGain(raffler.Current) <= Game.Aumento * 2);
+                Assert.True(Game.CalculateGain(raffler.Current) <= Game.Aumento * 2 * variaveis.CurrentGameCoin);
             }
+        }
+
+        [Fact]
+        public void SpecialPrizeKeepsTheReturnWithinTheSetting()
+        {
+            Open(1000000);
+            PlayerPrefs.SetInt("EvbeVia-Rodada", 99);           // the next round is a 100th: a prize is placed
+            Rtp.Apostou(990000);                                // raw units, as the spins count
+            Databases.TorveRo.SetInt("Apostado", 990000);
+            Press(KeyCode.B, 0.2f);
+            EndRound();
+            Assert.True(Stored("Rtp-Premiado") > 0);
+            Assert.True(Stored("Rtp-Premiado") * 100L <= Stored("Rtp-Apostado") * PlayerPrefs.GetInt("hallo-dificul", 40));
         }
     }
 }

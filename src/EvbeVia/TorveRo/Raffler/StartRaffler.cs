@@ -134,7 +134,7 @@ namespace TorveRo.Raffler
                 }
                 addonCurrent();
                 int value = Controller.CalculateGain(Current);
-                if (SearchJackpot() < 3 && SearchFreeGame() <= 0 && (getPerce() <= getPerceConf() || value <= Controller.Aumento * 2))
+                if (SearchJackpot() < 3 && SearchFreeGame() <= 0 && (getPerce() <= getPerceConf() || value <= Controller.Aumento * 2 * variaveis.CurrentGameCoin))
                 {
                     break;
                 }
@@ -363,25 +363,27 @@ namespace TorveRo.Raffler
         private bool SearchPrizeSpecial()
         {
             ArrayList candidates = new ArrayList();
-            int valueGirl3 = 100 * Controller.Bet;
-            int valueRing4 = 150 * Controller.Bet;
-            int valueCar4 = 200 * Controller.Bet;
-            int valueHouse4 = 250 * Controller.Bet;
-            int valueGameShow5 = 250 * Controller.Bet;
-            int valueMan3 = 250 * Controller.Bet;
-            int valueShip4 = 300 * Controller.Bet;
-            int valueAirPlane4 = 400 * Controller.Bet;
-            int valueCamera5 = 500 * Controller.Bet;
-            int valueMoney5 = 750 * Controller.Bet;
-            int valueRing5 = 1000 * Controller.Bet;
-            int valueGirl4 = 1000 * Controller.Bet;
-            int valueCar5 = 1500 * Controller.Bet;
-            int valueHouse5 = 2000 * Controller.Bet;
-            int valueMan4 = 2000 * Controller.Bet;
-            int valueShip5 = 2500 * Controller.Bet;
-            int valueAirPlane5 = 3000 * Controller.Bet;
-            int valueGirl5 = 4500 * Controller.Bet;
-            int valueMan5 = 6000 * Controller.Bet;
+            // Priced in raw units, as CalculateGain pays and Rtp counts them.
+            int bet = Controller.Bet * variaveis.CurrentGameCoin;
+            int valueGirl3 = 100 * bet;
+            int valueRing4 = 150 * bet;
+            int valueCar4 = 200 * bet;
+            int valueHouse4 = 250 * bet;
+            int valueGameShow5 = 250 * bet;
+            int valueMan3 = 250 * bet;
+            int valueShip4 = 300 * bet;
+            int valueAirPlane4 = 400 * bet;
+            int valueCamera5 = 500 * bet;
+            int valueMoney5 = 750 * bet;
+            int valueRing5 = 1000 * bet;
+            int valueGirl4 = 1000 * bet;
+            int valueCar5 = 1500 * bet;
+            int valueHouse5 = 2000 * bet;
+            int valueMan4 = 2000 * bet;
+            int valueShip5 = 2500 * bet;
+            int valueAirPlane5 = 3000 * bet;
+            int valueGirl5 = 4500 * bet;
+            int valueMan5 = 6000 * bet;
             if (getPerce(valueGirl3) < getPerceConf())
             {
                 candidates.Add(SpecialPrize.PrizeGirl3);
