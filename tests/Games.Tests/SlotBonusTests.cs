@@ -93,9 +93,11 @@ namespace Games.Tests
             var jackpot = State<JackpotState>();
             var raffler = Game.References.jackpotRaffler;
             var woman = (Woman)Get(jackpot, "woman");
-            bool wheel = false;
-            for (int round = 0; round < 16 && !wheel; round++)
+            bool wheel = false, lastSpun = false;
+            int exits = 0;
+            for (int round = 0; round < 16 && !(wheel && exits > 2); round++)
             {
+                bool spun = false;
                 Pool("FG", 0);
                 SpinUntil(() => jackpot.enabled, () => { Pool("JP", 40 * Game.Aumento); PlayerPrefs.SetInt("EvbeVia-LastJackpot", 0); });  // the pool full for the stake
                 Assert.Equal("Running", Get(Game.References.leds, "currentState").ToString());
@@ -130,17 +132,22 @@ namespace Games.Tests
                     }
                     if (jackpot.GrandWheel.activeSelf)
                     {
-                        wheel = true;
+                        wheel = spun = true;
                         int cards = Game.Gain;
                         Press(KeyCode.B, 40);
                         Assert.True(Game.Gain > cards);
                     }
                     Run(5);
                 }
-                if (!wheel) Assert.Equal(Math.Max(0, pool - paid), raffler.GetIncJackpot2());   // the pool pays what the cards paid
+                if (!spun && !lastSpun)                         // after a wheel round the pool takes that round's cards too
+                {
+                    exits++;
+                    Assert.Equal(Math.Max(0, pool - paid), raffler.GetIncJackpot2());   // the pool pays what this round's cards paid
+                }
+                lastSpun = spun;
                 TakeAndPay(Game.Gain);
             }
-            Assert.True(wheel, "no grand wheel card in 16 jackpots");
+            Assert.True(wheel && exits > 2, "no grand wheel card or three Exit rounds in 16 jackpots");
         }
 
         [Fact]

@@ -64,8 +64,9 @@ namespace TorveRo.Raffler {
 				LogJogada.instance.bonusMilionario[0] += this.prize;
 			}
 			if (resultado.type == Result.Type.Exit) {
-				// The pool pays the whole accumulated prize once, on Exit, and is floored at zero.
+				// The pool pays the round's accumulated prize once, on Exit, and is floored at zero.
 				DecreaseIncJackpot (this.prize);
+				this.prize = 0;
 				if (GetIncJackpot () < 0) {
 					SetIncJackpot (0);
 				}
