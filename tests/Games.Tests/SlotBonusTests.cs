@@ -72,8 +72,10 @@ namespace Games.Tests
         public void DoubleUpMultipliesTheStartGain()
         {
             Open();
+            PlayerPrefs.SetInt("hallo-dificul", 0);             // payout control refuses: only the first double within the stake may win
             SpinUntil(() => State<ShowPrizesState>().enabled && Game.References.buttons.button3.Interactable);
             int start = Game.Gain;
+            Assert.True(start / Coin * 2 <= Game.Aumento);
             Press(KeyCode.T);                                   // button 3: double
             Assert.True(State<DobraState>().enabled);
             int[] multipliers = { 2, 4, 8, 16, 50 };
@@ -81,7 +83,7 @@ namespace Games.Tests
             {
                 Press(step == 0 ? KeyCode.N : KeyCode.Y, 0.8f);   // button 2 higher / button 4 lower
                 Assert.Contains(Game.Gain, new[] { 0, start * multipliers[step] });
-                if (Game.Gain == 0) { Run(3); Assert.True(State<ConfigureState>().enabled); return; }
+                if (Game.Gain == 0) { Assert.True(step > 0); Run(3); Assert.True(State<ConfigureState>().enabled); return; }   // the first double is allowed (it wins with this seed)
             }
             TakeAndPay(start * 4);
         }

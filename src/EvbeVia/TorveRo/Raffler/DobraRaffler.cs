@@ -25,8 +25,8 @@ namespace TorveRo.Raffler {
 			}
 
 			// With no history (both counters zero), a win is allowed only while the multiplied
-			// stake is within Controller.Aumento.
-			if (lose == 0 && win == 0 && Controller.Gain * (int)multiplication <= Controller.Aumento) {
+			// stake is within Controller.Aumento (credits; Gain is in raw units).
+			if (lose == 0 && win == 0 && Controller.Gain / variaveis.CurrentGameCoin * (int)multiplication <= Controller.Aumento) {
 				usuarioGanha = true;
 			}
 			// A win is also allowed when losses minus wins already cover the stake. For example,
