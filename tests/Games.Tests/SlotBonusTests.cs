@@ -7,6 +7,7 @@ using TorveRo.UI.Jackpot;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using JackpotResult = TorveRo.Gameplay.Jackpot.Result;
 using static Player.SceneKit;
 
 namespace Games.Tests
@@ -71,8 +72,10 @@ namespace Games.Tests
         public void DoubleUpMultipliesTheStartGain()
         {
             Open();
+            PlayerPrefs.SetInt("hallo-dificul", 0);             // payout control refuses: only the first double within the stake may win
             SpinUntil(() => State<ShowPrizesState>().enabled && Game.References.buttons.button3.Interactable);
             int start = Game.Gain;
+            Assert.True(start / Coin * 2 <= Game.Aumento);
             Press(KeyCode.T);                                   // button 3: double
             Assert.True(State<DobraState>().enabled);
             int[] multipliers = { 2, 4, 8, 16, 50 };
@@ -80,7 +83,7 @@ namespace Games.Tests
             {
                 Press(step == 0 ? KeyCode.N : KeyCode.Y, 0.8f);   // button 2 higher / button 4 lower
                 Assert.Contains(Game.Gain, new[] { 0, start * multipliers[step] });
-                if (Game.Gain == 0) { Run(3); Assert.True(State<ConfigureState>().enabled); return; }
+                if (Game.Gain == 0) { Assert.True(step > 0); Run(3); Assert.True(State<ConfigureState>().enabled); return; }   // the first double is allowed (it wins with this seed)
             }
             TakeAndPay(start * 4);
         }
@@ -90,29 +93,40 @@ namespace Games.Tests
         {
             Open();
             var jackpot = State<JackpotState>();
+            var raffler = Game.References.jackpotRaffler;
             var woman = (Woman)Get(jackpot, "woman");
-            bool wheel = false;
-            for (int round = 0; round < 16 && !wheel; round++)
+            bool wheel = false, lastSpun = false;
+            int exits = 0;
+            for (int round = 0; round < 16 && !(wheel && exits > 2); round++)
             {
-                Pool("JP", 10000000);
+                bool spun = false;
                 Pool("FG", 0);
-                SpinUntil(() => jackpot.enabled, () => PlayerPrefs.SetInt("EvbeVia-LastJackpot", 0));
+                SpinUntil(() => jackpot.enabled, () => { Pool("JP", 40 * Game.Aumento); PlayerPrefs.SetInt("EvbeVia-LastJackpot", 0); });  // the pool full for the stake
                 Assert.Equal("Running", Get(Game.References.leds, "currentState").ToString());
-                int before = Game.Gain;
+                float pool = raffler.GetIncJackpot2();
+                int paid = 0;
                 Run(2.5f);                                      // presentation, then the cards blink in turn
                 CardMilionario first = null;
                 while (jackpot.enabled)
                 {
+                    int before = Game.Gain;
+                    var board = ((JackpotResult[])Get(raffler, "current")).Select(r => r.type).ToArray();
                     Press(KeyCode.B, 0.2f);
                     var focused = (CardMilionario)Get(jackpot, "focusedCard");
                     Run(2.8f);
+                    if (focused.CurrentState == CardMilionario.State.Win)
+                    {
+                        Assert.Equal(before + focused.WinReward * Coin, Game.Gain);
+                        Assert.Equal(focused.WinReward.ToString(), ((Text)Get(focused, "winText")).text);
+                        paid += focused.WinReward;
+                    }
+                    else if (focused.CurrentState == CardMilionario.State.Exit)   // the raffle's own Exit, or the pool spent
+                        Assert.True(board[(int)Get(jackpot, "focusedCardIndex")] == JackpotResult.Type.Exit || before / Coin > pool);
                     if (first == null)
                     {
                         first = focused;
                         Assert.Equal(CardMilionario.State.Win, first.CurrentState);
                         Assert.Equal(Woman.State.Win, woman.CurrentState);
-                        Assert.Equal(before + first.WinReward * Coin, Game.Gain);
-                        Assert.Equal(first.WinReward.ToString(), ((Text)Get(first, "winText")).text);
                         var spot = UnityEngine.Object.FindObjectOfType<SpotLights>().GetComponent<Image>();
                         var alphas = new HashSet<float>();
                         for (int t = 0; t < 9; t++) { alphas.Add(spot.color.a); Run(0.5f); }
@@ -120,16 +134,22 @@ namespace Games.Tests
                     }
                     if (jackpot.GrandWheel.activeSelf)
                     {
-                        wheel = true;
+                        wheel = spun = true;
                         int cards = Game.Gain;
                         Press(KeyCode.B, 40);
                         Assert.True(Game.Gain > cards);
                     }
                     Run(5);
                 }
+                if (!spun && !lastSpun)                         // after a wheel round the pool takes that round's cards too
+                {
+                    exits++;
+                    Assert.Equal(Math.Max(0, pool - paid), raffler.GetIncJackpot2());   // the pool pays what this round's cards paid
+                }
+                lastSpun = spun;
                 TakeAndPay(Game.Gain);
             }
-            Assert.True(wheel, "no grand wheel card in 16 jackpots");
+            Assert.True(wheel && exits > 2, "no grand wheel card or three Exit rounds in 16 jackpots");
         }
 
         [Fact]
@@ -189,22 +209,25 @@ namespace Games.Tests
         [Fact]
         public void HalloweenJackpotsGrowPumpkinsFillTheCauldronAndTheFakeJackpotPays()
         {
-            PlayerPrefs.SetInt("MinorHM", 30000);
+            PlayerPrefs.SetInt("MajorHM", 45000);
             PlayerPrefs.SetInt("abs", 9);                        // nine pumpkins thrown so far
+            PlayerPrefs.SetInt("nextJack", 1);
             Open("Halloween");
-            Pool("JP", 35000);                                  // covers the Minor jackpot, short of the jackpot cards
-            Assert.Equal("3000", Game.txtPrizes[1].text);
+            Pool("JP", 5000);                                   // credits: covers the Major jackpot, short of the jackpot cards
+            Assert.Equal("4500", Game.txtPrizes[2].text);
             var fake = State<FakeJackpotHM>();
             SpinUntil(() => fake.enabled);
             Assert.True(PlayerPrefs.GetInt("MiniHM") > 10000);   // spins feed the jackpots
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<Transform>(true), t => t.name == "Pumpkin(Clone)");
             Assert.Equal("cauldron-0", Game.GetComponent<ShowPrizesState>().caldLevel.img.sprite.name);
             int before = Game.Gain;
+            float pool = Game.References.jackpotRaffler.GetIncJackpot2();
             Press(KeyCode.G);
             Press(KeyCode.B, 1);
-            Assert.Equal(before + 30000, Game.Gain);            // nextJack 0 -> 1: the Minor jackpot
-            Assert.Equal(20000, Game.JackPrizes[1]);            // back to its minimum
-            Assert.Equal("2000", Game.txtPrizes[1].text);
+            Assert.Equal(before + 45000, Game.Gain);            // nextJack 1 -> 2: the Major jackpot
+            Assert.Equal(pool - 4500, Game.References.jackpotRaffler.GetIncJackpot2());   // the pool pays it in credits
+            Assert.Equal(40000, Game.JackPrizes[2]);            // back to its minimum
+            Assert.Equal("4000", Game.txtPrizes[2].text);
             Run(3);
             TakeAndPay(Game.Gain);
         }

@@ -64,8 +64,9 @@ namespace TorveRo.Raffler {
 				LogJogada.instance.bonusMilionario[0] += this.prize;
 			}
 			if (resultado.type == Result.Type.Exit) {
-				// The pool pays the whole accumulated prize once, on Exit, and is floored at zero.
+				// The pool pays the round's accumulated prize once, on Exit, and is floored at zero.
 				DecreaseIncJackpot (this.prize);
+				this.prize = 0;
 				if (GetIncJackpot () < 0) {
 					SetIncJackpot (0);
 				}
@@ -80,9 +81,9 @@ namespace TorveRo.Raffler {
 		/// </summary>
 		private void Check(Result resultado){
 			if (this.contador > 0) {
-				// After the first pick, any pick made while the pool is below Controller.Gain
-				// becomes Exit (the Grand Wheel card stands: JackpotState runs the wheel).
-				if (Controller.Gain > GetIncJackpot ()) {
+				// After the first pick, any pick made while the pool (credits) is below Controller.Gain
+				// (raw units) becomes Exit (the Grand Wheel card stands: JackpotState runs the wheel).
+				if (Controller.Gain / variaveis.CurrentGameCoin > GetIncJackpot ()) {
 					resultado.type = Result.Type.Exit;
 				}
 			}
