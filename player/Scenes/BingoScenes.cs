@@ -12,8 +12,8 @@ namespace Player
     /// Stands for the bingo scenes' game script, which is not in the repo. Its buttons are keys: Up = bet,
     /// Space = play, E = buy the extra ball, Return = end the round, 1-4 = open/close a card (Champion 2),
     /// A = auto-play picker (A again = next count, Return = confirm, Escape = cancel), H = prize table
-    /// (T/B/Y = next page). It only puts the first commit's classes in sequence: the raffle manager draws
-    /// the balls, the cards mark and pay.
+    /// (T/B/Y = next page). The raffle manager draws the balls, the cards mark and pay; what it decides itself
+    /// (charge, card numbers, extra-ball price, Hot multiplier, statistics counters) is listed in the README.
     /// </summary>
     public class BingoMesa : MonoBehaviour
     {
