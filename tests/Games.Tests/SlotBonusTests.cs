@@ -135,6 +135,12 @@ namespace Games.Tests
                     if (jackpot.GrandWheel.activeSelf)
                     {
                         wheel = spun = true;
+                        // The stops follow the pool (credits, in raw units here) against the gain and the tiers (raw units).
+                        var stops = (List<int>)Get(jackpot, "stopPos");
+                        float budget = raffler.GetIncJackpot2() * Coin, gain = (int)Get(jackpot, "gain");
+                        Assert.Equal(gain + (int)Get(jackpot, "grand") < budget, stops.Contains(44));
+                        Assert.Equal(gain + (int)Get(jackpot, "major") < budget, stops.Contains(56));
+                        Assert.Equal(gain + (int)Get(jackpot, "minor") < budget, stops.Contains(8));
                         int cards = Game.Gain;
                         Press(KeyCode.B, 40);
                         Assert.True(Game.Gain > cards);

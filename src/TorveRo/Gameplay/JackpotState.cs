@@ -58,9 +58,10 @@ namespace TorveRo.Gameplay
 
         public event Action OnInitButtonClick;
 
+        /// <summary>The jackpot pool (it counts credits) in raw units, as Gain and the tiers.</summary>
         private float GetIncJackpot()
         {
-            return references.jackpotRaffler.GetIncJackpot2();
+            return references.jackpotRaffler.GetIncJackpot2() * variaveis.CurrentGameCoin;
         }
 
         /// <summary>
