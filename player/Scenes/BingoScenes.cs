@@ -164,7 +164,7 @@ namespace Player
                 estatisticas.total_apostado += gasto;
                 estatisticas.total_pago += ganho;
                 if (autoJogadas > 0) estatisticas.qt_joga_auto++;
-                if (pagou) { estatisticas.qt_acumulado1++; estatisticas.valor_pago_acumulado += ganho; }
+                if (pagou) { estatisticas.qt_acumulado1++; estatisticas.valor_pago_acumulado += abertas.Where(c => c.PagouAcumulado()).Sum(c => c.Ganho()); }
                 estatisticas.send();
             }
             jogando = false;

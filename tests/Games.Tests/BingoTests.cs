@@ -184,11 +184,20 @@ namespace Games.Tests
             Ate(() => mesa.txtGanho.text != "");
             // The accumulated prize is the card's full card, all 25 cells.
             RaffleManager.Instance.ForcarBingo();
-            int ganho = Jogar(mesa);
-            var c = Todos<CartelaChampion2>().Single(x => x.pagouAcumulado);
-            Assert.All(c.pedras, p => Assert.True(p.isMarked));
-            Assert.Equal(30000, c.getFinalPrize());
-            Assert.True(ganho >= 30000);
+            int ganho = 0, rodadas = 0;
+            while (ganho <= 30000 && rodadas++ < 10)                // until another card pays beside it
+            {
+                ganho = Jogar(mesa);
+                var c = Todos<CartelaChampion2>().Single(x => x.pagouAcumulado);
+                Assert.All(c.pedras, p => Assert.True(p.isMarked));
+                Assert.Equal(30000, c.getFinalPrize());
+                Assert.True(ganho >= 30000);
+            }
+            Assert.True(ganho > 30000);
+            // The statistics count what the accumulated prizes paid, not the rounds' totals.
+            string chave = GlobalDatabase.Instance.DeviceID + "/Champion2";
+            Until(() => { lock (Server.State) return Server.State.EstatisticasEltenor.TryGetValue(chave, out var e) && e["qt_acumulado1"] == rodadas.ToString(); });
+            lock (Server.State) Assert.Equal((30000 * rodadas).ToString(), Server.State.EstatisticasEltenor[chave]["valor_pago_acumulado"]);
         }
 
         [Fact]
