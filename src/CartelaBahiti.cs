@@ -1649,6 +1649,7 @@ public class CartelaBahiti : MonoBehaviour
 				if ((!fezDupla && marcouLinha1() && marcouLinha2()) || (!fezDupla && marcouLinha1() && marcouLinha3()) || (!fezDupla && marcouLinha3() && marcouLinha2()))
 				{
 					fezDupla = true;
+					premioMelado[7] = false;
 					sndLinhaDupla.Play();
 					if (marcouLinha1())
 					{
