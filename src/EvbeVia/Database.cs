@@ -609,11 +609,9 @@ namespace EvbeVia
         public void InsertCreditsFromExternal(int a, int origem = 1)
         {
             GlobalDatabase.Instance.IncreaseEntrada(a, origem);
-            // Adds to the cached credito, not to a fresh read of GlobalDatabase.Instance.Credits,
-            // so the cache should be current before this call.
-            SetCredito(credito + a);
+            SetCredito(GetCredito() + a);
 
-            entrada += a;
+            entrada = PlayerPrefs.GetInt("hallo-entrada", 0) + a;
             PlayerPrefs.SetInt("hallo-entrada", entrada);
             PlayerPrefs.Save();
 
@@ -626,14 +624,14 @@ namespace EvbeVia
         {
             a *= GetCentavosBingo();
             GlobalDatabase.Instance.IncreaseEntrada(a, 1);
-            SetCredito(credito + a);
+            SetCredito(GetCredito() + a);
         }
         /// <summary>
         /// saida has to be added before SetCredito(0) clears the credito value being cashed out.
         /// </summary>
         public void CashOut()
         {
-            saida += credito;
+            saida = PlayerPrefs.GetInt("hallo-saida", 0) + GetCredito();
             PlayerPrefs.SetInt("hallo-saida", saida);
             PlayerPrefs.Save();
             GlobalDatabase.Instance.CashOut(credito);
@@ -645,7 +643,7 @@ namespace EvbeVia
         /// </summary>
         public void CashOutBingo()
         {
-            GlobalDatabase.Instance.CashOut(credito);
+            GlobalDatabase.Instance.CashOut(GetCredito());
             SetCredito(0);
         }
 
