@@ -33,7 +33,7 @@ namespace TorveRo {
 			Database registry = new Database();
 			// The accumulated value from registry slot 4 is scaled by 100, so an accumulated 25
 			// gives a JackpotMax of 2500.
-			configureState.JackpotMax = (int)registry.GetAcumulado(4) * 100;
+			configureState.JackpotMax = (int)(registry.GetAcumulado(4) * 100);
 			// Creditos pelo teclado conforme a configuracao do menu
 			keyboardInput.CreditsEnabled = registry.GetCreditosPorTeclado();
 
