@@ -28,6 +28,7 @@ namespace TorveRo.Raffler {
 		public void StartNew()
 		{
 			this.contador = 0;
+			this.prize = 0;
 			// Slots 0-12 are prizes and 13-15 the special tiles, which fills all RESULTS_AMOUNT
 			// entries.
 			for (int i = 0; i <= 12; i++) 
