@@ -25,6 +25,22 @@ namespace TorveRo.UI
 
         private float lastChangeTime;
 
+        private Font defaultFont;
+
+        private void OnDisable()
+        {
+            // Unity stops coroutines on disable, so restore the normal look here.
+            if (changingFXCoroutine != null)
+            {
+                changingFXCoroutine = null;
+                value.font = defaultFont;
+                if (changingLabel)
+                {
+                    changingLabel.enabled = false;
+                }
+            }
+        }
+
         public int Value
         {
             set
@@ -54,7 +70,7 @@ namespace TorveRo.UI
 
         private IEnumerator ChangingFX()
         {
-            var defaultFont = value.font;
+            defaultFont = value.font;
             value.font = changingFont;
             if (changingLabel)
             {
