@@ -12,7 +12,21 @@ namespace EvbeVia.TorveRo.UI.Dobra
         [SerializeField] private JQK jqk;
 
         CardConfiguration config;
+        Sprite generatedSprite;
         public CardConfiguration CurrentConfiguration => config;
+
+        void OnDestroy()
+        {
+            ReleaseGenerated(generatedSprite);
+        }
+
+        void ReleaseGenerated(Sprite sp)
+        {
+            if (sp == null)
+                return;
+            Destroy(sp.texture);
+            Destroy(sp);
+        }
 
         public void Set(CardConfiguration a)
         {
@@ -33,7 +47,10 @@ namespace EvbeVia.TorveRo.UI.Dobra
         {
             a10.backgroundImage.gameObject.SetActive(true);
             jqk.backgroundImage.gameObject.SetActive(false);
-            a10.backgroundImage.sprite = CreateA10Sprite();
+            var old = generatedSprite;
+            generatedSprite = CreateA10Sprite();
+            a10.backgroundImage.sprite = generatedSprite;
+            ReleaseGenerated(old);
         }
 
         void SetJQK()
