@@ -74,6 +74,11 @@ public class MainUI : MonoBehaviour {
         txtID.text = "ID: " + GlobalDatabase.Instance.DeviceID;
     }
 
+    private void OnDestroy() {
+        SystemConfig.Instance.OnCountryUpdate -= OnCountryUpdate;
+        SystemConfig.Instance.OnTimePriceUpdate -= OnTimePriceUpdate;
+    }
+
     private void OnCountryUpdate(SystemConfig.CountryConfig config) {
         UpdateAll(config);
     }
