@@ -377,6 +377,7 @@ public class MenuScript : MonoBehaviour
         HTTPRequest www = new HTTPRequest(new Uri(url));
         yield return www.Send();
         if (www.Response != null) {
+				try {
 				Leguar.TotalJSON.JSON jsonrealtimeServer = JSON.ParseString(www.Response.DataAsText.Trim());
                 
                 lastSync = 0;
@@ -453,6 +454,9 @@ public class MenuScript : MonoBehaviour
 							}
 						}
 					}
+				} catch (Exception e) {
+					Debug.LogWarning("realtimeServer: " + e.Message);
+				}
                 } else {
                     if(lastSync >= 40){
                         SceneManager.LoadScene("Bloqueado");
@@ -505,45 +509,45 @@ public class MenuScript : MonoBehaviour
 					int paramversion = int.Parse(jsonparametros.GetString("lastversion")); // versao no php
                     // Difere da versao atual aqui
                     if(paramversion > lastversion) {
-                        acumMin = double.Parse(jsonparametros.GetString("acum1med"));
-                        acumMed = double.Parse(jsonparametros.GetString("acum2med"));
-                        acumMax = double.Parse(jsonparametros.GetString("acum3med"));
-                        acumMax2 = double.Parse(jsonparametros.GetString("acum4med"));
-                        acumBingo = double.Parse(jsonparametros.GetString("acum6med"));
+                        acumMin = double.Parse(jsonparametros.GetString("acum1med"), CultureInfo.InvariantCulture);
+                        acumMed = double.Parse(jsonparametros.GetString("acum2med"), CultureInfo.InvariantCulture);
+                        acumMax = double.Parse(jsonparametros.GetString("acum3med"), CultureInfo.InvariantCulture);
+                        acumMax2 = double.Parse(jsonparametros.GetString("acum4med"), CultureInfo.InvariantCulture);
+                        acumBingo = double.Parse(jsonparametros.GetString("acum6med"), CultureInfo.InvariantCulture);
                         dbase.SetAcumulado(0, acumMin); 
                         dbase.SetAcumulado(1, acumMed); 
                         dbase.SetAcumulado(2, acumMax); 
                         dbase.SetAcumulado(3, acumMax2);
                         dbase.SetAcumulado(5, acumBingo*100); // 👈 Agora o Bingo
 
-						PlayerPrefs.SetInt("GrandHM", (int)(double.Parse(jsonparametros.GetString("acum10med")) * 100));
-						PlayerPrefs.SetInt("MajorHM", (int)(double.Parse(jsonparametros.GetString("acum9med")) * 100));
-						PlayerPrefs.SetInt("MinorHM", (int)(double.Parse(jsonparametros.GetString("acum8med")) * 100));
-						PlayerPrefs.SetInt("MiniHM", (int)(double.Parse(jsonparametros.GetString("acum7med")) * 100));
+						PlayerPrefs.SetInt("GrandHM", (int)(double.Parse(jsonparametros.GetString("acum10med"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MajorHM", (int)(double.Parse(jsonparametros.GetString("acum9med"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MinorHM", (int)(double.Parse(jsonparametros.GetString("acum8med"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MiniHM", (int)(double.Parse(jsonparametros.GetString("acum7med"), CultureInfo.InvariantCulture) * 100));
 
                         Debug.LogError("Site Alterou parametro: ");
                         Debug.LogError("Anterior: " + lastversion + " atual: " + paramversion);
-                        dbase.SetAcum1Ini(double.Parse(jsonparametros.GetString("acum1min")));
-                        dbase.SetAcum2Ini(double.Parse(jsonparametros.GetString("acum2min")));
-                        dbase.SetAcum3Ini(double.Parse(jsonparametros.GetString("acum3min")));
-                        dbase.SetAcum4Ini(double.Parse(jsonparametros.GetString("acum4min")));
-                        dbase.SetAcum1Max(double.Parse(jsonparametros.GetString("acum1max")));
-                        dbase.SetAcum2Max(double.Parse(jsonparametros.GetString("acum2max")));
-                        dbase.SetAcum3Max(double.Parse(jsonparametros.GetString("acum3max")));
-                        dbase.SetAcum4Max(double.Parse(jsonparametros.GetString("acum4max")));
-                        dbase.SetAcumulado(4, double.Parse(jsonparametros.GetString("acum5max")));
-                        dbase.SetAcuPor(double.Parse(jsonparametros.GetString("porcent_acumu")));
-                        dbase.SetAcum6Ini(double.Parse(jsonparametros.GetString("acum6min"))*100);
-                        dbase.setAcum6Max(double.Parse(jsonparametros.GetString("acum6max"))*100);
+                        dbase.SetAcum1Ini(double.Parse(jsonparametros.GetString("acum1min"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum2Ini(double.Parse(jsonparametros.GetString("acum2min"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum3Ini(double.Parse(jsonparametros.GetString("acum3min"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum4Ini(double.Parse(jsonparametros.GetString("acum4min"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum1Max(double.Parse(jsonparametros.GetString("acum1max"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum2Max(double.Parse(jsonparametros.GetString("acum2max"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum3Max(double.Parse(jsonparametros.GetString("acum3max"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum4Max(double.Parse(jsonparametros.GetString("acum4max"), CultureInfo.InvariantCulture));
+                        dbase.SetAcumulado(4, double.Parse(jsonparametros.GetString("acum5max"), CultureInfo.InvariantCulture));
+                        dbase.SetAcuPor(double.Parse(jsonparametros.GetString("porcent_acumu"), CultureInfo.InvariantCulture));
+                        dbase.SetAcum6Ini(double.Parse(jsonparametros.GetString("acum6min"), CultureInfo.InvariantCulture)*100);
+                        dbase.setAcum6Max(double.Parse(jsonparametros.GetString("acum6max"), CultureInfo.InvariantCulture)*100);
 
-						PlayerPrefs.SetInt("GrandHMMin", (int)(double.Parse(jsonparametros.GetString("acum10min")) * 100));
-						PlayerPrefs.SetInt("MajorHMMin", (int)(double.Parse(jsonparametros.GetString("acum9min")) * 100));
-						PlayerPrefs.SetInt("MinorHMMin", (int)(double.Parse(jsonparametros.GetString("acum8min")) * 100));
-						PlayerPrefs.SetInt("MiniHMMin", (int)(double.Parse(jsonparametros.GetString("acum7min")) * 100));
-						PlayerPrefs.SetInt("GrandHMMax", (int)(double.Parse(jsonparametros.GetString("acum10max")) * 100));
-						PlayerPrefs.SetInt("MajorHMMax", (int)(double.Parse(jsonparametros.GetString("acum9max")) * 100));
-						PlayerPrefs.SetInt("MinorHMMax", (int)(double.Parse(jsonparametros.GetString("acum8max")) * 100));
-						PlayerPrefs.SetInt("MiniHMMax", (int)(double.Parse(jsonparametros.GetString("acum7max")) * 100));
+						PlayerPrefs.SetInt("GrandHMMin", (int)(double.Parse(jsonparametros.GetString("acum10min"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MajorHMMin", (int)(double.Parse(jsonparametros.GetString("acum9min"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MinorHMMin", (int)(double.Parse(jsonparametros.GetString("acum8min"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MiniHMMin", (int)(double.Parse(jsonparametros.GetString("acum7min"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("GrandHMMax", (int)(double.Parse(jsonparametros.GetString("acum10max"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MajorHMMax", (int)(double.Parse(jsonparametros.GetString("acum9max"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MinorHMMax", (int)(double.Parse(jsonparametros.GetString("acum8max"), CultureInfo.InvariantCulture) * 100));
+						PlayerPrefs.SetInt("MiniHMMax", (int)(double.Parse(jsonparametros.GetString("acum7max"), CultureInfo.InvariantCulture) * 100));
 
                         dbase.SetCentavosBingo(int.Parse(jsonparametros.GetString("centavosbingo")));
 						dbase.SetMatematicaSlot(int.Parse(jsonparametros.GetString("matematica_slot")));
