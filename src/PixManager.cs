@@ -109,7 +109,7 @@ public class PixManager : MonoBehaviour
 
 	private IEnumerator receivePix(string valor)
 	{
-		string str = Configs.Instance.Server.Address + "cobrar_pix.php?idprod=" + GlobalDatabase.Instance.DeviceID + "&valor=" + valor + "&tipo_chave=" + this.GetChaveType() + "&chave=" + Uri.EscapeDataString(this.txtKey.text) + "&documento=" + this.txtDoc.text + "&plataforma=" + this.PixApi;
+		string str = Configs.Instance.Server.Address + "cobrar_pix.php?idprod=" + GlobalDatabase.Instance.DeviceID + "&valor=" + valor + "&tipo_chave=" + this.GetChaveType() + "&chave=" + Uri.EscapeDataString(this.txtKey.text) + "&documento=" + Uri.EscapeDataString(this.txtDoc.text) + "&plataforma=" + this.PixApi;
 		HTTPRequest www = new HTTPRequest(new Uri(str));
 		yield return www.Send();
 		this.lista(str);
@@ -146,7 +146,11 @@ public class PixManager : MonoBehaviour
 		}
 		else
 		{
-			this.lista(www.Exception.Message);
+			this.txtDoc.enabled = true;
+			this.txtKey.enabled = true;
+			this.btReceive.interactable = true;
+			this.SetPixButtons(true);
+			this.lista((www.Exception != null) ? www.Exception.Message : string.Empty);
 		}
 		yield break;
 	}
@@ -155,7 +159,7 @@ public class PixManager : MonoBehaviour
 	private IEnumerator sendPix(string valor)
 	{
 		this.txtStatus.text = Idioma.Get("PixWait");
-		string str = Configs.Instance.Server.Address + "pix.php?idprod=" + GlobalDatabase.Instance.DeviceID + "&valor=" + valor + "&plataforma=" + this.PixApi + "&documento=" + this.txtDoc2.text;
+		string str = Configs.Instance.Server.Address + "pix.php?idprod=" + GlobalDatabase.Instance.DeviceID + "&valor=" + valor + "&plataforma=" + this.PixApi + "&documento=" + Uri.EscapeDataString(this.txtDoc2.text);
 		HTTPRequest www = new HTTPRequest(new Uri(str));
 		yield return www.Send();
 		this.lista(str);
@@ -173,6 +177,7 @@ public class PixManager : MonoBehaviour
 				this.txtStatus.text = Idioma.Get("PixScanQR");
 				this.lastText = this.txtStatus.text;
 				this.transactionId = jsonnode.GetString("transaction_id");
+				base.CancelInvoke("decTimer");
 				this.startPixTimer();
 				this.btCopy.interactable = true;
 				this.btSend.enabled = true;
@@ -194,7 +199,10 @@ public class PixManager : MonoBehaviour
 		}
 		else
 		{
-			this.lista(www.Exception.Message);
+			this.btSend.enabled = true;
+			this.txtValor.enabled = true;
+			this.SetPixButtons(true);
+			this.lista((www.Exception != null) ? www.Exception.Message : string.Empty);
 		}
 		yield break;
 	}
@@ -288,7 +296,7 @@ public class PixManager : MonoBehaviour
 		}
 		else
 		{
-			this.lista(www.Exception.Message);
+			this.lista((www.Exception != null) ? www.Exception.Message : string.Empty);
 		}
 		this.workingCheck = false;
 		yield break;
@@ -475,7 +483,7 @@ public class PixManager : MonoBehaviour
 		}
 		else
 		{
-			this.lista(www.Exception.Message);
+			this.lista((www.Exception != null) ? www.Exception.Message : string.Empty);
 		}
 		yield break;
 	}
