@@ -42,7 +42,7 @@ public class ScrJogadasTigre : MonoBehaviour
         HTTPRequest request = new HTTPRequest(new System.Uri(url),
     (req, resp) =>
     {
-        if (resp.IsSuccess)
+        if (resp != null && resp.IsSuccess)
         {
 
 
