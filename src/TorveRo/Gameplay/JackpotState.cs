@@ -180,10 +180,10 @@ namespace TorveRo.Gameplay
             ManStart.SetActive(false);
             ManIdle.SetActive(true);
 
-            // Unity's integer Random.Range excludes the upper bound, so with Count - 1 the last
-            // stop added is never chosen. With a single-stop list this would give Range(0, 0),
+            // Unity's integer Random.Range excludes the upper bound, so with Count every stop
+            // added can be chosen. With a single-stop list this gives Range(0, 1),
             // which returns 0.
-            int sPos = stopPos[UnityEngine.Random.Range(0, stopPos.Count - 1)];
+            int sPos = stopPos[UnityEngine.Random.Range(0, stopPos.Count)];
             // Removing the handler before adding it keeps exactly one subscription, so repeated
             // wheel rounds never pay out twice.
             GW.stopGW -= OnStopGranWheel;
