@@ -246,6 +246,14 @@ namespace TorveRo.Gameplay
                         {
                             jackpotState.InitButtonClick();
                         }
+                        else if (isCalderon())
+                        {
+                            caldState.clickItem();
+                        }
+                        else if (isTigerBonus())
+                        {
+                            BonusTigreState.StartBonus();
+                        }
                         else
                         {
                             ClickOnButton(7);
