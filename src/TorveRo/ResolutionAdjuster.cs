@@ -25,8 +25,8 @@ namespace TorveRo
                 ResolutionAdjuster.NEW_SCALE = 1f / (currentProportion / 0.75f);
             }
 
-            // Vector3 with two arguments leaves z at 0.
-            transform.localScale = new Vector3(ResolutionAdjuster.NEW_SCALE, 1);
+            // Only x is scaled; y and z stay at 1.
+            transform.localScale = new Vector3(ResolutionAdjuster.NEW_SCALE, 1, 1);
         }
     }
 }
