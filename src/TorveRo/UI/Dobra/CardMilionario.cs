@@ -20,6 +20,8 @@ namespace TorveRo.UI.Dobra
 
         private CardConfiguration config;
 
+        private Sprite createdA10Sprite;
+
         public CardConfiguration CurrentConfiguration { get { return config; } }
 
         public void Set(CardConfiguration a)
@@ -50,7 +52,24 @@ namespace TorveRo.UI.Dobra
             a10.backgroundImage.gameObject.SetActive(true);
             jqk.backgroundImage.gameObject.SetActive(false);
 
-            a10.backgroundImage.sprite = CreateA10Sprite();
+            ReleaseA10Sprite();
+            createdA10Sprite = CreateA10Sprite();
+            a10.backgroundImage.sprite = createdA10Sprite;
+        }
+
+        private void ReleaseA10Sprite()
+        {
+            if (createdA10Sprite != null)
+            {
+                Destroy(createdA10Sprite.texture);
+                Destroy(createdA10Sprite);
+                createdA10Sprite = null;
+            }
+        }
+
+        private void OnDestroy()
+        {
+            ReleaseA10Sprite();
         }
         
         private void SetJQK()
