@@ -42,6 +42,12 @@ namespace TorveRo.UI
             CreateLeds();
         }
 
+        private void OnDisable()
+        {
+            // Deactivation stops all coroutines, so no process is running anymore.
+            currentState = State.None;
+        }
+
         private void CreateLeds()
         {
             // tem 40 leds em cima e embaixo, e 22 dos lados. O ponto inicial do primeiro led eh inclusivo, e o ponto final do ultimo eh exclusivo
