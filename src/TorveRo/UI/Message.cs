@@ -164,6 +164,7 @@ namespace TorveRo.UI
                 second--;
             }
 
+            TextVisible = true;
             NumberVisible = false;
             // Cleared before onFinish so that a StartCountDown called from the callback is not
             // stopped by the stale handle.
