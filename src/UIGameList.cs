@@ -34,7 +34,7 @@ public class UIGameList : MonoBehaviour
 		if (!IsCorrectlyInGameMenu(gameName))	
 		    return;
 
-		if (LevelMenu2D.I.isMoving)
+		if (LevelMenu2D.I && LevelMenu2D.I.isMoving)
 		    return;
 		
 		// Game prize lines (some games have to reduce the prize because they are small)
