@@ -1245,6 +1245,7 @@ public class CartelaBigBingoBS : MonoBehaviour
 			if ((!this.fezDupla && this.marcouLinha1() && this.marcouLinha2()) || (!this.fezDupla && this.marcouLinha1() && this.marcouLinha3()) || (!this.fezDupla && this.marcouLinha3() && this.marcouLinha2()))
 			{
 				this.fezDupla = true;
+				this.premioMelado[7] = false;
 				this.sndLinhaDupla.Play();
 				// Each completed row is lit in slot 7. A row already lit in slot 0 is lit again
 				// here.

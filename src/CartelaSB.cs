@@ -1394,6 +1394,7 @@ public class CartelaSB : MonoBehaviour
                 if ((!fezDupla && (marcouLinha1() && marcouLinha2())) || (!fezDupla && (marcouLinha1() && marcouLinha3())) || (!fezDupla && (marcouLinha3() && marcouLinha2())))
                 {
                     fezDupla = true;
+                    premioMelado[7] = false;
                     sndLinhaDupla.Play();
                     if (marcouLinha1())
                     {
