@@ -191,7 +191,7 @@ public class DownloadMannager : MonoBehaviour
         }
         else
         {
-            txtStatus.text = request.Exception.Message;
+            txtStatus.text = (request.Exception != null) ? request.Exception.Message : string.Empty;
         }
 
     }
