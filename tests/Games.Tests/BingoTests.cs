@@ -117,6 +117,25 @@ namespace Games.Tests
             Assert.Equal(acumulado, c.pagouAcumulado);
         }
 
+        [Theory]
+        [InlineData("Bahiti", typeof(CartelaBahiti))]
+        [InlineData("ShowBall", typeof(CartelaSB))]
+        [InlineData("Turbo90", typeof(CartelaBigBingoBS))]
+        public void DoubleLineNoLongerPricesItsNearMissInTheExtraBall(string cena, Type tipo)
+        {
+            Mesa(cena);
+            dynamic c = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().First(m => m.GetType() == tipo);
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(2);
+            // Row 1 (cells 0, 3, 6, 9, 12), then row 3 (cells 2, 5, 8, 11, 14) one ball short of the double line.
+            foreach (int n in new[] { 1, 4, 7, 10, 13, 3, 6, 9, 12 }) { c.check(n); Host.Run(0.4f, 0.1f); }
+            Assert.True(c.extraPrice > 0);
+            c.check(15);
+            Host.Run(0.4f, 0.1f);
+            Assert.Equal(0, c.extraPrice);
+        }
+
         [Fact]
         public void HotBingoThirdLevelMultipliesALinePrize()
         {
