@@ -151,6 +151,20 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void Heartbeat_GoesOnAfterAnErrorPage()
+        {
+            Boot();
+            string endereco = Configs.Instance.Server.Address;
+            Configs.Instance.Server.Address = endereco + "fora.php?";   // the server answers 404 with a page that is not JSON
+            int batidas = Heartbeats();
+            Run(6);
+            Assert.Equal(batidas, Heartbeats());
+            Configs.Instance.Server.Address = endereco;
+            Server(s => s.CreditosAEnviar = 5);
+            Assert.True(Until(() => GlobalDatabase.Instance.Credits == 500, 10000));
+        }
+
+        [Fact]
         public void Heartbeat_FortySecondsWithoutAnswerBlocks()
         {
             Boot();
