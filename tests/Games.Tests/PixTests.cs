@@ -133,6 +133,29 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void RequestWithoutAnswer_GivesTheControlsBack()
+        {
+            Boot(1000);
+            Server.Stop();
+            Click("Pix");
+            Type("Valor", "25");
+            Type("DocumentoDeposito", "12345678900");
+            Click("Enviar");
+            Assert.True(Until(() => Find<Button>("Enviar").enabled));
+            Assert.True(Find<InputField>("Valor").enabled && Find<Button>("Fechar").interactable && Find<Toggle>("Sacar").interactable);
+
+            Find<Toggle>("Sacar").isOn = true;
+            Type("Chave", "jogador@example.com");
+            Find<Toggle>("email").isOn = true;
+            Type("Documento", "12345678900");
+            Click("Receber");
+            Assert.False(Find<Button>("Fechar").interactable);
+            Assert.True(Until(() => Find<Button>("Fechar").interactable));
+            Assert.True(Find<InputField>("Chave").enabled && Find<InputField>("Documento").enabled && Find<Toggle>("Depositar").interactable);
+            Assert.Equal(1000, GlobalDatabase.Instance.Credits);
+        }
+
+        [Fact]
         public void PixOnOff_FromServerParameters()
         {
             Boot();
