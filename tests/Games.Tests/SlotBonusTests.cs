@@ -254,6 +254,19 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void HalloweenCauldronPicksWhenTheCountdownRunsOutAndShowsTheWin()
+        {
+            Open("Halloween");
+            Databases.TorveRo.SetInt("Apostado", 100000000);
+            var cauldron = State<CaldeiraoHM>();
+            SpinUntil(() => cauldron.enabled, () => PlayerPrefs.SetInt("EvbeVia-Rodada", 99));
+            int before = Game.Gain;
+            Run(11);                                            // nobody presses: the countdown picks
+            Assert.Contains(Game.Gain - before, new[] { 10, 20, 30, 50, 100 }.Select(m => m * Game.Bet * Coin));
+            Assert.True(((GameObject)Get(Game.References.message, "textsRoot")).activeSelf);   // the Win message shows
+        }
+
+        [Fact]
         public void TigerBonusPaysFromTheJackpotPool()
         {
             Open("HalloweenTiger");
