@@ -95,7 +95,7 @@ namespace Games.Tests
             var jackpot = State<JackpotState>();
             var raffler = Game.References.jackpotRaffler;
             var woman = (Woman)Get(jackpot, "woman");
-            bool wheel = false, lastSpun = false;
+            bool wheel = false;
             int exits = 0;
             for (int round = 0; round < 16 && !(wheel && exits > 2); round++)
             {
@@ -147,12 +147,11 @@ namespace Games.Tests
                     }
                     Run(5);
                 }
-                if (!spun && !lastSpun)                         // after a wheel round the pool takes that round's cards too
+                if (!spun)
                 {
                     exits++;
                     Assert.Equal(Math.Max(0, pool - paid), raffler.GetIncJackpot2());   // the pool pays what this round's cards paid
                 }
-                lastSpun = spun;
                 TakeAndPay(Game.Gain);
             }
             Assert.True(wheel && exits > 2, "no grand wheel card or three Exit rounds in 16 jackpots");
