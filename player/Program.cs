@@ -84,6 +84,7 @@ namespace Player
                 var go = GameObject.Find(arg[0]);
                 if (go == null) Console.WriteLine("[player] no object " + arg[0]);
                 else if (arg.Length > 1 && go.GetComponent<UnityEngine.UI.InputField>() != null) go.GetComponent<UnityEngine.UI.InputField>().text = arg[1];
+                else if (arg.Length == 1 && go.GetComponent<UnityEngine.UI.Selectable>() is UnityEngine.UI.Selectable s && !(s.enabled && s.interactable)) Console.WriteLine("[player] " + arg[0] + " does not respond to a touch");
                 else if (arg.Length == 1 && go.GetComponent<UnityEngine.UI.Toggle>() != null) go.GetComponent<UnityEngine.UI.Toggle>().isOn = true;
                 else if (arg.Length == 1 && go.GetComponent<UnityEngine.UI.Button>() != null) go.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
                 else Console.WriteLine("[player] no " + (arg.Length > 1 ? "input field " : "button or toggle ") + arg[0]);
