@@ -1,7 +1,7 @@
-// Part of the Unity engine stand-in (not the real engine): resets the static state of the leaf half (for Host.Reset).
+// Part of the Unity engine stand-in (not the real engine): resets the static state of the types outside the object model (for Host.Reset).
 namespace UnityEngine
 {
-    internal static class LeafStatics
+    internal static class StaticState
     {
         internal static void Reset()
         {

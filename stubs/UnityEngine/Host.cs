@@ -139,7 +139,7 @@ namespace UnityEngine
             QuitRequested = false; s_phase = Phase.Idle;
             Time.Reset(); Input.Reset(); PlayerPrefs.ResetMemory(); Application.Reset(); Screen.Reset(); SceneManager.Reset();
             SystemInfo.deviceType = DeviceType.Desktop; SystemInfo.systemMemorySize = 4096;
-            LeafStatics.Reset();
+            StaticState.Reset();
         }
 
         internal static void Quit()
