@@ -1,4 +1,4 @@
-// Server stand-in endpoints for the bingo statistics (issue 8): stores the counters a cabinet sends
+// Server stand-in endpoints for the bingo statistics: stores the counters a cabinet sends
 // and returns them on request, as the cabinet's PHP server does.
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -1,4 +1,4 @@
-// Server stand-in state for the bingo statistics (issue 8): the last snapshot each cabinet sent per game.
+// Server stand-in state for the bingo statistics: the last snapshot each cabinet sent per game.
 using System.Collections.Generic;
 
 namespace CabinetServer

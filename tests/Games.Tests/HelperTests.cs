@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace Games.Tests
 {
-    /// <summary>Issue 11: the Quamenix, Jaltalor, SelnoTro and Mirelix helpers in their scenes.</summary>
+    /// <summary>The Quamenix, Jaltalor, SelnoTro and Mirelix helpers in their scenes.</summary>
     public class HelperTests : EngineTest
     {
         static T Load<T>(string scene) where T : Object

@@ -8,7 +8,7 @@ using static Player.SceneKit;
 
 namespace Games.Tests
 {
-    /// <summary>Issue 9: play logs, the pending-log queue and the history screens.</summary>
+    /// <summary>Play logs, the pending-log queue and the history screens.</summary>
     public class LogTests : EngineTest
     {
         public LogTests() : base(withServer: true) { Host.Log += (t, s) => logLines.Add(s); }

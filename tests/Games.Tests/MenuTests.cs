@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-    /// <summary>Issue 3: boot, game menu, credits, cash-out, heartbeat, parameters, meters panel, carousel, kiosk.</summary>
+    /// <summary>Boot, game menu, credits, cash-out, heartbeat, parameters, meters panel, carousel, kiosk.</summary>
     public class MenuTests : EngineTest
     {
         public MenuTests() : base(withServer: true) { }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-    /// <summary>Issue 4: PIX deposit and cash-out, PIX on/off, self-update download, app blocker.</summary>
+    /// <summary>PIX deposit and cash-out, PIX on/off, self-update download, app blocker.</summary>
     public class PixTests : EngineTest
     {
         public PixTests() : base(withServer: true)

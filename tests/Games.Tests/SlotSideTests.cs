@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-    /// <summary>Issue 7: the TorveRo template's side scenes (boot, main menu, store and ranking, debug log), the merged
+    /// <summary>The TorveRo template's side scenes (boot, main menu, store and ranking, debug log), the merged
     /// sprite and the sound player.</summary>
     public class SlotSideTests : EngineTest
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-    /// <summary>Issue 10: SlotSeven (engine, bingo card, RTP, bonus wheel), the Copa lamp roulette, the roulette captions and countdown, blinking texts.</summary>
+    /// <summary>SlotSeven (engine, bingo card, RTP, bonus wheel), the Copa lamp roulette, the roulette captions and countdown, blinking texts.</summary>
     public class SmallGameTests : EngineTest
     {
         static string Txt(string name) => GameObject.Find(name).GetComponent<Text>().text;
