@@ -25,10 +25,10 @@ public class LogJogada : MonoBehaviour
     public List<string> logsLuz = new List<string>();
 
     /// <summary>
-    /// Shared busy flag for all three queues: while true no new send starts, so a send in flight on
-    /// one queue holds back the others until its callback clears it.
+    /// Busy flags, one per queue (slots, bingo, light wheel): while one is true its queue starts no
+    /// new send; it stays true while a send of that queue is in flight or scheduled.
     /// </summary>
-    bool fat;
+    bool fat, fatBingo, fatLuz;
 
     string slots;
     string creditoAntes;
@@ -66,9 +66,9 @@ public class LogJogada : MonoBehaviour
         if (urlLuz.Substring(0, 5) == "https")
         {
             logsLuz.Add(urlLuz);
-            if (fat == false)
+            if (fatLuz == false)
             {
-                fat = true;
+                fatLuz = true;
                 sendLuzSlot();
             }
         }
@@ -243,9 +243,9 @@ public class LogJogada : MonoBehaviour
             urlBingo += "&credito_cobrado=0";
 
         logsBingo.Add(urlBingo);
-        if (fat == false)
+        if (fatBingo == false)
         {
-            fat = true;
+            fatBingo = true;
             sendBingoSlot();
         }
     }
@@ -253,6 +253,7 @@ public class LogJogada : MonoBehaviour
     private void sendBingoSlot()
     {
         // Always sends the oldest queued round; the queue must be non-empty here.
+        fatBingo = true;
         HTTPRequest logRequest = new HTTPRequest(new Uri(logsBingo[0]), OnBingoLogRequestFinished);
 
         logRequest.Tag = "SendBingoLog";
@@ -261,6 +262,9 @@ public class LogJogada : MonoBehaviour
 
     private void OnBingoLogRequestFinished(HTTPRequest request, HTTPResponse response)
     {
+        // Cleared on every outcome, including network failure, so the next queued round can start
+        // a send; a send started below sets it again.
+        fatBingo = false;
         if ((request.Response == null) || (response == null))
         {
             Debug.Log("WWW Error");
@@ -291,9 +295,6 @@ public class LogJogada : MonoBehaviour
                 }
             }
         }
-        // Cleared on every outcome, including network failure, so the next queued round can start
-        // a send.
-        fat = false;
     }
 
     #endregion
@@ -302,6 +303,7 @@ public class LogJogada : MonoBehaviour
 
     void sendLuzSlot()
     {
+        fatLuz = true;
         HTTPRequest logRequest = new HTTPRequest(new Uri(logsLuz[0]), OnLuzLogRequestFinished);
 
         logRequest.Tag = "SendLuzLog";
@@ -310,6 +312,7 @@ public class LogJogada : MonoBehaviour
 
     private void OnLuzLogRequestFinished(HTTPRequest request, HTTPResponse response)
     {
+        fatLuz = false;
         if ((request.Response == null) || (response == null))
         {
             Debug.Log("WWW Error");
@@ -338,7 +341,6 @@ public class LogJogada : MonoBehaviour
                 }
             }
         }
-        fat = false;
     }
 
     #endregion
@@ -683,7 +685,9 @@ public class LogJogada : MonoBehaviour
                 }
             }
         }
-        fat = false;
+        // Stays set while the next send is scheduled, so a round queued in that second does not
+        // send the head a second time.
+        fat = IsInvoking("sendSlot");
     }
     
     /// <summary>

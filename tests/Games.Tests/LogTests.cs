@@ -120,6 +120,29 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void RoundPlayedWhileTheNextIsBeingSent_EachRoundSentOnce()
+        {
+            Boot();
+            // Three rounds of each queue: the third is queued just after the first is confirmed, while the second is on its way.
+            void Tres(Action<int> jogar, Func<int> naFila, Func<List<string>> salvos)
+            {
+                jogar(1); jogar(2);
+                Assert.True(Until6(() => naFila() == 1));
+                jogar(3);
+                Host.Step(1.1f);   // the reply to the second takes longer than the slot queue's one-second resend delay
+                Assert.True(Until6(() => naFila() == 0 && salvos().Count >= 3));
+                Run(2);
+                Assert.Equal(new[] { "1", "2", "3" }, salvos());
+            }
+            Tres(n => { Log.initBingo(n, 1, new[] { 1, 0, 0, 0 }, new[] { 5 }, new[] { 1 }, new[] { 2 }, new[] { 3 }, new[] { 4 }, false, "Bahiti"); Log.sendBingoLog(0, 0, 0, 0, 0, 0, n); },
+                () => Log.logsBingo.Count, () => Db(s => s.JogadasBingo.ConvertAll(r => r["credito"])));
+            Tres(n => { Log.initLuz(n, new[] { 1 }, new[] { 1 }, false, "Copa2002", 1); Log.sendLuzLog(0, new[] { -1 }, n, 0, 0); },
+                () => Log.logsLuz.Count, () => Db(s => s.JogadasLuz.ConvertAll(r => r["credito"])));
+            Tres(n => { Log.setSlotRaspa(new int[9], new double[0], GlobalDatabase.Instance.DeviceID, 1, 1, n); Log.setLastParms(0, n, "Raspa", false, new int[0]); },
+                () => Log.logs.Count, () => Db(s => s.Jogadas.ConvertAll(r => r["credito"])));
+        }
+
+        [Fact]
         public void History_ListsPlaysNewestFirst_RowClickShowsPlay()
         {
             Boot();
