@@ -112,8 +112,7 @@ public class CartelaBigBingo : MonoBehaviour
 
     /// <summary>
     /// Pops one announcement per call while no pause is active. It reschedules itself every second
-    /// while the queue is not empty. Each call adds another repeating invoke without cancelling the
-    /// existing one, because the cancelled name differs from the method name.
+    /// while the queue is not empty, one call at a time.
     /// </summary>
     void verificaLista()
     {
@@ -124,12 +123,12 @@ public class CartelaBigBingo : MonoBehaviour
             {
                 filaAnuncios.RemoveAt(0);
                 print("Tem: " + filaAnuncios.Count + " na fila <..>");
-                CancelInvoke("verificaList");
+                CancelInvoke("verificaLista");
             }
         }
         if (filaAnuncios.Count > 0)
         {
-            InvokeRepeating("verificaLista", 1f, 1f);
+            Invoke("verificaLista", 1f);
         }
     }
 
@@ -230,6 +229,7 @@ public class CartelaBigBingo : MonoBehaviour
             removeMelado(i);
             pedras[i].normaliza();
             vm[i] = false;
+            conta30[i] = 0;
             dabert[i] = false;
         }
 
@@ -1223,12 +1223,12 @@ public class CartelaBigBingo : MonoBehaviour
             premio = premio + premios[10] * aposta;
         }
         // A full card sets premio outright, discarding the lower pattern prizes added above. It
-        // pays premios[11] times the bet, or the jackpot value when the jackpot is on.
-        if (bingo && !acumuladoOn)
+        // pays premios[11] times the bet, or the jackpot value when checkPremio paid the jackpot.
+        if (bingo && !pagouAcumulado)
         {
             premio = premios[11] * aposta;
         }
-        else if (bingo && acumuladoOn)
+        else if (bingo && pagouAcumulado)
         {
             premio = acumulado;
             print("o acumulado é " + acumulado);
@@ -1492,6 +1492,7 @@ public class CartelaBigBingo : MonoBehaviour
                 linhaPerimetro.SetActive(true);
                 linhaPerimetroM.SetActive(false);
                 playCtl(sndPerimetro);
+                fazFade(PerimetroPattern, 10);
 
                 StartCoroutine(waitPause(sndPerimetro.length));
                 linha1.SetActive(false);
@@ -1590,6 +1591,7 @@ public class CartelaBigBingo : MonoBehaviour
                 linhaW.SetActive(true);
                 linhaWM.SetActive(false);
                 playCtl(sndW);
+                fazFade(WPattern, 6);
                 StartCoroutine(waitPause(sndW.length));
 
             }

@@ -247,6 +247,58 @@ namespace Games.Tests
             Assert.Equal(premio, c.Ganho());
         }
 
+        [Theory]
+        [InlineData(14, 5000, true)]
+        [InlineData(15, 3000, false)]
+        public void BigBingoFullCardPaysTheAccumulatedOnlyBeforeDrawThirty(int bolasFora, int premio, bool acumulado)
+        {
+            Mesa("BigBingo");
+            var c = Todos<CartelaBigBingo>()[0];
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(2);
+            c.setAcumulado(5000);
+            c.ativaAcumulado();
+            foreach (int n in Enumerable.Range(50, bolasFora).Concat(Enumerable.Range(1, 15))) { c.check(n); Host.Run(0.4f, 0.1f); }
+            Run(10f);
+            Assert.Equal(premio, c.Ganho());
+            Assert.Equal(acumulado, c.pagouAcumulado);
+        }
+
+        [Theory]
+        [InlineData(new[] { 0, 3, 6, 9, 12, 2, 5, 8, 11, 14, 1 }, 13, 10)]   // perimeter
+        [InlineData(new[] { 1, 2, 4, 6, 10, 12, 13, 14 }, 0, 6)]             // W
+        public void BigBingoPatternWonIsMarkedDoneAndNoLongerFlashes(int[] casas, int ultima, int premio)
+        {
+            Mesa("BigBingo");
+            var c = Todos<CartelaBigBingo>()[0];
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(10);
+            foreach (int casa in casas) c.check(casa + 1);
+            Run(15f);
+            Assert.True(c.miniPremio[premio].pedras[ultima].activeSelf);
+            c.check(ultima + 1);
+            Run(10f);
+            Assert.True(c.mpc.feitos[premio].activeSelf);
+            Assert.False(c.miniPremio[premio].pedras[ultima].activeSelf);
+        }
+
+        [Fact]
+        public void BigBingoResetForgetsTheNearMissPrices()
+        {
+            Mesa("BigBingo");
+            var c = Todos<CartelaBigBingo>()[0];
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(10);
+            foreach (int casa in new[] { 0, 3, 6, 9, 12, 2, 5, 8, 11, 14, 1 }) c.check(casa + 1);   // the perimeter one ball short
+            Run(15f);
+            Assert.True(c.ExtraPrice() > 0);
+            c.Reset();
+            Assert.Equal(0, c.ExtraPrice());
+        }
+
         [Fact]
         public void BigBingoRoundPaysWhatItsCardsShow()
         {
