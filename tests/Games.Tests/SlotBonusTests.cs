@@ -119,6 +119,7 @@ namespace Games.Tests
                         Assert.Equal(before + focused.WinReward * Coin, Game.Gain);
                         Assert.Equal(focused.WinReward.ToString(), ((Text)Get(focused, "winText")).text);
                         paid += focused.WinReward;
+                        Assert.Equal(paid, LogJogada.instance.bonusMilionario[0]);   // the play log's bonus: the round's cards so far
                     }
                     else if (focused.CurrentState == CardMilionario.State.Exit)   // the raffle's own Exit, or the pool spent
                         Assert.True(board[(int)Get(jackpot, "focusedCardIndex")] == JackpotResult.Type.Exit || before / Coin > pool);

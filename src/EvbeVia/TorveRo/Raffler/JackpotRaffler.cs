@@ -60,9 +60,8 @@ namespace TorveRo.Raffler {
 			Check(resultado);
 			if (resultado.type == Result.Type.Win) {
 				this.prize += this.current [position].winReward;
-				// The running total, not just this reward, is added to the log. Rewards of 20 then
-				// 30 log 20, then 70.
-				LogJogada.instance.bonusMilionario[0] += this.prize;
+				// The log holds the round's running total. Rewards of 20 then 30 log 20, then 50.
+				LogJogada.instance.bonusMilionario[0] = this.prize;
 			}
 			if (resultado.type == Result.Type.Exit) {
 				// The pool pays the round's accumulated prize once, on Exit, and is floored at zero.
