@@ -231,17 +231,24 @@ namespace Games.Tests
             Assert.True(bonus);
         }
 
+        /// <summary>The first Big Bingo card, cleared, numbered 1..15 by cell, at the bet.</summary>
+        CartelaBigBingo CartelaBig(int aposta)
+        {
+            Mesa("BigBingo");
+            var c = Todos<CartelaBigBingo>()[0];
+            c.Reset();
+            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
+            c.setAposta(aposta);
+            return c;
+        }
+
         [Theory]
         [InlineData(new[] { 0, 3, 6, 9, 12, 4, 8, 10 }, 10)]                // triangle: line 1 inside it is not paid
         [InlineData(new[] { 0, 3, 6, 9, 12, 1, 4, 7, 10, 13 }, 100)]        // lines 1 then 2: the pair takes over line 1
         [InlineData(new[] { 0, 1, 2, 4, 8, 10, 12, 13, 14, 7, 5, 11 }, 200)] // M, then lines 2 and 3
         public void BigBingoPaysTheLargestPatternOfEachChain(int[] casas, int premio)
         {
-            Mesa("BigBingo");
-            var c = Todos<CartelaBigBingo>()[0];
-            c.Reset();
-            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
-            c.setAposta(1);
+            var c = CartelaBig(1);
             foreach (int casa in casas) c.check(casa + 1);
             Run(10f);
             Assert.Equal(premio, c.Ganho());
@@ -252,11 +259,7 @@ namespace Games.Tests
         [InlineData(15, 3000, false)]
         public void BigBingoFullCardPaysTheAccumulatedOnlyBeforeDrawThirty(int bolasFora, int premio, bool acumulado)
         {
-            Mesa("BigBingo");
-            var c = Todos<CartelaBigBingo>()[0];
-            c.Reset();
-            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
-            c.setAposta(2);
+            var c = CartelaBig(2);
             c.setAcumulado(5000);
             c.ativaAcumulado();
             foreach (int n in Enumerable.Range(50, bolasFora).Concat(Enumerable.Range(1, 15))) { c.check(n); Host.Run(0.4f, 0.1f); }
@@ -270,11 +273,7 @@ namespace Games.Tests
         [InlineData(new[] { 1, 2, 4, 6, 10, 12, 13, 14 }, 0, 6)]             // W
         public void BigBingoPatternWonIsMarkedDoneAndNoLongerFlashes(int[] casas, int ultima, int premio)
         {
-            Mesa("BigBingo");
-            var c = Todos<CartelaBigBingo>()[0];
-            c.Reset();
-            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
-            c.setAposta(10);
+            var c = CartelaBig(10);
             foreach (int casa in casas) c.check(casa + 1);
             Run(15f);
             Assert.True(c.miniPremio[premio].pedras[ultima].activeSelf);
@@ -287,11 +286,7 @@ namespace Games.Tests
         [Fact]
         public void BigBingoResetForgetsTheNearMissPrices()
         {
-            Mesa("BigBingo");
-            var c = Todos<CartelaBigBingo>()[0];
-            c.Reset();
-            for (int i = 0; i < 15; i++) c.setNum(i, i + 1);
-            c.setAposta(10);
+            var c = CartelaBig(10);
             foreach (int casa in new[] { 0, 3, 6, 9, 12, 2, 5, 8, 11, 14, 1 }) c.check(casa + 1);   // the perimeter one ball short
             Run(15f);
             Assert.True(c.ExtraPrice() > 0);
